@@ -1,0 +1,433 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Util;
+using static Coroutine;
+
+/// <summary>
+/// Pawn spawned by a carrier; it fades in at the carrier, circles, and destroys itself shortly
+/// after the carrier is gone.
+/// </summary>
+public class Enemy_Move_CarrierPawn : Enemy_Move
+{
+    [HideInInspector]
+    public Enemy_Move_Carrier cs_Carrier;
+
+    private int i_layerMask;
+    private RaycastHit2D rh2d_Hit;
+
+    private IEnumerator Start()
+    {
+        //Speed changeup based on level
+        V_SpeedLevelCheck(0.75f, 0.85f, 1f);
+
+        if (cs_Carrier != null)
+        {
+            // Counted here and uncounted in OnDestroy, so the carrier's pawn count stays balanced
+            // as long as cs_Carrier is assigned before Start runs.
+            cs_Carrier.i_pawnCnt++;
+            transform.position = cs_Carrier.transform.position;
+        }
+
+        //initial rotation
+        transform.rotation = Quaternion.Euler(0f, 0f, Random.Range(-180f, 180f));
+
+        // The collider stays off during the fade-in so a half-visible pawn can neither hit nor be
+        // hit.
+        var c2d_Collider = GetComponent<Collider2D>();
+        c2d_Collider.enabled = false;
+
+        var sr_Renderers = GetComponentsInChildren<SpriteRenderer>();
+        var c_Color = sr_Renderers[0].color;
+
+        if (b_isMut)
+        {
+            c_Color.r = 0.76f;
+            c_Color.g = 0.05f;
+            c_Color.b = 0.13f;
+        }
+
+        // Alpha climbs by deltaTime, so the fade lasts about one second of unpaused time.
+        c_Color.a = 0f;
+        while (c_Color.a < 1f)
+        {
+            c_Color.a += Time.deltaTime * 1f;
+            foreach (var sr_Renderer in sr_Renderers)
+            {
+                sr_Renderer.color = c_Color;
+            }
+            yield return WaitPause;
+        }
+
+        // The pawn only counts as active and collides after it is fully opaque.
+        b_isActive = true;
+        c2d_Collider.enabled = true;
+
+        //Shoot when mutated
+        if (SceneManager.GetActiveScene().buildIndex == 3 && b_isMut)
+        {
+            var cs_Action = gameObject.AddComponent<Enemy_Action>();
+            cs_Action.StartCoroutine(cs_Action.IE_ShootBulletFwd(20f, 1f, 5f));
+        }
+
+        StartCoroutine(IE_CircularMove());
+    }
+
+    private IEnumerator IE_CircularMove()
+    {
+        // Each circling phase gets a random direction and a duration of 1.5 to 3 seconds.
+        b_turnRight = Other.B_RandomBool();
+
+        var f_randomTime = Random.Range(1.5f, 3f);
+
+        var b_isAligned = false;
+
+        while (cs_Carrier != null) //rotate while the carrier exists
+        {
+            //circular motion
+            while (f_randomTime > 0f && !b_isAligned)
+            {
+                if (PlayManager.b_isPause == false)
+                {
+                    if (b_turnRight)
+                    {
+                        r2d_Rigidbody.rotation += f_currentTurnSpeed * Time.fixedDeltaTime;
+                    }
+                    else
+                    {
+                        r2d_Rigidbody.rotation -= f_currentTurnSpeed * Time.fixedDeltaTime;
+                    }
+
+                    //Aligned with carrier check
+                    if (cs_Carrier != null)
+                    {
+                        // The ray starts one unit ahead along the facing so it does not hit the
+                        // pawn itself, and only layer 10 is tested.
+                        var rh2d_Hit = Physics2D.Raycast(transform.position + transform.TransformDirection(Vector2.up), transform.TransformDirection(Vector2.up), 100f, 1 << 10);
+                        if (rh2d_Hit.collider != null && rh2d_Hit.collider.gameObject == cs_Carrier.gameObject)
+                        {
+                            // Facing the carrier ends the phase early, after a one-second hold on
+                            // that heading.
+                            b_isAligned = true;
+                            yield return StartCoroutine(WaitForSecondsInPlay(1f));
+                        }
+                    }
+
+                    // The phase time only drops while unpaused, so pausing does not shorten a
+                    // phase.
+                    f_randomTime -= Time.fixedDeltaTime;
+                }
+                // Stepping on FixedUpdate matches the fixedDeltaTime used for the rotation and the
+                // timer.
+                yield return Coroutine.FixedUpdate;
+            }
+
+            b_turnRight = Other.B_RandomBool();
+            b_isAligned = false;
+
+            f_randomTime = Random.Range(1.5f, 3f);
+            yield return StartCoroutine(WaitForSecondsInPlay(0.5f));
+        }
+        // Once the carrier is gone, the pawn lingers briefly before destroying itself.
+        yield return StartCoroutine(WaitForSecondsInPlay(0.5f, 1f));
+        GetComponent<Enemy_Control>().V_Destroy();
+    }
+
+    void OnCollisionStay2D(Collision2D c2d_Col)
+    {
+        // The 0.5 s cooldown set below stops a pawn resting on a wall from re-turning every
+        // physics step.
+        if(f_collisionTimer <= 0f)
+        {
+            if(c2d_Col.gameObject.CompareTag("Wall"))
+            {
+                if (cs_Carrier != null)
+                {
+                    //Direction towards carrier
+                    v2_Point = ((cs_Carrier.transform.position - this.transform.position).normalized);
+                    // Layers 10 and 13 are tested, so anything on layer 13 in between blocks the
+                    // carrier line of sight.
+                    i_layerMask = (1 << 10) | (1 << 13);
+                    rh2d_Hit = Physics2D.Raycast((Vector2)this.transform.position + v2_Point, v2_Point, 100f, i_layerMask);
+                    
+                    //Carrier check
+                    if (rh2d_Hit.collider != null && rh2d_Hit.collider.gameObject == cs_Carrier.gameObject)
+                    {
+                        // The minus 90 degrees turns the world angle into the sprite's up-facing
+                        // rotation. For example, pointing along +x gives 0 - 90 = -90.
+                        f_rotation = Mathf.Atan2(v2_Point.y, v2_Point.x) * Mathf.Rad2Deg - 90f;
+                        r2d_Rigidbody.rotation = f_rotation;
+                    }
+                    else
+                    {
+                        // With no clear line to the carrier, the pawn mirrors its heading off the
+                        // wall and reverses its circling direction.
+                        v2_Point = Vector3.Reflect(transform.up, c2d_Col.contacts[0].normal);
+
+                        f_rotation = Mathf.Atan2(v2_Point.y, v2_Point.x) * Mathf.Rad2Deg - 90f;
+                        r2d_Rigidbody.rotation = f_rotation;
+
+                        b_turnRight = !b_turnRight;
+                    }
+
+                }
+                else
+                {
+                    v2_Point = Vector3.Reflect(transform.up, c2d_Col.contacts[0].normal);
+
+                    f_rotation = Mathf.Atan2(v2_Point.y, v2_Point.x) * Mathf.Rad2Deg - 90f;
+                    r2d_Rigidbody.rotation = f_rotation;
+
+                    b_turnRight = !b_turnRight;
+                }
+                
+                f_collisionTimer = 0.5f;
+            }
+        }
+    }
+
+    void OnDestroy()
+    {
+        // Balances the increment in Start.
+        if (cs_Carrier != null)
+        {
+            cs_Carrier.i_pawnCnt--;
+        }
+    }
+}
+
+/// <summary>
+/// Worm head mover. In build index 3 on level 2, worms spawned after 120 s of timer are mutated.
+/// </summary>
+public class Enemy_Move_RockWorm : Enemy_Move
+{
+    private IEnumerator Start()
+    {
+        base.V_SpeedLevelCheck(1f, 1f, 1f);
+
+        var c2d_Collider = GetComponent<Collider2D>();
+        c2d_Collider.enabled = false;
+
+        var sr_Renderers = GetComponentsInChildren<SpriteRenderer>();
+        var c_Color = sr_Renderers[0].color;
+
+        //Mutation transparency 
+        if (SceneManager.GetActiveScene().buildIndex == 3)
+        {
+            if (PlayManager.i_level == 2 && PlayManager.Instance.f_timer > 120)
+            {
+                b_isMut = true;
+                c_Color.r = 0.76f;
+                c_Color.g = 0.05f;
+                c_Color.b = 0.13f;
+            }
+            c_Color.a = 0f;
+        }
+
+        // Outside build index 3 alpha is not reset, so an already opaque sprite skips the fade.
+        while (c_Color.a < 1f)
+        {
+            c_Color.a += Time.deltaTime * 1f;
+            foreach (var sr_Renderer in sr_Renderers)
+            {
+                sr_Renderer.color = c_Color;
+            }
+            yield return WaitPause;
+        }
+
+        b_isActive = true;
+        c2d_Collider.enabled = true;
+
+        base.StartCoroutine(IE_CircularMove(0.5f, 1f));
+    }
+}
+
+/// <summary>
+/// On level 2, Tomcats mutate after 260 s of timer and then turn on the player at walls.
+/// </summary>
+public class Enemy_Move_Tomcat : Enemy_Move
+{
+    private IEnumerator Start()
+    {
+        base.V_SpeedLevelCheck(0.7f, 0.8f, 1f);
+
+        var c2d_Collider = GetComponent<Collider2D>();
+        c2d_Collider.enabled = false;
+
+        var sr_Renderers = GetComponentsInChildren<SpriteRenderer>();
+        var c_Color = sr_Renderers[0].color;
+
+        //Mutation transparency 
+        if (SceneManager.GetActiveScene().buildIndex == 3)
+        {
+            if (PlayManager.i_level == 2 && PlayManager.Instance.f_timer > 260)
+            {
+                b_isMut = true;
+                c_Color.r = 0.76f;
+                c_Color.g = 0.05f;
+                c_Color.b = 0.13f;
+            }
+            c_Color.a = 0f;
+        }
+
+        while (c_Color.a < 1f)
+        {
+            c_Color.a += Time.deltaTime * 1f;
+            foreach (var sr_Renderer in sr_Renderers)
+            {
+                sr_Renderer.color = c_Color;
+            }
+            yield return WaitPause;
+        }
+
+        b_isActive = true;
+        c2d_Collider.enabled = true;
+
+        //Mutated action: Instant Turn at wall
+        if (SceneManager.GetActiveScene().buildIndex == 3 && b_isMut)
+        {
+            base.StartCoroutine(IE_InstantTurn());
+        }
+    }
+
+    private IEnumerator IE_InstantTurn()
+    {
+        while (true)
+        {
+            // The ray looks 20 units ahead on layer 9 only. The ray starts one unit in front so it
+            // misses its own collider.
+            var rh2d_Hit = Physics2D.Raycast(transform.position + transform.TransformDirection(Vector2.up), transform.TransformDirection(Vector2.up), 20f, 1 << 9);
+            if (rh2d_Hit.collider != null)
+            {
+                //Turn back to player
+                yield return StartCoroutine(WaitForSecondsInPlay(1f));
+                v2_Point = transform.position - PlayManager.Instance.cs_Player.transform.position;
+                // The vector points from the player to the enemy, so adding 90 rather than
+                // subtracting it makes the sprite's up face the player.
+                var f_rotation = Mathf.Atan2(v2_Point.y, v2_Point.x) * Mathf.Rad2Deg + 90f;
+                r2d_Rigidbody.rotation = f_rotation;
+                yield return StartCoroutine(WaitForSecondsInPlay(3f));
+            }
+            yield return 0;
+        }
+    }
+}
+
+/// <summary>
+/// On level 2, Valkyries mutate after 150 s of timer. In build index 3 they always shoot, and the
+/// pattern depends on mutation.
+/// </summary>
+public class Enemy_Move_Valkyrie : Enemy_Move
+{
+    private IEnumerator Start()
+    {
+        base.V_SpeedLevelCheck(0.75f, 0.85f, 1f);
+
+        var c2d_Collider = GetComponent<Collider2D>();
+        c2d_Collider.enabled = false;
+
+        var sr_Renderers = GetComponentsInChildren<SpriteRenderer>();
+        var c_Color = sr_Renderers[0].color;
+
+        //Mutation transparency 
+        if (SceneManager.GetActiveScene().buildIndex == 3)
+        {
+            if (PlayManager.i_level == 2 && PlayManager.Instance.f_timer > 150)
+            {
+                b_isMut = true;
+                c_Color.r = 0.76f;
+                c_Color.g = 0.05f;
+                c_Color.b = 0.13f;
+            }
+            c_Color.a = 0f;
+        }
+
+        while (c_Color.a < 1f)
+        {
+            c_Color.a += Time.deltaTime * 1f;
+            foreach (var sr_Renderer in sr_Renderers)
+            {
+                sr_Renderer.color = c_Color;
+            }
+            yield return WaitPause;
+        }
+
+        b_isActive = true;
+        c2d_Collider.enabled = true;
+
+        //Shoot when mutated
+        if (SceneManager.GetActiveScene().buildIndex == 3)
+        {
+            var cs_Action = gameObject.AddComponent<Enemy_Action>();
+            if(b_isMut)
+            {
+                cs_Action.StartCoroutine(cs_Action.IE_ShootBulletsCircular(15f, 10f, 7.5f));
+            }
+            else
+            {
+                cs_Action.StartCoroutine(cs_Action.IE_ShootBulletTwd(50f, 10f, 10f));
+            }
+        }
+
+        base.StartCoroutine(IE_CircularMove(2.5f, 5f));
+    }
+}
+
+/// <summary>
+/// On level 2, Wraiths mutate after 340 s of timer and fire missiles more often or harder when
+/// mutated.
+/// </summary>
+public class Enemy_Move_Wraith : Enemy_Move
+{
+    private IEnumerator Start()
+    {
+        base.V_SpeedLevelCheck(0.75f, 0.85f, 1f);
+
+        var c2d_Collider = GetComponent<Collider2D>();
+        c2d_Collider.enabled = false;
+
+        var sr_Renderers = GetComponentsInChildren<SpriteRenderer>();
+        var c_Color = sr_Renderers[0].color;
+
+        //Mutation transparency 
+        if (SceneManager.GetActiveScene().buildIndex == 3)
+        {
+            if (PlayManager.i_level == 2 && PlayManager.Instance.f_timer > 340)
+            {
+                b_isMut = true;
+                c_Color.r = 0.76f;
+                c_Color.g = 0.05f;
+                c_Color.b = 0.13f;
+            }
+            c_Color.a = 0f;
+        }
+
+        while (c_Color.a < 1f)
+        {
+            c_Color.a += Time.deltaTime * 1f;
+            foreach (var sr_Renderer in sr_Renderers)
+            {
+                sr_Renderer.color = c_Color;
+            }
+            yield return WaitPause;
+        }
+
+        b_isActive = true;
+        c2d_Collider.enabled = true;
+
+
+        if(SceneManager.GetActiveScene().buildIndex == 3)
+        {
+            var cs_Action = gameObject.AddComponent<Enemy_Action>();
+            if(b_isMut)
+            {
+                cs_Action.StartCoroutine(cs_Action.IE_ShootMissile(7.5f, 3f));
+            }
+            else
+            {
+                cs_Action.StartCoroutine(cs_Action.IE_ShootMissile(5f, 1f));
+            }
+        }
+        base.StartCoroutine(IE_CircularMove(1f, 2f));
+    }
+}

@@ -1,0 +1,16 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+    public interface Result
+    {
+        Status getStatus();
+    }
+
+    /// <summary>
+    /// R is constrained to Result, so onResult can always call getStatus() on the value it
+    /// receives.
+    /// </summary>
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult(R result);
+    }
+}

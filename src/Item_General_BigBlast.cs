@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Pickup that spawns 10 bombs at its position on contact.
+/// </summary>
+public class Item_General_BigBlast : Item_General
+{
+    private void OnTriggerStay2D(Collider2D c2d_Col)
+    {
+        // 아직 충돌이 작용하지 않았고, 충돌체가 Player라면
+        if (b_isActive == true && c2d_Col.gameObject.tag == "Player")
+        {
+            AudioManager.Instance.V_PlayClip(2, 0.5f);  // Item Sound
+            V_BigBlast();
+            V_Destroy();
+        }
+    }
+
+    private void V_BigBlast()
+    {
+        b_isActive  =   false;
+
+        for (int i = 0; i < 10; i++)
+        {
+            // All 10 bombs use the same position and arguments. Any spread has to come from
+            // CS_Bomb.
+            Util.CreateObject.CS_Bomb(transform.position, 1, 2.5f, 1);
+        }
+    }
+}

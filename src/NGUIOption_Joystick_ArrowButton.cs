@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class NGUIOption_Joystick_ArrowButton : MonoBehaviour 
+{
+    public bool         b_isLeft;
+
+    NGUIOption_Joystick cs_JoystickOption;
+
+	void Awake()
+	{
+        // The joystick option component must sit two levels up in the hierarchy.
+        cs_JoystickOption   = transform.parent.parent.GetComponent<NGUIOption_Joystick>();
+	}
+
+    void OnClick()
+    {
+        AudioManager.Instance.V_PlayClip(12, 0.5f);
+
+        if (b_isLeft)
+        {
+            cs_JoystickOption.V_LeftArrow();
+        }
+        else
+        {
+            cs_JoystickOption.V_RightArrow();
+        }
+    }
+}

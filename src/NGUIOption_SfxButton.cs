@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class NGUIOption_SfxButton : MonoBehaviour 
+{
+	UISprite                ngui_boolSprite;
+	NGUIOption_Label        cs_boolLabel;
+
+    Vector2                 v2_LabelOffPos = new Vector2(-21f, 0f);
+    Vector2                 v2_LabelOnPos = new Vector2(21f, 0f);
+
+    Vector2                 v2_SpriteOffPos = new Vector2(30f, 0f);
+    Vector2                 v2_SpriteOnPos = new Vector2(-30f, 0f);
+
+    Color                   c_OnColor = new Color(0.969f, 0.71f, 0.173f);
+    Color                   c_OffColor = new Color(0.302f, 0.302f, 0.302f);
+
+    void Awake()
+	{
+		ngui_boolSprite         = transform.FindChild("bool_Sprite").GetComponent<UISprite>();
+		cs_boolLabel            = transform.FindChild("bool_Label").GetComponent<NGUIOption_Label>();
+	}
+
+	void Start ()
+    {
+		V_SetSwitch ();
+	}
+	/// <summary>
+	/// The flag flips before the click clip is requested.
+	/// </summary>
+	void OnClick()
+	{
+		OptionManager.B_Sfx = !OptionManager.B_Sfx;
+		AudioManager.Instance.V_PlayClip (12, 0.5f);
+		V_SetSwitch();
+	}
+
+	/// <summary>
+	/// Same layout and colors as the music switch.
+	/// </summary>
+	void V_SetSwitch()
+	{
+		if (OptionManager.B_Sfx)
+		{
+            ngui_boolSprite.transform.localPosition = v2_SpriteOnPos;
+            ngui_boolSprite.spriteName              = "boolOn_Button";
+
+            cs_boolLabel.transform.localPosition    = v2_LabelOnPos;
+            cs_boolLabel.color                      = c_OnColor;
+            cs_boolLabel.V_SetText((int)ECommonText.B_On);
+        }
+        else
+        {
+			ngui_boolSprite.transform.localPosition = v2_SpriteOffPos;
+			ngui_boolSprite.spriteName              = "boolOff_Button";
+
+			cs_boolLabel.transform.localPosition    = v2_LabelOffPos;
+			cs_boolLabel.color                      = c_OffColor;
+			cs_boolLabel.V_SetText((int)ECommonText.B_Off);
+        }
+	}
+}

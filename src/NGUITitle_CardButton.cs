@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Title card button: swaps its sprite and label offset on press, and opens cards on click.
+/// </summary>
+public class NGUITitle_CardButton : MonoBehaviour
+{
+//Variable
+    UISprite ngui_Sprite;
+    UILabel ngui_Label;
+    Vector2 v2_LabelOffPos = new Vector2(0, 5);
+    Vector2 v2_LabelOnPos = new Vector2(0, -4);
+    
+#region Unity Call Method
+    void Awake()
+    {
+        ngui_Sprite = GetComponentInChildren<UISprite>();
+        ngui_Label = GetComponentInChildren<UILabel>();
+    }
+#endregion <Unity Call Method>
+    
+    
+#region Custom Method    
+    void OnPress(bool b_isPressed)
+    {
+        if(b_isPressed == true)
+        {
+            AudioManager.Instance.V_PlayClip(12);
+            ngui_Sprite.spriteName = "menuOn_Button";
+            ngui_Label.transform.localPosition = v2_LabelOnPos;
+        }
+        else
+        {
+            ngui_Sprite.spriteName = "menuOff_Button";
+            ngui_Label.transform.localPosition = v2_LabelOffPos;
+        }
+    }
+    
+    void OnClick()
+    {
+        TitleManager.Instance.V_CardButton();
+    }
+#endregion <Custom Method>    
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Title start button: press feedback, then starts play through TitleManager.
+/// </summary>
+public class NGUITitle_StartButton : MonoBehaviour
+{
+//Variable
+    UISprite ngui_Sprite;
+    UILabel ngui_Label;
+    Vector2 v2_LabelOffPos = new Vector2(0, 5);
+    Vector2 v2_LabelOnPos = new Vector2(0, -4);
+    
+#region Unity Call Method
+    void Awake()
+    {
+        ngui_Sprite = GetComponentInChildren<UISprite>();
+        ngui_Label = GetComponentInChildren<UILabel>();
+    }
+#endregion <Unity Call Method>
+    
+    
+#region Custom Method    
+    public void OnPress(bool b_isPressed)
+    {
+        if(b_isPressed == true)
+        {
+            AudioManager.Instance.V_PlayClip(12);    
+            ngui_Sprite.spriteName = "startOn_Button";
+            ngui_Label.transform.localPosition = v2_LabelOnPos;
+        }
+        else
+        {
+            ngui_Sprite.spriteName = "startOff_Button";
+            ngui_Label.transform.localPosition = v2_LabelOffPos;
+        }
+    }
+    
+    public void OnClick()
+    {
+        TitleManager.Instance.V_PlayButton();
+    }
+#endregion <Custom Method>    
+}
