@@ -190,6 +190,18 @@ public class AudioManager : MonoBehaviour
     }
     
     // SFX Player Methods --------------------------
+    public enum E_Index { button = Lib.Aud.i_button, cardPackOpen = Lib.Aud.i_cardWrapOff, cardEffect = Lib.Aud.i_cardGet, cardMultiple = Lib.Aud.i_cardsGet, cardMergeEffect = Lib.Aud.i_mergeCardFlick, cardMergeOpen = Lib.Aud.i_mergeCardSlide }
+
+    public void V_PlayClip(int i_clipIndex)
+    {
+        V_PlayClip(i_clipIndex, Lib.Aud.f_button);
+    }
+
+    public void V_PlayClip(E_Index e_clip, float f_volume)
+    {
+        V_PlayClip((int)e_clip, f_volume);
+    }
+
     public void V_PlayClip(int i_clipIndex, float f_volume)
     {
         if (OptionManager.B_Sfx)

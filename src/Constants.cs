@@ -63,3 +63,57 @@ public static class GameCenterIDs
     /// </summary>
     public const string s_leaderboard_score = "com.prilalix.tailbomb.classicScore";
 }
+
+
+/// <summary>
+/// Number holders named by PlayManager, MergeManager and OptionManager. Values join the ones the
+/// rest of the game uses: clip numbers of Lib.Aud, the card level slot of Lib.Card.Info, the
+/// NGUIPopUp_Info button index (0 No, 1 Yes) and TEXT_DATA text numbers.
+/// </summary>
+public static class CONSTANTS
+{
+    public enum NUMBER { THREE = 3 }
+    public enum BOOL { NO = 0, YES = 1 }
+    public enum SFX_EXIST { CLICK2 = Lib.Aud.i_cardShuffle }
+    public enum LANGUAGE { IS_IT_WORKABLE = 50000, CAN_WORK_LEVU3_CAN_NOT_ADD = 50001, AT_LEAST_REMAIN_ONE = 50003, GUIDE_MERGE_YAYA_CARD = 50004, GUIDE_WANT_MORE_INFO = 50008 }
+    public enum CARD { GRADE = (int)Lib.Card.Info.Lvl }
+    public enum CARD_BASIC { LEVU1 = 1, LEVU2 = 2, LEVU3 = 3, LEVU4 = 4 }
+    public enum JOYSTICK { L_HAND = (int)CJoystickType.ButtonMove }
+}
+
+/// <summary>
+/// Slots of Snake_Card.i_cardInfoArray.
+/// </summary>
+public enum ECardInfo { Rank = (int)Lib.Card.Info.Lvl }
+
+/// <summary>
+/// TEXT_DATA text numbers of the option and store labels; Blank means no text.
+/// </summary>
+public enum ECommonText { Blank = 0, B_On = 40601, B_Off = 40602, C_ButtonMove = 40603, C_JoystickMove = 40604, C_Rotate = 40605, C_Language = 40606, B_OkBuyCoin = 50022, B_PurchaseFailed = 50026 }
+
+/// <summary>
+/// Joystick setting (OptionManager.I_Joystick): 0 fixed bottom left, 1 fixed bottom right, 2 floating.
+/// </summary>
+public enum CJoystickType { ButtonMove = 0, JoystickMove = 1, Rotate = 2 }
+
+/// <summary>
+/// Slots of NGUIOption_Label.i_fontSizeArray, as NGUILabel_Localization uses them.
+/// </summary>
+public enum CLanguageFont { KoreanIndex = 0, VietnameseIndex = 1 }
+
+/// <summary>
+/// PlayManager.i_level values: 0 easy, 1 normal, 2 hard (the enemies name them Normal, Hard and
+/// Professional).
+/// </summary>
+public static class LevelDifficulty
+{
+    public const int Normal = 0;
+    public const int Hard = 1;
+    public const int Professional = 2;
+}
+
+public static class GameLevel
+{
+    public const int LEVEL_EASY = 0;
+    public const int LEVEL_NORMAL = 1;
+}

@@ -53,7 +53,7 @@ public class NGUICard_PopUp_CardPack : MonoBehaviour
         else
         {
           //팝업창 생성하고 스토어로 가는 EventDelegate
-          EventDelegate ed_Store = new EventDelegate(this, "V_ToStore");
+          EventDelegate ed_Store = new EventDelegate(CardManager.Instance, "V_ToStore");
           Util.CreateNGUI.CS_InfoPopUp(GameObject.Find("popUp_Panel"), 50006, ed_Store);
         }
       }

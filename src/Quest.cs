@@ -13,6 +13,8 @@ public class Quest
     public ObscuredInt[] i_questInfoArray = new ObscuredInt[7];
     public ObscuredBool b_isUploaded;
 
+    public enum Info { QuestNo = 0, Status = 6 }    // slots of i_questInfoArray
+
     public void V_CheckQuest()
     {
         // A claimed quest (2) is left as is; otherwise the status can go back from 1 to 0 if

@@ -86,6 +86,15 @@ namespace Lib
 	}
 }
 
+// Card Info Slots
+namespace Lib
+{
+	public class Card
+	{
+		public enum Info { Lvl = 1 }	// Snake_Card.i_cardInfoArray level slot
+	}
+}
+
 // Audio Files Names + Volume
 namespace Lib
 {

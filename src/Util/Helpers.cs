@@ -429,31 +429,31 @@ namespace Util
 
         public static void V_ResetAllTracks()
         {
-            ObscuredPrefs.GetInt("ClassMutDestroyCnt",0);
-            ObscuredPrefs.GetInt("ClassNormDestroyCnt",0);
-            ObscuredPrefs.GetInt("FiveCardsOfLevel2Cnt",0);
-            ObscuredPrefs.GetInt("OneCardOfLevel2Cnt",0);
-            ObscuredPrefs.GetInt("FiveCardsOfLevel1Cnt",0);
-            ObscuredPrefs.GetInt("OneCardOfLevel1Cnt",0);
-            ObscuredPrefs.GetInt("20PercentLvl3MergeCnt",0);
-            ObscuredPrefs.GetInt("20PerMergeCnt",0);
-            ObscuredPrefs.GetInt("50PerMergeCnt",0);
-            ObscuredPrefs.GetInt("100PerMergeCnt",0);
-            ObscuredPrefs.GetInt("Lvl4MergeCnt",0);
-            ObscuredPrefs.GetInt("Lvl1MergeCnt",0);
-            ObscuredPrefs.GetInt("Lvl2MergeCnt",0);
-            ObscuredPrefs.GetInt("Lvl3MergeCnt",0);
-            ObscuredPrefs.GetInt("Lvl4MergeCnt",0);
-            ObscuredPrefs.GetInt("Lvl1CardCnt",0);
-            ObscuredPrefs.GetInt("Lvl2CardCnt",0);
-            ObscuredPrefs.GetInt("Lvl3CardCnt",0);
-            ObscuredPrefs.GetInt("Lvl4CardCnt",0);
-            ObscuredPrefs.GetInt("ClassHardBestScore",0);
-            ObscuredPrefs.GetInt("ClassNormBestScore",0);
-            ObscuredPrefs.GetInt("ClassEasyBestScore",0);
-            ObscuredPrefs.GetInt("ClassHardCnt",0);
-            ObscuredPrefs.GetInt("ClassNormCnt",0);
-            ObscuredPrefs.GetInt("ClassEasyCnt",0);
+            ObscuredPrefs.SetInt("ClassMutDestroyCnt",0);
+            ObscuredPrefs.SetInt("ClassNormDestroyCnt",0);
+            ObscuredPrefs.SetInt("FiveCardsOfLevel2Cnt",0);
+            ObscuredPrefs.SetInt("OneCardOfLevel2Cnt",0);
+            ObscuredPrefs.SetInt("FiveCardsOfLevel1Cnt",0);
+            ObscuredPrefs.SetInt("OneCardOfLevel1Cnt",0);
+            ObscuredPrefs.SetInt("20PercentLvl3MergeCnt",0);
+            ObscuredPrefs.SetInt("20PerMergeCnt",0);
+            ObscuredPrefs.SetInt("50PerMergeCnt",0);
+            ObscuredPrefs.SetInt("100PerMergeCnt",0);
+            ObscuredPrefs.SetInt("Lvl4MergeCnt",0);
+            ObscuredPrefs.SetInt("Lvl1MergeCnt",0);
+            ObscuredPrefs.SetInt("Lvl2MergeCnt",0);
+            ObscuredPrefs.SetInt("Lvl3MergeCnt",0);
+            ObscuredPrefs.SetInt("Lvl4MergeCnt",0);
+            ObscuredPrefs.SetInt("Lvl1CardCnt",0);
+            ObscuredPrefs.SetInt("Lvl2CardCnt",0);
+            ObscuredPrefs.SetInt("Lvl3CardCnt",0);
+            ObscuredPrefs.SetInt("Lvl4CardCnt",0);
+            ObscuredPrefs.SetInt("ClassHardBestScore",0);
+            ObscuredPrefs.SetInt("ClassNormBestScore",0);
+            ObscuredPrefs.SetInt("ClassEasyBestScore",0);
+            ObscuredPrefs.SetInt("ClassHardCnt",0);
+            ObscuredPrefs.SetInt("ClassNormCnt",0);
+            ObscuredPrefs.SetInt("ClassEasyCnt",0);
         }
 
         /// <summary>

@@ -1,0 +1,14 @@
+// Stand-in for Unity Analytics (UnityEngine.Analytics): custom events are printed, not sent.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.Analytics
+{
+	public static class Analytics
+	{
+		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
+		{
+			Debug.Log("Analytics: " + customEventName + " " + string.Join(", ", eventData.Select(kv => kv.Key + "=" + kv.Value)));
+		}
+	}
+}

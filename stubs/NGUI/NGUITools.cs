@@ -1,0 +1,59 @@
+// Stand-in for NGUI's NGUITools (NGUI not available here): adding children and sprites, clearing children, finding the UI camera.
+using UnityEngine;
+
+public static class NGUITools
+{
+	/// <summary>A new empty child of parent, on parent's layer, with an identity local transform.</summary>
+	public static GameObject AddChild(GameObject parent)
+	{
+		return Place(new GameObject(), parent);
+	}
+
+	/// <summary>A copy of prefab (named "prefab(Clone)", its Awake already run) under parent, on parent's layer, with an identity local transform.</summary>
+	public static GameObject AddChild(GameObject parent, GameObject prefab)
+	{
+		return Place((GameObject)Object.Instantiate(prefab), parent);
+	}
+
+	static GameObject Place(GameObject go, GameObject parent)
+	{
+		Transform t = go.transform;
+		t.parent = parent.transform;
+		t.localPosition = Vector3.zero;
+		t.localRotation = Quaternion.identity;
+		t.localScale = Vector3.one;
+		go.layer = parent.layer;
+		return go;
+	}
+
+	/// <summary>A child named "Sprite" under parent holding a 100x100 UISprite of that atlas and sprite name at that depth.</summary>
+	public static UISprite AddSprite(GameObject parent, UIAtlas atlas, string spriteName, int depth)
+	{
+		GameObject go = AddChild(parent);
+		go.name = "Sprite";
+		UISprite sprite = go.AddComponent<UISprite>();
+		sprite.depth = depth;
+		sprite.atlas = atlas;
+		sprite.spriteName = spriteName;
+		return sprite;
+	}
+
+	/// <summary>Detaches every child and destroys it (at the end of the frame).</summary>
+	public static void DestroyChildren(Transform t)
+	{
+		while (t.childCount != 0)
+		{
+			Transform child = t.GetChild(0);
+			child.parent = null;
+			Object.Destroy(child.gameObject);
+		}
+	}
+
+	/// <summary>The first active camera whose culling mask holds layer.</summary>
+	public static Camera FindCameraForLayer(int layer)
+	{
+		foreach (Camera cam in Object.FindObjectsOfType<Camera>())
+			if ((cam.cullingMask & (1 << layer)) != 0) return cam;
+		return null;
+	}
+}

@@ -1,0 +1,51 @@
+// Stand-in for Unity's coroutine types and yield instructions (engine not available here).
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class YieldInstruction { }
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour owner;
+		internal IEnumerator routine;
+		internal bool done;
+		internal object wait;			// what the routine yielded last
+		internal int frame, tick;		// when it yielded
+		internal double until;			// WaitForSeconds end, game time
+	}
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+	public sealed class WaitForFixedUpdate : YieldInstruction { }
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+	public abstract class CustomYieldInstruction
+	{
+		public abstract bool keepWaiting { get; }
+	}
+	public sealed class WaitUntil : CustomYieldInstruction
+	{
+		readonly Func<bool> f;
+		public WaitUntil(Func<bool> predicate) { f = predicate; }
+		public override bool keepWaiting { get { return !f(); } }
+	}
+	public sealed class WaitWhile : CustomYieldInstruction
+	{
+		readonly Func<bool> f;
+		public WaitWhile(Func<bool> predicate) { f = predicate; }
+		public override bool keepWaiting { get { return f(); } }
+	}
+
+	public class AsyncOperation : YieldInstruction
+	{
+		internal int sceneIndex;
+		public bool allowSceneActivation = true;
+		public float progress { get; internal set; }
+		public bool isDone { get; internal set; }
+	}
+}
