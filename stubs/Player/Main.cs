@@ -1,7 +1,6 @@
 // Stand-in for the Unity player (host): loads scene 0 and runs frames; the device reads its commands from standard input.
 using System;
 using System.Globalization;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -30,9 +29,13 @@ public static class Device
 		{
 			case "wait": Engine.Run(F(s_arg, 0)); break;
 			case "click": Click(s_arg); Engine.Frame(); break;
-			case "touch": Engine.Touch(F(s_arg, 0), F(s_arg, 1)); Engine.Frame(); break;
+			case "touch":
+				Engine.Touch(F(s_arg, 0), F(s_arg, 1));
+				UICamera.Press(new Vector2(F(s_arg, 0), F(s_arg, 1)));
+				Engine.Frame();
+				break;
 			case "move": Engine.Move(F(s_arg, 0), F(s_arg, 1)); Engine.Frame(); break;
-			case "release": Engine.Release(); Engine.Frame(); break;
+			case "release": Engine.Release(); UICamera.Release(); Engine.Frame(); break;
 			case "key":
 				KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), s_arg);
 				Engine.Key(k, true); Engine.Frame();
@@ -47,13 +50,10 @@ public static class Device
 
 	static float F(string s, int i) { return float.Parse(s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[i], CultureInfo.InvariantCulture); }
 
-	// NGUI's press, release and click on the named active object (UICamera.Click of the NGUI replacement).
+	// NGUI's press, release and click on the named active object.
 	static void Click(string s_name)
 	{
-		GameObject go = GameObject.Find(s_name);
-		if (go == null) { Console.WriteLine("device: no active object " + s_name); return; }
-		MethodInfo mi = typeof(Engine).Assembly.GetType("UICamera").GetMethod("Click", new[] { typeof(GameObject) });
-		mi.Invoke(null, new object[] { go });
+		if (!UICamera.Click(GameObject.Find(s_name))) Console.WriteLine("device: cannot click " + s_name);
 	}
 
 	// The active objects, indented by depth, with each UILabel's text.
@@ -65,12 +65,8 @@ public static class Device
 			int i_depth = 0;
 			for (Transform t = go.transform.parent; t != null; t = t.parent) i_depth++;
 			sb.Append(' ', i_depth * 2).Append(go.name);
-			foreach (Component c in go.GetComponents<Component>())
-				if (c.GetType().Name == "UILabel")
-				{
-					PropertyInfo pi = c.GetType().GetProperty("text");
-					sb.Append(" \"").Append(pi != null ? pi.GetValue(c) : c.GetType().GetField("text").GetValue(c)).Append('"');
-				}
+			UILabel l = go.GetComponent<UILabel>();
+			if (l != null) sb.Append(" \"").Append(l.text).Append('"');
 			sb.Append('\n');
 		}
 		return sb.ToString();

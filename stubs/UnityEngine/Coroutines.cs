@@ -10,6 +10,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal Coroutine waiter;		// a coroutine that yielded this one
 		internal bool done;
 		internal object wait;			// what the routine yielded last
 		internal int frame, tick;		// when it yielded

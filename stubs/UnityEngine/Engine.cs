@@ -317,12 +317,19 @@ namespace UnityEngine
 			bool more;
 			try { more = c.routine.MoveNext(); }
 			catch (Exception e) { Debug.LogException(e); more = false; }
-			if (!more || c.done) { c.done = true; return; }
+			if (!more || c.done)
+			{
+				c.done = true;
+				// The coroutine waiting for this one goes on at once, as in Unity.
+				if (c.waiter != null && !c.waiter.done && c.waiter.wait == c) Step(c.waiter);
+				return;
+			}
 			object y = c.routine.Current;
 			c.frame = frameCount; c.tick = tick;
 			WaitForSeconds w = y as WaitForSeconds;
 			if (w != null) c.until = Time.time + w.seconds;
 			if (y is IEnumerator) y = StartCoroutine(c.owner, (IEnumerator)y);
+			if (y is Coroutine) ((Coroutine)y).waiter = c;
 			c.wait = y;
 		}
 

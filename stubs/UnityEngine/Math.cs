@@ -97,7 +97,7 @@ namespace UnityEngine
 			}
 			set { this = Euler(value); }
 		}
-		static float Deg(double r) { float d = (float)(r * 180 / Math.PI) % 360f; return d < 0 ? d + 360f : d; }
+		static float Deg(double r) { float d = (float)(r * 180 / Math.PI) % 360f; return d < 0 ? d + 360f : d + 0f; }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{

@@ -41,14 +41,14 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type t)
 		{
 			foreach (GameObject g in Engine.Live())
-				foreach (Component c in g.comps) if (t.IsInstanceOfType(c)) return c;
+				if (g.activeInHierarchy) foreach (Component c in g.comps) if (t.IsInstanceOfType(c)) return c;
 			return null;
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			List<T> l = new List<T>();
 			foreach (GameObject g in Engine.Live())
-				foreach (Component c in g.comps) if (c is T) l.Add((T)(object)c);
+				if (g.activeInHierarchy) foreach (Component c in g.comps) if (c is T) l.Add((T)(object)c);
 			return l.ToArray();
 		}
 	}

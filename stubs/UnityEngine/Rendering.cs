@@ -80,7 +80,7 @@ namespace UnityEngine
 	}
 
 	public class Collider : Behaviour { }
-	public class BoxCollider : Collider { }
+	public class BoxCollider : Collider { public Vector3 size; }
 
 	// Orthographic camera looking along +z; screen is Screen.width x Screen.height pixels.
 	public class Camera : Behaviour

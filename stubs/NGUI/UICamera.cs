@@ -1,0 +1,67 @@
+// Stand-in for NGUI's UICamera (NGUI not available here): the selected object and the OnPress/OnClick messages of the device's clicks and touches.
+using UnityEngine;
+
+/// <summary>
+/// The device calls Click for `click NAME`, Press(position) when a finger goes down and Release when
+/// it lifts. A touch hits the active object on the UI layer (5) with an enabled collider whose widget
+/// rectangle (width x height around its position) holds the point, the highest widget depth first;
+/// a collider with no widget on its object (the UI Root's) covers the whole screen below every widget.
+/// </summary>
+public static class UICamera
+{
+	public static GameObject selectedObject;
+
+	static GameObject mPressed;
+
+	/// <summary>Press and release on go; false (nothing sent) when go is inactive or has no enabled collider, which NGUI could not hit.</summary>
+	public static bool Click(GameObject go)
+	{
+		Collider c = go != null ? go.GetComponent<Collider>() : null;
+		if (c == null || !c.enabled || !go.activeInHierarchy) return false;
+		Press(go);
+		Release(go);
+		return true;
+	}
+
+	public static void Press(Vector2 screenPos) { Press(Hit(screenPos)); }
+
+	/// <summary>The finger lifts where it last was: OnPress(false) to the pressed object, then OnClick when still over it.</summary>
+	public static void Release() { Release(Hit(Input.mousePosition)); }
+
+	static void Press(GameObject go)
+	{
+		mPressed = selectedObject = go;
+		if (go != null) go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+	}
+
+	static void Release(GameObject over)
+	{
+		GameObject go = mPressed;
+		mPressed = null;
+		if (go == null) return;
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		if (go == over) go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+	}
+
+	static GameObject Hit(Vector2 screenPos)
+	{
+		Camera cam = NGUITools.FindCameraForLayer(5);
+		if (cam == null) return null;
+		Vector3 p = cam.ScreenToWorldPoint(screenPos);
+		GameObject best = null;
+		int bestDepth = int.MinValue;
+		foreach (Collider c in Object.FindObjectsOfType<Collider>())
+		{
+			GameObject go = c.gameObject;
+			if (!c.enabled || go.layer != 5 || !go.activeInHierarchy) continue;
+			UIWidget w = go.GetComponent<UIWidget>();
+			int depth = w != null ? w.depth : int.MinValue;
+			if (best != null && depth <= bestDepth) continue;
+			Vector3 l = go.transform.InverseTransformPoint(p);
+			if (w != null && (Mathf.Abs(l.x) > w.width * 0.5f || Mathf.Abs(l.y) > w.height * 0.5f)) continue;
+			best = go;
+			bestDepth = depth;
+		}
+		return best;
+	}
+}

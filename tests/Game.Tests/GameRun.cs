@@ -1,0 +1,53 @@
+using System.Reflection;
+using UnityEngine;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The game started in this process as the player starts it (scene 0, then the device's commands),
+/// on a save folder of its own. Restart() starts it again on the same folder, as a new run would:
+/// the engine and the game's static state are set back first.
+/// </summary>
+public sealed class GameRun : IDisposable
+{
+	public readonly string Dir;
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+	int read;
+
+	public GameRun(string dir = null)
+	{
+		Dir = dir ?? Directory.CreateTempSubdirectory("game-test-").FullName;
+		Console.SetOut(output);
+		Restart();
+	}
+
+	public void Restart()
+	{
+		foreach (Type t in typeof(Engine).Assembly.GetTypes())
+			if (t.TypeInitializer != null && !t.IsGenericTypeDefinition && (t.Namespace == null || !t.Namespace.StartsWith("UnityEngine")))
+				t.TypeInitializer.Invoke(null, null);
+		Engine.Reset();
+		Engine.DataPath = Dir;
+		Engine.LoadScene(0);
+		Engine.Frame();
+	}
+
+	/// <summary>Runs device commands (wait, click, touch, key, ...) and returns what was printed meanwhile.</summary>
+	public string Do(params string[] lines)
+	{
+		foreach (string line in lines)
+			if (Device.Command(line)) break;
+		string s = output.ToString().Substring(read);
+		read += s.Length;
+		return s;
+	}
+
+	public string Screen() { return Device.Screen(); }
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		try { Directory.Delete(Dir, true); } catch (IOException) { }
+	}
+}
