@@ -13,15 +13,11 @@ namespace UnityEngine
 
 		internal void Shape()
 		{
-			float sx = 1f, sy = 1f;
-			for (Transform t = transform; t != null; t = t.parent) { sx *= t.localScale.x; sy *= t.localScale.y; }
+			Vector3 v3_Scale = transform.lossyScale, v3_Pos = transform.TransformPoint(offset);
 			float f_angle = transform.eulerAngles.z * MathF.PI / 180f;
+			cx = v3_Pos.x; cy = v3_Pos.y;
 			cos = MathF.Cos(f_angle); sin = MathF.Sin(f_angle);
-			float ox = offset.x * sx, oy = offset.y * sy;
-			Vector3 v3_Pos = transform.position;
-			cx = v3_Pos.x + ox * cos - oy * sin;
-			cy = v3_Pos.y + ox * sin + oy * cos;
-			Size(MathF.Abs(sx), MathF.Abs(sy));
+			Size(MathF.Abs(v3_Scale.x), MathF.Abs(v3_Scale.y));
 		}
 
 		internal abstract void Size(float sx, float sy);

@@ -25,6 +25,8 @@ namespace UnityEngine
 		// pairs overlapping at the last step -> whether the pair is a trigger pair
 		static Dictionary<(Collider2D, Collider2D), bool> pairs = new Dictionary<(Collider2D, Collider2D), bool>();
 
+		static Physics2D() { Engine.OnReset += () => { pairs.Clear(); Rigidbody2D.moves.Clear(); }; }
+
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
 		{
 			RaycastHit2D hit = new RaycastHit2D();
