@@ -88,11 +88,10 @@ public class MergeManager : MonoBehaviour
 		{
 			// If Description Panel is exist, turn it off
 			GameObject 	cs_PopUp = GameObject.Find("popUp_Description(Clone)");
-			// This check is independent of the chain below, so one Escape press can close both a
-			// description popup and another popup.
 			if(cs_PopUp != null)
 			{
 				cs_PopUp.GetComponent<NGUIPopUp_Description>().OnClick();
+				return;
 			}
 
 			// If CardInfo Info Panel is exist, turn it off
