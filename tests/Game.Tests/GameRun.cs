@@ -24,9 +24,14 @@ public sealed class GameRun : IDisposable
 
 	public void Restart()
 	{
+		// Reflection does not run a type initializer twice: the static fields are cleared and the initializer called directly.
 		foreach (Type t in typeof(Engine).Assembly.GetTypes())
-			if (t.TypeInitializer != null && !t.IsGenericTypeDefinition && (t.Namespace == null || !t.Namespace.StartsWith("UnityEngine")))
-				t.TypeInitializer.Invoke(null, null);
+			if (!t.IsGenericTypeDefinition && (t.Namespace == null || !t.Namespace.StartsWith("UnityEngine")))
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				if (t.TypeInitializer != null) unsafe { ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())(); }
+			}
 		Engine.Reset();
 		Engine.DataPath = Dir;
 		Engine.LoadScene(0);

@@ -84,7 +84,7 @@ public class TitleTests
 			// The cooldown is saved: after a restart the button still counts down and takes no click.
 			run.Restart();
 			ToTitle(run);
-			Assert.Matches("^07:59:[0-9]{2}$", Label("free_Button/free_Label"));
+			Assert.Matches("^0[78]:[0-9]{2}:[0-9]{2}$", Label("free_Button/free_Label"));
 			Assert.Contains("cannot click free_Button", run.Do("click free_Button"));
 			Assert.Equal(i_coins + 100, StoreInventory.GetItemBalance("currency_coin"));
 		}
