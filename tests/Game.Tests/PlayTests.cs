@@ -1,0 +1,131 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using Soomla.Store;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
+
+public class PlayTests
+{
+	// A plain (not first) start, Title, Select: the card equipped, the level chosen, Play loaded and the round begun.
+	internal static Snake_Body_Head ToRound(GameRun run, string s_card, string s_level = "easy_Button")
+	{
+		run.Do("wait 6", "touch 100 100", "release", "wait 4");
+		ObscuredPrefs.SetBool("FirstPlay", false);
+		run.Restart();
+		run.Do("wait 6", "touch 100 100", "release", "wait 4", "click start_Button", "wait 3");
+		run.Do("click " + s_card, "wait 1", "click " + s_level, "click play_Button", "wait 2.5");
+		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+		return PlayManager.Instance.cs_Player;
+	}
+
+	// An enemy placed on the ship, as the spawner places one, rams it once its fade-in ends.
+	static void Ram(Snake_Body_Head cs_Head)
+	{
+		Object.Instantiate(PlayManager.Instance.cs_EnemyManager.go_EnemyArray[0], cs_Head.transform.position, Quaternion.identity);
+	}
+
+	static string Label(string s_path) { return GameObject.Find(s_path).GetComponent<UILabel>().text; }
+
+	static string Text(int i_textNo)
+	{
+		return Util.Other.S_FindText(DataManager.XNL_TextNodeList, "NO", i_textNo, "KEYNO", 0, "English").Replace("%n", "\n");
+	}
+
+	[Fact]
+	public void RoundFromSelectEndsInGameOverThatSavesScoreBestScoreAndCoins()
+	{
+		using (GameRun run = new GameRun())
+		{
+			Snake_Body_Head cs_Head = ToRound(run, "3_30002_0");
+			Assert.Equal(Util.Player.C_PlayerColor(SelectManager.cs_Card.i_cardInfoArray[3]), cs_Head.sr_Renderer.color);
+			Assert.NotNull(cs_Head.GetComponent<Skill_Passive_ExtraJoint>());
+			Object.Instantiate(PlayManager.Instance.cs_ItemManager.go_CoinArray[0], cs_Head.transform.position, Quaternion.identity);
+			Ram(cs_Head);
+			run.Do("wait 2");
+			Assert.True(cs_Head == null);
+			Assert.Equal(0f, (float)cs_Head.f_health);
+			Assert.Null(GameObject.Find("popUp_GameOver(Clone)"));
+
+			run.Do("wait 4");
+			int i_score = PlayManager.Instance.i_score;
+			Assert.True(i_score > 0);
+			Assert.Equal(i_score.ToString(), Label("popUp_GameOver(Clone)/score_Container/score_Label"));
+			Assert.Equal("+3", Label("popUp_GameOver(Clone)/coin_Background/coin_AddCnt"));
+			Assert.Equal(103, StoreInventory.GetItemBalance("currency_coin"));
+			Assert.Equal(1, ObscuredPrefs.GetInt("ClassEasyCnt"));
+
+			run.Restart();
+			run.Do("wait 6", "touch 100 100", "release", "wait 4");
+			Assert.Equal(103, StoreInventory.GetItemBalance("currency_coin"));
+			Assert.Equal(i_score, ObscuredPrefs.GetInt("ClassEasyBestScore"));
+		}
+	}
+
+	[Fact]
+	public void PauseHoldsTheRoundEscapeAsksBeforeTitleAndResumeGoesOn()
+	{
+		using (GameRun run = new GameRun())
+		{
+			ToRound(run, "3_30002_0");
+			run.Do("click pause_Button", "wait 0.5");
+			float f_timer = PlayManager.Instance.f_timer;
+			int i_score = PlayManager.Instance.i_score;
+			run.Do("wait 2");
+			Assert.Equal(f_timer, (float)PlayManager.Instance.f_timer);
+			Assert.Equal(i_score, (int)PlayManager.Instance.i_score);
+
+			run.Do("key Escape", "wait 0.5");
+			Assert.Equal(Text(50020), Label("popUp_Info(Clone)/info_Container/info_Label"));
+			run.Do("key Escape", "wait 0.5", "click resume_Button", "wait 1");
+			Assert.Null(GameObject.Find("popUp_Info(Clone)"));
+			Assert.Null(GameObject.Find("popUp_Pause(Clone)"));
+			Assert.True(PlayManager.Instance.f_timer > f_timer + 0.5f);
+
+			// The host tells the game it lost the focus: the round pauses.
+			PlayManager.Instance.gameObject.SendMessage("OnApplicationFocus", false);
+			run.Do("wait 0.5");
+			Assert.NotNull(GameObject.Find("popUp_Pause(Clone)"));
+		}
+	}
+
+	[Fact]
+	public void WatchingTheAdAfterGameOverGivesFiftyCoins()
+	{
+		using (GameRun run = new GameRun())
+		{
+			Ram(ToRound(run, "3_30002_0"));
+			run.Do("wait 5", "click advertisement_Button", "wait 0.5");
+			Assert.Equal(Text(50007), Label("popUp_Info(Clone)/info_Container/info_Label"));
+			run.Do("click yes_Button", "wait 0.5");
+			Assert.Equal(Text(50023), Label("popUp_Reward(Clone)/info_Container/info_Label"));
+			run.Do("click rewardOk_Button", "wait 3");
+			Assert.Equal(150, StoreInventory.GetItemBalance("currency_coin"));
+			Assert.Equal("150", Label("popUp_GameOver(Clone)/coin_Background/coin_Label"));
+			Assert.Null(GameObject.Find("advertisement_Button"));
+		}
+	}
+
+	// Physics: a tail bomb touching an enemy blows up at once, and its blast finishes the enemy for its score.
+	[Fact]
+	public void BombTouchingAnEnemyBlowsUpAndItsBlastDestroysTheEnemyForScore()
+	{
+		using (GameRun run = new GameRun())
+		{
+			Snake_Body_Head cs_Head = ToRound(run, "3_30002_0");
+			cs_Head.StartCoroutine(cs_Head.IE_Invincible(30f));	// enemies' health deaths count only while the ship lives
+			GameObject go_Enemy = Object.Instantiate(PlayManager.Instance.cs_EnemyManager.go_EnemyArray[2], new Vector2(8f, -6f), Quaternion.identity);
+			Enemy_Control cs_Enemy = go_Enemy.GetComponent<Enemy_Control>();
+			Assert.True(cs_Enemy.f_health > 10f);	// more than one bomb's damage
+			run.Do("wait 1.2");
+			int i_score = PlayManager.Instance.i_score;
+			Vector2 v2_Pos = go_Enemy.transform.position;
+			Util.CreateObject.CS_Bomb(v2_Pos, 0f, 0f, 2.5f);	// still: only a touch sets it off this soon
+			run.Do("wait 0.1");
+			Assert.Contains(Object.FindObjectsOfType<Snake_Blast>(), b => Vector2.Distance(b.transform.position, v2_Pos) < 0.5f);
+			Assert.True(go_Enemy != null);
+			run.Do("wait 2");
+			Assert.True(go_Enemy == null);
+			Assert.True(PlayManager.Instance.i_score >= i_score + cs_Enemy.i_score);
+		}
+	}
+}
