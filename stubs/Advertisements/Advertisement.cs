@@ -20,8 +20,8 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string placementId, ShowOptions options)
 		{
-			Debug.Log("Ads: ad " + (placementId ?? "default") + " shown: Finished");
-			if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+			Debug.Log("Ads: ad shown: Finished");
+			options.resultCallback(ShowResult.Finished);
 		}
 	}
 }

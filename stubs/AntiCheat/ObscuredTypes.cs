@@ -20,7 +20,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator ObscuredFloat(float value) { ObscuredFloat o; o.f_value = value; return o; }
 		public static implicit operator float(ObscuredFloat o) { return o.f_value; }
-		public override string ToString() { return f_value.ToString(); }
 	}
 
 	[Serializable]

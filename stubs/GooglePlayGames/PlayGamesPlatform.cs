@@ -8,11 +8,7 @@ namespace GooglePlayGames
 	{
 		public static readonly PlayGamesPlatform Instance = new PlayGamesPlatform();
 
-		public static PlayGamesPlatform Activate()
-		{
-			Debug.Log("PlayGames: activated");
-			return Instance;
-		}
+		public static void Activate() { Debug.Log("PlayGames: activated"); }
 
 		public void ShowLeaderboardUI(string leaderboardId)
 		{

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
@@ -17,8 +16,8 @@ public class EventDelegate
 
 	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
-	/// <summary>Runs the call; false when the target is gone or has no such void() method.</summary>
-	public bool Execute()
+	// Runs the call, if the target is still there and has such a void() method.
+	public void Execute()
 	{
 		if (mCallback == null && mTarget != null)
 		{
@@ -28,17 +27,13 @@ public class EventDelegate
 				if (m != null) mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, m);
 			}
 		}
-		if (mCallback == null) return false;
-		mCallback();
-		return true;
+		if (mCallback != null) mCallback();
 	}
 
-	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+	public static void Set(List<EventDelegate> list, Callback callback)
 	{
-		EventDelegate del = new EventDelegate(callback);
 		list.Clear();
-		list.Add(del);
-		return del;
+		list.Add(new EventDelegate(callback));
 	}
 
 	public static void Execute(List<EventDelegate> list)

@@ -3,17 +3,9 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	/// <summary>A new empty child of parent, on parent's layer, with an identity local transform.</summary>
-	public static GameObject AddChild(GameObject parent)
-	{
-		return Place(new GameObject(), parent);
-	}
-
-	/// <summary>A copy of prefab (named "prefab(Clone)", its Awake already run) under parent, on parent's layer, with an identity local transform.</summary>
-	public static GameObject AddChild(GameObject parent, GameObject prefab)
-	{
-		return Place((GameObject)Object.Instantiate(prefab), parent);
-	}
+	// A new empty child, or a copy of prefab ("prefab(Clone)", its Awake already run), under parent, on parent's layer, with an identity local transform.
+	public static GameObject AddChild(GameObject parent) { return Place(new GameObject(), parent); }
+	public static GameObject AddChild(GameObject parent, GameObject prefab) { return Place(Object.Instantiate(prefab), parent); }
 
 	static GameObject Place(GameObject go, GameObject parent)
 	{
@@ -26,19 +18,17 @@ public static class NGUITools
 		return go;
 	}
 
-	/// <summary>A child named "Sprite" under parent holding a 100x100 UISprite of that atlas and sprite name at that depth.</summary>
+	// A child named "Sprite" under parent holding a UISprite of that sprite name (atlas and depth only matter to drawing).
 	public static UISprite AddSprite(GameObject parent, UIAtlas atlas, string spriteName, int depth)
 	{
 		GameObject go = AddChild(parent);
 		go.name = "Sprite";
 		UISprite sprite = go.AddComponent<UISprite>();
-		sprite.depth = depth;
-		sprite.atlas = atlas;
 		sprite.spriteName = spriteName;
 		return sprite;
 	}
 
-	/// <summary>Detaches every child and destroys it (at the end of the frame).</summary>
+	// Detaches every child and destroys it (at the end of the frame).
 	public static void DestroyChildren(Transform t)
 	{
 		while (t.childCount != 0)
@@ -49,7 +39,7 @@ public static class NGUITools
 		}
 	}
 
-	/// <summary>The first active camera whose culling mask holds layer.</summary>
+	// The first active camera whose culling mask holds layer.
 	public static Camera FindCameraForLayer(int layer)
 	{
 		foreach (Camera cam in Object.FindObjectsOfType<Camera>())

@@ -1,19 +1,17 @@
 // Stand-in for NGUI's UICamera (NGUI not available here): the selected object and the OnPress/OnClick messages of the device's clicks and touches.
 using UnityEngine;
 
-/// <summary>
-/// The device calls Click for `click NAME`, Press(position) when a finger goes down and Release when
-/// it lifts. A touch hits the active object on the UI layer (5) with an enabled collider whose widget
-/// rectangle (width x height around its position) holds the point, the highest widget depth first;
-/// a collider with no widget on its object (the UI Root's) covers the whole screen below every widget.
-/// </summary>
+// The device calls Click for `click NAME`, Press(position) when a finger goes down and Release when
+// it lifts. A touch hits the active object on the UI layer (5) with an enabled collider whose widget
+// rectangle (width x height around its position) holds the point; a collider with no widget on its
+// object (the UI Root's) covers the whole screen below every widget.
 public static class UICamera
 {
 	public static GameObject selectedObject;
 
 	static GameObject mPressed;
 
-	/// <summary>Press and release on go; false (nothing sent) when go is inactive or has no enabled collider, which NGUI could not hit.</summary>
+	// Press and release on go; false (nothing sent) when go is inactive or has no enabled collider, which NGUI could not hit.
 	public static bool Click(GameObject go)
 	{
 		Collider c = go != null ? go.GetComponent<Collider>() : null;
@@ -25,13 +23,13 @@ public static class UICamera
 
 	public static void Press(Vector2 screenPos) { Press(Hit(screenPos)); }
 
-	/// <summary>The finger lifts where it last was: OnPress(false) to the pressed object, then OnClick when still over it.</summary>
+	// The finger lifts where it last was: OnPress(false) to the pressed object, then OnClick when still over it.
 	public static void Release() { Release(Hit(Input.mousePosition)); }
 
 	static void Press(GameObject go)
 	{
 		mPressed = selectedObject = go;
-		if (go != null) go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		if (go != null) go.SendMessage("OnPress", true);
 	}
 
 	static void Release(GameObject over)
@@ -39,8 +37,8 @@ public static class UICamera
 		GameObject go = mPressed;
 		mPressed = null;
 		if (go == null) return;
-		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-		if (go == over) go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false);
+		if (go == over) go.SendMessage("OnClick");
 	}
 
 	static GameObject Hit(Vector2 screenPos)
@@ -48,20 +46,16 @@ public static class UICamera
 		Camera cam = NGUITools.FindCameraForLayer(5);
 		if (cam == null) return null;
 		Vector3 p = cam.ScreenToWorldPoint(screenPos);
-		GameObject best = null;
-		int bestDepth = int.MinValue;
+		GameObject root = null;
 		foreach (Collider c in Object.FindObjectsOfType<Collider>())
 		{
 			GameObject go = c.gameObject;
-			if (!c.enabled || go.layer != 5 || !go.activeInHierarchy) continue;
+			if (!c.enabled || go.layer != 5) continue;
 			UIWidget w = go.GetComponent<UIWidget>();
-			int depth = w != null ? w.depth : int.MinValue;
-			if (best != null && depth <= bestDepth) continue;
+			if (w == null) { if (root == null) root = go; continue; }
 			Vector3 l = go.transform.InverseTransformPoint(p);
-			if (w != null && (Mathf.Abs(l.x) > w.width * 0.5f || Mathf.Abs(l.y) > w.height * 0.5f)) continue;
-			best = go;
-			bestDepth = depth;
+			if (Mathf.Abs(l.x) <= w.width * 0.5f && Mathf.Abs(l.y) <= w.height * 0.5f) return go;
 		}
-		return best;
+		return root;
 	}
 }

@@ -4,36 +4,22 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>
-/// Reposition puts the active children in cells sorted by name (the scripts sort cards by renaming
-/// them), left to right then down (Horizontal) or down then right (Vertical), maxPerLine per line
-/// (0: one line).
-/// </summary>
+// Reposition puts the active children in one row of 200-wide cells, sorted by name (the scripts
+// sort cards by renaming them).
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine;
-	public float cellWidth = 200f;
-	public float cellHeight = 200f;
-
 	public void Reposition()
 	{
 		List<Transform> list = new List<Transform>();
 		for (int i = 0; i < transform.childCount; i++)
 			if (transform.GetChild(i).gameObject.activeSelf) list.Add(transform.GetChild(i));
-		int x = 0, y = 0;
+		int x = 0;
 		foreach (Transform t in list.OrderBy(c => c.name, StringComparer.Ordinal))
-		{
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-		}
+			t.localPosition = new Vector3(200f * x++, 0f, t.localPosition.z);
 	}
 }
 
-/// <summary>Nothing drags the view here, so it never leaves its start and has no scroll bars: both calls have nothing to move.</summary>
+// Nothing drags the view here, so it never leaves its start and has no scroll bars: both calls have nothing to move.
 public class UIScrollView : MonoBehaviour
 {
 	public void ResetPosition() {}

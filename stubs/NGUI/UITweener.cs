@@ -2,11 +2,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Moves a value linearly from 'from' (factor 0) to 'to' (factor 1) over duration seconds of game
-/// time, after delay seconds, in Update while enabled. At either end it stops, disables itself and
-/// runs onFinished.
-/// </summary>
+// Moves a value linearly from 'from' (factor 0) to 'to' (factor 1) over duration seconds of game
+// time, after delay seconds, in Update while enabled. At either end it stops, disables itself and
+// runs onFinished.
 public abstract class UITweener : MonoBehaviour
 {
 	public float delay;
@@ -30,7 +28,7 @@ public abstract class UITweener : MonoBehaviour
 
 	public void PlayReverse() { Play(false); }
 
-	/// <summary>Back to the start of the current direction (from when forward, to when reverse).</summary>
+	// Back to the start of the current direction (from when forward, to when reverse).
 	public void ResetToBeginning()
 	{
 		mStarted = false;
@@ -104,17 +102,15 @@ public class TweenHeight : UITweener
 	protected override void OnUpdate(float f) { GetComponent<UIWidget>().height = Mathf.RoundToInt(Mathf.Lerp(from, to, f)); }
 }
 
-/// <summary>Plays the tweens of tweenGroup on tweenTarget (this object when empty), and on its children when includeChildren.</summary>
+// Plays the tweens of tweenGroup on this object, and on its children when includeChildren.
 public class UIPlayTween : MonoBehaviour
 {
-	public GameObject tweenTarget;
 	public int tweenGroup;
 	public bool includeChildren;
 
 	public void Play(bool forward)
 	{
-		GameObject go = tweenTarget != null ? tweenTarget : gameObject;
-		UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>() : go.GetComponents<UITweener>();
+		UITweener[] tweens = includeChildren ? GetComponentsInChildren<UITweener>() : gameObject.GetComponents<UITweener>();
 		foreach (UITweener tw in tweens)
 			if (tw.tweenGroup == tweenGroup) tw.Play(forward);
 	}

@@ -6,19 +6,8 @@ public class UIWidget : MonoBehaviour
 	public Color color = Color.white;
 	public int width = 100;
 	public int height = 100;
-	public int depth;
 
 	public float alpha { get { return color.a; } set { color.a = value; } }
-
-	/// <summary>Own alpha times the nearest parent widget's final alpha: child widgets follow a fading parent.</summary>
-	public float finalAlpha
-	{
-		get
-		{
-			UIWidget w = transform.parent != null ? transform.parent.GetComponentInParent<UIWidget>() : null;
-			return w != null ? alpha * w.finalAlpha : alpha;
-		}
-	}
 }
 
 public class UISprite : UIWidget
@@ -29,7 +18,7 @@ public class UISprite : UIWidget
 
 	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 
-	/// <summary>Would size the widget to the sprite's pixels; placeholder art has no size, so it keeps its size.</summary>
+	// Would size the widget to the sprite's pixels; placeholder art has no size, so it keeps its size.
 	public void MakePixelPerfect() {}
 }
 

@@ -27,6 +27,8 @@ public static class TimeServer
 		return udp;
 	}
 
+	// The reply holds what the game's client reads: server mode and the transmit time (seconds since
+	// 1900 and the fraction of a second, both 32-bit big-endian, at bytes 40-47).
 	static void Serve(UdpClient udp)
 	{
 		try
@@ -34,31 +36,16 @@ public static class TimeServer
 			while (true)
 			{
 				IPEndPoint ep_client = new IPEndPoint(IPAddress.Any, 0);
-				byte[] request = udp.Receive(ref ep_client);
-				if (request.Length < 48) continue;
+				udp.Receive(ref ep_client);
 				byte[] reply = new byte[48];
-				reply[0] = (byte)((request[0] & 0x38) | 4);	// no leap warning, the client's version, mode 4 (server)
-				reply[1] = 1;								// stratum 1: a reference clock (this machine's)
-				reply[2] = request[2];						// poll interval as asked
-				reply[3] = 0xEC;							// precision about 2^-20 s
-				reply[12] = (byte)'L'; reply[13] = (byte)'O'; reply[14] = (byte)'C'; reply[15] = (byte)'L';
-				Array.Copy(request, 40, reply, 24, 8);		// originate = the client's transmit time
-				DateTime dt_now = DateTime.UtcNow;
-				V_WriteTime(reply, 16, dt_now);				// reference
-				V_WriteTime(reply, 32, dt_now);				// receive
-				V_WriteTime(reply, 40, DateTime.UtcNow);	// transmit
+				reply[0] = 0x1C;	// version 3, mode 4 (server)
+				long l_ticks = (DateTime.UtcNow - dt_ntpEpoch).Ticks;
+				ulong ul_stamp = ((ulong)(l_ticks / TimeSpan.TicksPerSecond) << 32) | (ulong)((l_ticks % TimeSpan.TicksPerSecond << 32) / TimeSpan.TicksPerSecond);
+				for (int i = 0; i < 8; i++) reply[40 + i] = (byte)(ul_stamp >> (56 - 8 * i));
 				udp.Send(reply, reply.Length, ep_client);
 			}
 		}
 		catch (ObjectDisposedException) {}
 		catch (SocketException) {}
-	}
-
-	// NTP timestamp: seconds since 1900 and the fraction of a second, both 32-bit big-endian
-	static void V_WriteTime(byte[] buffer, int i_offset, DateTime dt_time)
-	{
-		long l_ticks = (dt_time - dt_ntpEpoch).Ticks;
-		ulong ul_stamp = ((ulong)(l_ticks / TimeSpan.TicksPerSecond) << 32) | (ulong)((l_ticks % TimeSpan.TicksPerSecond << 32) / TimeSpan.TicksPerSecond);
-		for (int i = 0; i < 8; i++) buffer[i_offset + i] = (byte)(ul_stamp >> (56 - 8 * i));
 	}
 }

@@ -22,7 +22,7 @@ namespace UnityEngine
 		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
 	}
 
-	public enum SystemLanguage { English, Japanese, Korean, Portuguese, Spanish, Vietnamese }
+	public enum SystemLanguage { English }
 
 	public static class Application
 	{
@@ -50,8 +50,8 @@ namespace UnityEngine
 		public static int height { get { return 720; } }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -87,7 +87,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
 		public static int touchCount { get { return b_touching ? 1 : 0; } }
-		public static Touch GetTouch(int index) { if (!b_touching || index != 0) throw new ArgumentException("Index out of bounds."); return t_touch; }
+		public static Touch GetTouch(int index) { return t_touch; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && b_touching && t_touch.phase == TouchPhase.Began; }
 		public static bool GetMouseButton(int button) { return button == 0 && b_touching; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && b_touching && t_touch.phase == TouchPhase.Ended; }
@@ -105,9 +105,9 @@ namespace UnityEngine
 		static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(D)); }
 
 		public static int GetInt(string key, int defaultValue = 0) { int v; return D.Ints.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { D.Ints[key] = value; D.Strings.Remove(key); Save(); }
+		public static void SetInt(string key, int value) { D.Ints[key] = value; Save(); }
 		public static string GetString(string key, string defaultValue = "") { string v; return D.Strings.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetString(string key, string value) { D.Strings[key] = value; D.Ints.Remove(key); Save(); }
+		public static void SetString(string key, string value) { D.Strings[key] = value; Save(); }
 		public static void DeleteAll() { d = new Data(); Save(); }
 	}
 }

@@ -6,14 +6,13 @@ namespace UnityEngine
 	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 
 		// world shape, refreshed by Shape(): centre, axis (cos, sin), half size (box), radius (circle)
 		internal float cx, cy, cos, sin, hx, hy, r;
 
 		internal void Shape()
 		{
-			Vector3 v3_Scale = transform.lossyScale, v3_Pos = transform.TransformPoint(offset);
+			Vector3 v3_Scale = transform.lossyScale, v3_Pos = transform.position;
 			float f_angle = transform.eulerAngles.z * MathF.PI / 180f;
 			cx = v3_Pos.x; cy = v3_Pos.y;
 			cos = MathF.Cos(f_angle); sin = MathF.Sin(f_angle);

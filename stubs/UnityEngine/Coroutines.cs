@@ -4,9 +4,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
@@ -17,13 +15,13 @@ namespace UnityEngine
 		internal double until;			// WaitForSeconds end, game time
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForFixedUpdate { }
+	public sealed class WaitForEndOfFrame { }
 
 	public abstract class CustomYieldInstruction
 	{
@@ -42,11 +40,10 @@ namespace UnityEngine
 		public override bool keepWaiting { get { return f(); } }
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal int sceneIndex;
 		public bool allowSceneActivation = true;
 		public float progress { get; internal set; }
-		public bool isDone { get; internal set; }
 	}
 }

@@ -2,8 +2,7 @@
 //
 // Internal API for the start (stubs/Player), NGUI and tests:
 //   Engine.Reset()                  destroy every object (DontDestroyOnLoad too), clear time, input, coroutines,
-//                                   resource cache, pending scene load; reload PlayerPrefs; OnReset hooks run.
-//   Engine.OnReset                  event other stand-ins use to clear their own statics.
+//                                   resource cache, physics contacts, pending scene load; reload PlayerPrefs.
 //   Engine.DataPath                 get/set Application.persistentDataPath (set reloads PlayerPrefs).
 //   Engine.LoadScene(i)             build scene i now (what Unity does at start); Engine.Frame() runs one frame
 //                                   (1/60 s); Engine.Run(seconds) runs frames, stopping early on Application.Quit.
@@ -32,7 +31,6 @@ namespace UnityEngine
 		internal static int frameCount, tick, activeScene;
 		internal static double time, fixedTime;
 		public static bool QuitRequested;
-		public static event Action OnReset;
 
 		public static string DataPath
 		{
@@ -46,9 +44,8 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); pendingStart.Clear(); routines.Clear(); pendingDestroy.Clear();
 			pendingLoad = null; frameCount = 0; tick = 0; time = 0; fixedTime = 0; activeScene = 0;
 			QuitRequested = false; Time.deltaTime = 1f / 60f; Time.inFixed = false;
-			Input.Clear(); Resources.cache.Clear(); AudioSource.playing.Clear();
+			Input.Clear(); Resources.cache.Clear(); AudioSource.playing.Clear(); Physics2D.pairs.Clear(); Rigidbody2D.moves.Clear();
 			PlayerPrefs.Load();
-			if (OnReset != null) OnReset();
 		}
 
 		internal static IEnumerable<GameObject> Live()
@@ -82,11 +79,11 @@ namespace UnityEngine
 			return m;
 		}
 
-		// Calls the message if the behaviour has it; exceptions are logged. Returns whether it has it.
-		internal static bool Call(MonoBehaviour mb, string name, object arg)
+		// Calls the message if the behaviour has it; exceptions are logged.
+		internal static void Call(MonoBehaviour mb, string name, object arg)
 		{
 			MethodInfo m = Method(mb.GetType(), name);
-			if (m == null) return false;
+			if (m == null) return;
 			try
 			{
 				object r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg });
@@ -94,7 +91,6 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			catch (Exception e) { Debug.LogException(e); }
-			return true;
 		}
 
 		static Action Act(MonoBehaviour mb, string name)
@@ -214,20 +210,19 @@ namespace UnityEngine
 		}
 
 		// ---- Instantiate ----
-		internal static Object Clone(Object original, Transform parent, bool place, Vector3 pos, Quaternion rot)
+		internal static Object Clone(Object original, bool place, Vector3 pos, Quaternion rot)
 		{
-			GameObject src = original as GameObject ?? ((Component)original).gameObject;
+			GameObject src = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			building = true;
-			GameObject copy;
-			try { copy = CopyTree(src, map); } finally { building = false; }
+			GameObject copy = CopyTree(src, map);
+			building = false;
 			copy.name = src.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> kv in map)
 				if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map);
-			if (parent != null) copy.transform.SetParent(parent, false);
 			if (place) { copy.transform.position = pos; copy.transform.rotation = rot; }
 			Enter(copy);
-			return map[original];
+			return copy;
 		}
 		static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
 		{
@@ -347,7 +342,6 @@ namespace UnityEngine
 				else if (c.frame >= frameCount || y is WaitForFixedUpdate || y is WaitForEndOfFrame) ready = false;
 				else if (y is WaitForSeconds) ready = Time.time >= c.until - 1e-4;
 				else if (y is Coroutine) ready = ((Coroutine)y).done;
-				else if (y is AsyncOperation) ready = ((AsyncOperation)y).isDone;
 				else if (y is CustomYieldInstruction)
 				{
 					try { ready = !((CustomYieldInstruction)y).keepWaiting; }
@@ -388,7 +382,7 @@ namespace UnityEngine
 				fixedTime += Time.fixedDeltaTime;
 				Time.inFixed = true; Time.deltaTime = Time.fixedDeltaTime;
 				foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.a_fixedUpdate != null && Runs(mb)) Safe(mb.a_fixedUpdate);
-				Physics2D.Simulate(Time.fixedDeltaTime);
+				Physics2D.Simulate();
 				Resume(0);
 				Time.inFixed = false;
 			}
@@ -405,7 +399,7 @@ namespace UnityEngine
 			{
 				AsyncOperation op = pendingLoad;
 				op.progress = 0.9f;
-				if (op.allowSceneActivation) { pendingLoad = null; LoadScene(op.sceneIndex); op.progress = 1f; op.isDone = true; }
+				if (op.allowSceneActivation) { pendingLoad = null; LoadScene(op.sceneIndex); }
 			}
 			objects.RemoveAll(g => g.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);

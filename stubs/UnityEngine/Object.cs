@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public class HideInInspector : Attribute { }
 
 	public class Object
@@ -14,7 +13,6 @@ namespace UnityEngine
 		internal bool destroyed;
 		public virtual string name { get { return s_name; } set { s_name = value; } }
 		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
-		public override string ToString() { return name; }
 
 		// Unity's null: a destroyed object equals null.
 		public static bool operator ==(Object a, Object b)
@@ -26,18 +24,10 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return o != null; }
 
-		public static Object Instantiate(Object original) { return Engine.Clone(original, null, false, default(Vector3), default(Quaternion)); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, false, default(Vector3), default(Quaternion)); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, false, default(Vector3), default(Quaternion)); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, null, true, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, null, true, position, rotation); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, false, default(Vector3), default(Quaternion)); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, true, position, rotation); }
 		public static void Destroy(Object obj) { if (obj != null) Engine.pendingDestroy.Add(obj); }
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject g = obj as GameObject ?? ((Component)obj).gameObject;
-			while (g.transform.parent != null) g = g.transform.parent.gameObject;
-			g.keep = true;
-		}
+		public static void DontDestroyOnLoad(Object obj) { ((GameObject)obj).keep = true; }
 		public static Object FindObjectOfType(Type t)
 		{
 			foreach (GameObject g in Engine.Live())
@@ -85,17 +75,12 @@ namespace UnityEngine
 		public T GetComponent<T>() { foreach (Component c in comps) if (c is T) return (T)(object)c; return default(T); }
 		public T[] GetComponents<T>() { List<T> l = new List<T>(); foreach (Component c in comps) if (c is T) l.Add((T)(object)c); return l.ToArray(); }
 		public T GetComponentInChildren<T>() { T[] a = GetComponentsInChildren<T>(); return a.Length > 0 ? a[0] : default(T); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		public T[] GetComponentsInChildren<T>() { List<T> l = new List<T>(); Collect(this, l); return l.ToArray(); }
+		static void Collect<T>(GameObject g, List<T> l)
 		{
-			List<T> l = new List<T>();
-			Collect(this, l, includeInactive);
-			return l.ToArray();
-		}
-		static void Collect<T>(GameObject g, List<T> l, bool all)
-		{
-			if (!all && !g.activeInHierarchy) return;
+			if (!g.activeInHierarchy) return;
 			foreach (Component c in g.comps) if (c is T) l.Add((T)(object)c);
-			foreach (Transform t in g.tr.children) Collect(t.go, l, all);
+			foreach (Transform t in g.tr.children) Collect(t.go, l);
 		}
 		public T GetComponentInParent<T>()
 		{
@@ -103,25 +88,23 @@ namespace UnityEngine
 				if (t.go.activeInHierarchy) { T c = t.go.GetComponent<T>(); if (c != null) return c; }
 			return default(T);
 		}
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, object value = null)
 		{
-			bool found = false;
 			foreach (Component c in comps.ToArray())
-				if (c is MonoBehaviour && !c.destroyed && Engine.Call((MonoBehaviour)c, methodName, value)) found = true;
-			if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+				if (c is MonoBehaviour && !c.destroyed) Engine.Call((MonoBehaviour)c, methodName, value);
 		}
 
-		// Active scene objects by name, or by path "a/b" ("/a/b" from a root).
+		// Active scene objects by name, or by path "a/b".
 		public static GameObject Find(string name)
 		{
-			string[] seg = name.TrimStart('/').Split('/');
+			string[] seg = name.Split('/');
 			foreach (GameObject g in Engine.Live())
 			{
 				if (g.name != seg[seg.Length - 1] || !g.activeInHierarchy) continue;
 				Transform t = g.tr;
 				int i = seg.Length - 2;
 				for (; i >= 0; i--) { t = t.p; if (t == null || t.go.name != seg[i]) break; }
-				if (i < 0 && (!name.StartsWith("/") || t.p == null)) return g;
+				if (i < 0) return g;
 			}
 			return null;
 		}
@@ -133,13 +116,11 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component

@@ -23,15 +23,12 @@ namespace UnityEngine
 	public static class Physics2D
 	{
 		// pairs overlapping at the last step -> whether the pair is a trigger pair
-		static Dictionary<(Collider2D, Collider2D), bool> pairs = new Dictionary<(Collider2D, Collider2D), bool>();
-
-		static Physics2D() { Engine.OnReset += () => { pairs.Clear(); Rigidbody2D.moves.Clear(); }; }
+		internal static Dictionary<(Collider2D, Collider2D), bool> pairs = new Dictionary<(Collider2D, Collider2D), bool>();
 
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
 		{
 			RaycastHit2D hit = new RaycastHit2D();
 			float len = MathF.Sqrt(direction.x * direction.x + direction.y * direction.y), best = distance;
-			if (len == 0f) return hit;
 			foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>())
 			{
 				if (!c.enabled || (layerMask & 1 << c.gameObject.layer) == 0) continue;
@@ -43,7 +40,7 @@ namespace UnityEngine
 		}
 
 		// One fixed step: MovePosition targets, overlaps, push-outs, then the messages.
-		public static bool Simulate(float step)
+		internal static void Simulate()
 		{
 			foreach (KeyValuePair<Rigidbody2D, Vector2> kv in Rigidbody2D.moves)
 				if (kv.Key && kv.Key.gameObject.activeInHierarchy) kv.Key.Place(kv.Value);
@@ -88,7 +85,6 @@ namespace UnityEngine
 				Send(b, "OnTriggerExit2D", a);
 			}
 			pairs = now;
-			return true;
 		}
 
 		static void Push(Rigidbody2D rb, Collider2D c, float x, float y)
@@ -106,32 +102,17 @@ namespace UnityEngine
 		static void Send(Collider2D c, string s_Msg, object arg)
 		{
 			if (!c || !c.gameObject.activeInHierarchy) return;
-			c.gameObject.SendMessage(s_Msg, arg, SendMessageOptions.DontRequireReceiver);
+			c.gameObject.SendMessage(s_Msg, arg);
 			Rigidbody2D rb = c.GetComponentInParent<Rigidbody2D>();
-			if (rb && rb.gameObject != c.gameObject) rb.gameObject.SendMessage(s_Msg, arg, SendMessageOptions.DontRequireReceiver);
+			if (rb && rb.gameObject != c.gameObject) rb.gameObject.SendMessage(s_Msg, arg);
 		}
 
-		// Penetration depth (<= 0: apart) and the unit normal (nx, ny) pointing from b toward a.
+		// Penetration depth (<= 0: apart) and the unit normal (nx, ny) pointing from b toward a; one of the
+		// two is a circle (the only boxes are the walls, which have no body).
 		static float Overlap(Collider2D a, Collider2D b, out float nx, out float ny)
 		{
 			if (a is CircleCollider2D) return Round(a, b, out nx, out ny);
-			if (b is CircleCollider2D) { float d = Round(b, a, out nx, out ny); nx = -nx; ny = -ny; return d; }
-			// two boxes: separating axes
-			float dx = a.cx - b.cx, dy = a.cy - b.cy, best = float.MaxValue;
-			nx = ny = 0f;
-			foreach (Collider2D c in new Collider2D[] { a, b })
-				for (int k = 0; k < 2; k++)
-				{
-					float ux = k == 0 ? c.cos : -c.sin, uy = k == 0 ? c.sin : c.cos, s = dx * ux + dy * uy;
-					float o = Extent(a, ux, uy) + Extent(b, ux, uy) - MathF.Abs(s);
-					if (o < best) { best = o; nx = s < 0f ? -ux : ux; ny = s < 0f ? -uy : uy; }
-				}
-			return best;
-		}
-
-		static float Extent(Collider2D c, float ux, float uy)
-		{
-			return c.hx * MathF.Abs(c.cos * ux + c.sin * uy) + c.hy * MathF.Abs(-c.sin * ux + c.cos * uy);
+			float d = Round(b, a, out nx, out ny); nx = -nx; ny = -ny; return d;
 		}
 
 		// circle a against b (a circle is a box of zero size, so this serves circle-circle too)

@@ -1,5 +1,4 @@
 // Stand-in for Unity's rendering, audio and 3D collider parts, kept as plain data (engine not available here).
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
@@ -8,13 +7,10 @@ namespace UnityEngine
 {
 	// Art placeholders: blank, named (Resources gives them the asset's name).
 	public class Sprite : Object { }
-	public class Font : Object { }
-	public class Texture : Object { }
 	public enum TextureFormat { RGB24 = 3 }
-	public class Texture2D : Texture
+	public class Texture2D : Object
 	{
-		int w = 1, h = 1;
-		Texture2D() { }
+		int w, h;
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { w = width; h = height; }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		// A black RGB image of the texture's size (nothing is rendered here).
@@ -41,7 +37,7 @@ namespace UnityEngine
 		}
 		static void Be(MemoryStream s, uint v) { s.Write(new byte[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }, 0, 4); }
 	}
-	public class RenderTexture : Texture
+	public class RenderTexture : Object
 	{
 		public static RenderTexture active;
 		public RenderTexture(int width, int height, int depth) { }
@@ -80,7 +76,7 @@ namespace UnityEngine
 	}
 
 	public class Collider : Behaviour { }
-	public class BoxCollider : Collider { public Vector3 size; }
+	public class BoxCollider : Collider { }
 
 	// Orthographic camera looking along +z; screen is Screen.width x Screen.height pixels.
 	public class Camera : Behaviour
@@ -119,7 +115,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<AudioSource> playing = new List<AudioSource>();
 		public AudioClip clip;
-		public bool loop, playOnAwake = true;
+		public bool loop, playOnAwake;
 		public float volume = 1f, time;
 		public bool isPlaying { get; private set; }
 		public void Play()
