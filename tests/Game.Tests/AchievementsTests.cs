@@ -2,6 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Soomla.Store;
 using UnityEngine;
 using static SelectTests;
+using static GameRun;
 
 public class AchievementsTests
 {
@@ -31,7 +32,7 @@ public class AchievementsTests
 			Assert.Equal(23, DataManager.CS_SavedQuestList.Count);
 
 			run.Restart();
-			run.Do("wait 6", "touch 100 100", "release", "wait 4");
+			run.ToTitle();
 			Assert.Equal(2, (int)Find(60160).i_questInfoArray[6]);
 			Assert.NotNull(Find(60161));
 		}

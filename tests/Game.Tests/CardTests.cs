@@ -2,6 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Soomla.Store;
 using UnityEngine;
 using static SelectTests;
+using static GameRun;
 
 public class CardTests
 {
@@ -21,7 +22,7 @@ public class CardTests
 			Assert.Equal(1, ObscuredPrefs.GetInt("FiveCardsOfLevel1Cnt"));
 
 			run.Restart();
-			run.Do("wait 6", "touch 100 100", "release", "wait 4");
+			run.ToTitle();
 			Assert.Equal(15, DataManager.CS_SavedCardList.Count);
 			Assert.Equal(0, Coins());
 		}

@@ -1,5 +1,7 @@
 using System.Reflection;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -49,6 +51,32 @@ public sealed class GameRun : IDisposable
 	}
 
 	public string Screen() { return Device.Screen(); }
+
+	/// <summary>The warning, the logo and a tap: on to Title.</summary>
+	public void ToTitle()
+	{
+		Do("wait 6", "touch 100 100", "release", "wait 4");
+		Assert.Equal(1, Scene());
+	}
+
+	/// <summary>Title after the first play (the tutorial done), on this run's save folder.</summary>
+	public void ToPlainTitle()
+	{
+		ToTitle();
+		ObscuredPrefs.SetBool("FirstPlay", false);
+		Restart();
+		ToTitle();
+	}
+
+	public static int Scene() { return SceneManager.GetActiveScene().buildIndex; }
+
+	public static string Label(string s_path) { return GameObject.Find(s_path).GetComponent<UILabel>().text; }
+
+	/// <summary>A TEXT_DATA text as a label shows it.</summary>
+	public static string Text(int i_textNo, string s_language = "English")
+	{
+		return Util.Other.S_FindText(DataManager.XNL_TextNodeList, "NO", i_textNo, "KEYNO", 0, s_language).Replace("%n", "\n");
+	}
 
 	public void Dispose()
 	{

@@ -7,18 +7,12 @@ public class LogoTests
 {
 	const string s_saves = "/Unity/09ac64ea-bf34-8ae6-db36-ac6d5fab1cda/";
 
-	static void ToTitle(GameRun run)
-	{
-		run.Do("wait 6", "touch 100 100", "release", "wait 4");
-		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-	}
-
 	[Fact]
 	public void FirstStartSavesTenCardsHundredCoinsAndTheFirstQuests()
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToTitle(run);
+			run.ToTitle();
 			Assert.Equal(10, DataManager.CS_SavedCardList.Count);
 			Assert.All(DataManager.CS_SavedCardList, c => Assert.Equal(1, (int)c.i_cardInfoArray[1]));
 			foreach (string s_file in new[] { "config", "services/ec71d4c2", "services/ec71d4c3" })
@@ -33,7 +27,7 @@ public class LogoTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToTitle(run);
+			run.ToTitle();
 			Snake_Card cs_Foreign = new Snake_Card { i_applicationID = DataManager.I_ApplicationID + 1 };
 			DataManager.CS_SavedCardList.Add(cs_Foreign);
 			DataManager.V_SaveCardList(string.Empty);
@@ -41,7 +35,7 @@ public class LogoTests
 			ObscuredPrefs.SetBool("FirstPlay", false);
 
 			run.Restart();
-			ToTitle(run);
+			run.ToTitle();
 			Assert.Equal(10, DataManager.CS_SavedCardList.Count);
 			Assert.True(File.Exists(run.Dir + s_saves + "services/ec71d4c3"));
 			Assert.Equal(100, StoreInventory.GetItemBalance("currency_coin"));

@@ -1,6 +1,7 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using static SelectTests;
+using static GameRun;
 
 public class MergeTests
 {
@@ -53,7 +54,7 @@ public class MergeTests
 			run.Do("wait 10", "click ok_Button", "wait 1");
 			Assert.Null(GameObject.Find("effect_MergeCard(Clone)"));
 			run.Restart();
-			run.Do("wait 6", "touch 100 100", "release", "wait 4");
+			run.ToTitle();
 			Assert.Equal(2, DataManager.CS_SavedCardList.Count);
 		}
 	}

@@ -2,12 +2,13 @@ using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static GameRun;
 
 public class OptionTests
 {
 	static void ToOption(GameRun run)
 	{
-		TitleTests.ToPlainTitle(run);
+		run.ToPlainTitle();
 		run.Do("click option_Button", "wait 2");
 		Assert.Equal(7, SceneManager.GetActiveScene().buildIndex);
 	}
@@ -25,19 +26,19 @@ public class OptionTests
 			ToOption(run);
 			run.Do("click music_Button", "click sfx_Button", "click joystickRight_Button", "click languageRight_Button", "click back_Button", "wait 2");
 			Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-			Assert.Equal(TitleTests.Text(40001, "Japanese"), TitleTests.Label("start_Button/start_Label"));
+			Assert.Equal(Text(40001, "Japanese"), Label("start_Button/start_Label"));
 
 			run.Restart();
-			TitleTests.ToTitle(run);
+			run.ToTitle();
 			Assert.False(AudioManager.Instance.as_BGM.isPlaying);
-			Assert.Equal(TitleTests.Text(40001, "Japanese"), TitleTests.Label("start_Button/start_Label"));
+			Assert.Equal(Text(40001, "Japanese"), Label("start_Button/start_Label"));
 			Assert.Equal((int)CJoystickType.JoystickMove, OptionManager.I_Joystick);
 			run.Do("wait 2", "click option_Button");
 			Assert.False(EffectPlaying());
 			run.Do("wait 2");
-			Assert.Equal(TitleTests.Text(40602, "Japanese"), TitleTests.Label("music_Button/bool_Label"));
-			Assert.Equal(TitleTests.Text(40602, "Japanese"), TitleTests.Label("sfx_Button/bool_Label"));
-			Assert.Equal(TitleTests.Text(40604, "Japanese"), TitleTests.Label("joystick_Container/joystick_Background/set_Label"));
+			Assert.Equal(Text(40602, "Japanese"), Label("music_Button/bool_Label"));
+			Assert.Equal(Text(40602, "Japanese"), Label("sfx_Button/bool_Label"));
+			Assert.Equal(Text(40604, "Japanese"), Label("joystick_Container/joystick_Background/set_Label"));
 		}
 	}
 
@@ -75,14 +76,14 @@ public class OptionTests
 		{
 			ToOption(run);
 			run.Do("click joystickLeft_Button");
-			Assert.Equal(TitleTests.Text(40605), TitleTests.Label("joystick_Container/joystick_Background/set_Label"));
+			Assert.Equal(Text(40605), Label("joystick_Container/joystick_Background/set_Label"));
 			// English, Korean, then round to the last language.
 			run.Do("click languageLeft_Button", "click languageLeft_Button");
-			Assert.Equal(TitleTests.Text(40606, "Vietnamese"), TitleTests.Label("language_Container/language_Background/set_Label"));
+			Assert.Equal(Text(40606, "Vietnamese"), Label("language_Container/language_Background/set_Label"));
 
 			run.Do("key Escape", "wait 2");
 			Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-			Assert.Equal(TitleTests.Text(40001, "Vietnamese"), TitleTests.Label("start_Button/start_Label"));
+			Assert.Equal(Text(40001, "Vietnamese"), Label("start_Button/start_Label"));
 		}
 	}
 
@@ -96,7 +97,7 @@ public class OptionTests
 			Assert.Contains("OpenURL: mailto:", s_out);
 			Assert.Contains("OpenURL: https://www.facebook.com/", s_out);
 			Assert.Contains("PlayGames achievements:", s_out);
-			Assert.StartsWith("v ", TitleTests.Label("version_Label"));
+			Assert.StartsWith("v ", Label("version_Label"));
 		}
 	}
 

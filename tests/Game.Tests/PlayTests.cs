@@ -2,6 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static GameRun;
 using Object = UnityEngine.Object;
 
 public class PlayTests
@@ -9,10 +10,8 @@ public class PlayTests
 	// A plain (not first) start, Title, Select: the card equipped, the level chosen, Play loaded and the round begun.
 	internal static Snake_Body_Head ToRound(GameRun run, string s_card, string s_level = "easy_Button")
 	{
-		run.Do("wait 6", "touch 100 100", "release", "wait 4");
-		ObscuredPrefs.SetBool("FirstPlay", false);
-		run.Restart();
-		run.Do("wait 6", "touch 100 100", "release", "wait 4", "click start_Button", "wait 3");
+		run.ToPlainTitle();
+		run.Do("click start_Button", "wait 3");
 		run.Do("click " + s_card, "wait 1", "click " + s_level, "click play_Button", "wait 2.5");
 		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
 		return PlayManager.Instance.cs_Player;
@@ -22,13 +21,6 @@ public class PlayTests
 	static void Ram(Snake_Body_Head cs_Head)
 	{
 		Object.Instantiate(PlayManager.Instance.cs_EnemyManager.go_EnemyArray[0], cs_Head.transform.position, Quaternion.identity);
-	}
-
-	static string Label(string s_path) { return GameObject.Find(s_path).GetComponent<UILabel>().text; }
-
-	static string Text(int i_textNo)
-	{
-		return Util.Other.S_FindText(DataManager.XNL_TextNodeList, "NO", i_textNo, "KEYNO", 0, "English").Replace("%n", "\n");
 	}
 
 	[Fact]
@@ -55,7 +47,7 @@ public class PlayTests
 			Assert.Equal(1, ObscuredPrefs.GetInt("ClassEasyCnt"));
 
 			run.Restart();
-			run.Do("wait 6", "touch 100 100", "release", "wait 4");
+			run.ToTitle();
 			Assert.Equal(103, StoreInventory.GetItemBalance("currency_coin"));
 			Assert.Equal(i_score, ObscuredPrefs.GetInt("ClassEasyBestScore"));
 		}

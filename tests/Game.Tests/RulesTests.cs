@@ -74,7 +74,7 @@ public class RulesTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Do("wait 6", "touch 100 100", "release", "wait 4");
+			run.ToTitle();
 			File.Delete(run.Dir + s_saves + "config");
 			Util.Card.V_CardListValidation("test");
 			Assert.False(File.Exists(run.Dir + s_saves + "config"));
@@ -138,7 +138,7 @@ public class RulesTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Do("wait 6", "touch 100 100", "release", "wait 4");
+			run.ToTitle();
 			List<Quest> li = DataManager.CS_SavedQuestList;
 			Quest cs_Claimed = li[0], cs_Claimable = li[li.Count - 1];
 			cs_Claimed.i_questInfoArray[6] = 2;

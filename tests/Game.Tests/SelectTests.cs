@@ -1,6 +1,7 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static GameRun;
 
 public class SelectTests
 {
@@ -10,21 +11,8 @@ public class SelectTests
 	internal static GameRun PlainTitle()
 	{
 		GameRun run = new GameRun();
-		run.Do("wait 6", "touch 100 100", "release", "wait 4");
-		ObscuredPrefs.SetBool("FirstPlay", false);
-		run.Restart();
-		run.Do("wait 6", "touch 100 100", "release", "wait 4");
-		Assert.Equal(1, Scene());
+		run.ToPlainTitle();
 		return run;
-	}
-
-	internal static int Scene() { return SceneManager.GetActiveScene().buildIndex; }
-
-	internal static string Label(string s_path) { return GameObject.Find(s_path).GetComponent<UILabel>().text; }
-
-	internal static string Text(int i_textNo)
-	{
-		return Util.Other.S_FindText(DataManager.XNL_TextNodeList, "NO", i_textNo, "KEYNO", 0, OptionManager.S_Language).Replace("%n", "\n");
 	}
 
 	internal static string InfoPopUpText() { return Label("popUp_Panel/popUp_Info(Clone)/info_Container/info_Label"); }
@@ -87,7 +75,7 @@ public class SelectTests
 			run.Do("click start_Button", "wait 3", "click 3_30002_0", "click easy_Button", "click play_Button", "wait 0.5");
 			Assert.Equal(0, ObscuredPrefs.GetInt("GameLevel", -1));
 			string s_tip = Label("sceneLoad_Panel/sceneLoad_Widget(Clone)/loading_Container/tip_Label");
-			Assert.Contains(s_tip, Enumerable.Range(50100, 26).Select(Text));
+			Assert.Contains(s_tip, Enumerable.Range(50100, 26).Select(i => Text(i)));
 
 			run.Do("wait 5");
 			Assert.Equal(3, Scene());

@@ -1,12 +1,13 @@
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static GameRun;
 
 public class StoreTests
 {
 	static void ToStore(GameRun run)
 	{
-		TitleTests.ToPlainTitle(run);
+		run.ToPlainTitle();
 		run.Do("click store_Button", "wait 2");
 		Assert.Equal(6, SceneManager.GetActiveScene().buildIndex);
 	}
@@ -21,12 +22,12 @@ public class StoreTests
 			ToStore(run);
 			int i_coins = Coins();
 			// A pack with extra coins is priced by its total (3000 + 300).
-			Assert.Equal("$2.99", TitleTests.Label("coinPack3300_Container/price_Label"));
+			Assert.Equal("$2.99", Label("coinPack3300_Container/price_Label"));
 			Assert.Contains("unpaid", run.Do("click coinPack3300_Container", "wait 1", "click yes_Button", "wait 1"));
 			Assert.Null(GameObject.Find("popUp_ProductPack(Clone)"));
-			Assert.Equal(TitleTests.Text(50026), TitleTests.Label("popUp_Info(Clone)/info_Container/info_Label"));
+			Assert.Equal(Text(50026), Label("popUp_Info(Clone)/info_Container/info_Label"));
 			Assert.Equal(i_coins, Coins());
-			Assert.Equal(i_coins.ToString(), TitleTests.Label("coinInfo_Label"));
+			Assert.Equal(i_coins.ToString(), Label("coinInfo_Label"));
 
 			// The purchase lock is released: the next purchase reaches the billing again.
 			run.Do("click no_Button", "wait 1");
@@ -51,9 +52,9 @@ public class StoreTests
 				MarketBilling.TestPays = false;
 			}
 			Assert.Equal(i_coins + 3300, Coins());
-			Assert.Equal(TitleTests.Text(50022), TitleTests.Label("popUp_Reward(Clone)/info_Container/info_Label"));
-			Assert.Equal("3300", TitleTests.Label("popUp_Reward(Clone)/info_Container/coin_Label"));
-			Assert.Equal((i_coins + 3300).ToString(), TitleTests.Label("coinInfo_Label"));
+			Assert.Equal(Text(50022), Label("popUp_Reward(Clone)/info_Container/info_Label"));
+			Assert.Equal("3300", Label("popUp_Reward(Clone)/info_Container/coin_Label"));
+			Assert.Equal((i_coins + 3300).ToString(), Label("coinInfo_Label"));
 
 			// Escape closes the reward first and stays in the store.
 			run.Do("key Escape", "wait 1");

@@ -4,30 +4,10 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static GameRun;
 
 public class TitleTests
 {
-	internal static void ToTitle(GameRun run)
-	{
-		run.Do("wait 6", "touch 100 100", "release", "wait 4");
-		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-	}
-
-	// Title after the first play (the tutorial done).
-	internal static void ToPlainTitle(GameRun run)
-	{
-		ToTitle(run);
-		ObscuredPrefs.SetBool("FirstPlay", false);
-		run.Restart();
-		ToTitle(run);
-	}
-
-	internal static string Label(string s_path) { return GameObject.Find(s_path).GetComponent<UILabel>().text; }
-
-	internal static string Text(int i_textNo, string s_language = "English")
-	{
-		return Util.Other.S_FindText(DataManager.XNL_TextNodeList, "NO", i_textNo, "KEYNO", 0, s_language).Replace("%n", "\n");
-	}
 
 	/// <summary>Points the game at a free port of this machine, with the time server on it or nothing.</summary>
 	sealed class TimeSetting : IDisposable
@@ -61,7 +41,7 @@ public class TitleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToPlainTitle(run);
+			run.ToPlainTitle();
 			run.Do("click " + s_button, "wait 2");
 			Assert.Equal(i_scene, SceneManager.GetActiveScene().buildIndex);
 		}
@@ -73,7 +53,7 @@ public class TitleTests
 		using (new TimeSetting(true))
 		using (GameRun run = new GameRun())
 		{
-			ToPlainTitle(run);
+			run.ToPlainTitle();
 			int i_coins = StoreInventory.GetItemBalance("currency_coin");
 			run.Do("click free_Button", "wait 1");
 			Assert.Equal(i_coins + 100, StoreInventory.GetItemBalance("currency_coin"));
@@ -83,7 +63,7 @@ public class TitleTests
 
 			// The cooldown is saved: after a restart the button still counts down and takes no click.
 			run.Restart();
-			ToTitle(run);
+			run.ToTitle();
 			Assert.Matches("^0[78]:[0-9]{2}:[0-9]{2}$", Label("free_Button/free_Label"));
 			Assert.Contains("cannot click free_Button", run.Do("click free_Button"));
 			Assert.Equal(i_coins + 100, StoreInventory.GetItemBalance("currency_coin"));
@@ -96,12 +76,12 @@ public class TitleTests
 		using (new TimeSetting(true))
 		using (GameRun run = new GameRun())
 		{
-			ToTitle(run);
+			run.ToTitle();
 			ObscuredPrefs.SetBool("FirstPlay", false);
 			run.Restart();
 			// Ten seconds of the start pass before Title shows, so about two remain there.
 			ObscuredPrefs.SetString("GiftDateTime", DataManager.DT_CurrentTime.AddSeconds(12).ToString());
-			ToTitle(run);
+			run.ToTitle();
 			Assert.Matches("^00:00:0[0-2]$", Label("free_Button/free_Label"));
 			Assert.Contains("cannot click free_Button", run.Do("click free_Button"));
 
@@ -119,7 +99,7 @@ public class TitleTests
 		using (new TimeSetting(false))
 		using (GameRun run = new GameRun())
 		{
-			ToPlainTitle(run);
+			run.ToPlainTitle();
 			Assert.Null(GameObject.Find("free_Button"));
 			Assert.NotNull(GameObject.Find("start_Button"));
 		}
@@ -130,7 +110,7 @@ public class TitleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToPlainTitle(run);
+			run.ToPlainTitle();
 			run.Do("key Escape", "wait 1");
 			Assert.Equal(Text(50024), Label("popUp_Info(Clone)/info_Container/info_Label"));
 			Assert.False(Engine.QuitRequested);
@@ -145,7 +125,7 @@ public class TitleTests
 		using (new TimeSetting(true))
 		using (GameRun run = new GameRun())
 		{
-			ToPlainTitle(run);
+			run.ToPlainTitle();
 			run.Do("click free_Button", "wait 1", "key Escape", "wait 1");
 			Assert.Null(GameObject.Find("popUp_Reward(Clone)"));
 			Assert.Null(GameObject.Find("popUp_Info(Clone)"));
@@ -164,7 +144,7 @@ public class TitleTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToTitle(run);
+			run.ToTitle();
 			run.Do("key Escape", "wait 1");
 			Assert.Equal(Text(50018), Label("popUp_Info(Clone)/info_Container/info_Label"));
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<NGUIPopUp_Info>());

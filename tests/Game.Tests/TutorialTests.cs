@@ -1,34 +1,23 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static GameRun;
 
 public class TutorialTests
 {
-	static void ToTitle(GameRun run)
-	{
-		run.Do("wait 6", "touch 100 100", "release", "wait 4");
-		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-	}
-
 	// Taps the touch area the open tutorial pop-up highlights, then waits.
 	static void Tap(GameRun run, string s_wait)
 	{
 		Assert.DoesNotContain("device:", run.Do("click tutTouchArea_Button", s_wait));
 	}
 
-	static int Scene() { return SceneManager.GetActiveScene().buildIndex; }
-
-	static string Text(int i_textNo)
-	{
-		return Util.Other.S_FindText(DataManager.XNL_TextNodeList, "NO", i_textNo, "KEYNO", 0, "English").Replace("%n", "\n");
-	}
 
 	[Fact]
 	public void FirstStartRunsTheTutorialThroughEveryScreenToTitleAndARestartSkipsIt()
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToTitle(run);
+			run.ToTitle();
 			Assert.Contains(Text(50018), run.Screen());
 			run.Do("click no_Button", "wait 1");
 			Tap(run, "wait 3");									// 0 start
@@ -67,7 +56,7 @@ public class TutorialTests
 			Assert.Contains(DataManager.CS_SavedCardList, c => c.i_cardInfoArray[1] == 2);
 
 			run.Restart();
-			ToTitle(run);
+			run.ToTitle();
 			Assert.False(TitleManager.b_firstPlay);
 			Assert.False(ObscuredPrefs.GetBool("FirstPlay", true));
 			Assert.Null(GameObject.Find("popUp_Info(Clone)"));
