@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UICamera (NGUI not available here): the selected object and the OnPress/OnClick messages of the device's clicks and touches.
 using UnityEngine;
 
-// The device calls Click for `click NAME`, Press(position) when a finger goes down and Release when
+// The device calls Click for `click NAME`, Press(go) for `press NAME`, Press(position) when a finger goes down and Release when
 // it lifts. A touch hits the active object on the UI layer (5) with an enabled collider whose widget
 // rectangle (width x height around its position) holds the point; a collider with no widget on its
 // object (the UI Root's) covers the whole screen below every widget.
@@ -10,25 +10,34 @@ public static class UICamera
 	public static GameObject selectedObject;
 
 	static GameObject mPressed;
+	static bool mNamed;
 
-	// Press and release on go; false (nothing sent) when go is inactive or has no enabled collider, which NGUI could not hit.
+	// Press and release on go; false (nothing sent) when Press(go) is.
 	public static bool Click(GameObject go)
 	{
-		Collider c = go != null ? go.GetComponent<Collider>() : null;
-		if (c == null || !c.enabled || !go.activeInHierarchy) return false;
-		Press(go);
+		if (!Press(go)) return false;
 		Release(go);
 		return true;
 	}
 
-	public static void Press(Vector2 screenPos) { Press(Hit(screenPos)); }
+	// Press on go, held until Release; false (nothing sent) when go is inactive or has no enabled collider, which NGUI could not hit.
+	public static bool Press(GameObject go)
+	{
+		Collider c = go != null ? go.GetComponent<Collider>() : null;
+		if (c == null || !c.enabled || !go.activeInHierarchy) return false;
+		Press(go, true);
+		return true;
+	}
 
-	// The finger lifts where it last was: OnPress(false) to the pressed object, then OnClick when still over it.
-	public static void Release() { Release(Hit(Input.mousePosition)); }
+	public static void Press(Vector2 screenPos) { Press(Hit(screenPos), false); }
 
-	static void Press(GameObject go)
+	// The finger lifts where it last was (on the object pressed by name): OnPress(false) to the pressed object, then OnClick when still over it.
+	public static void Release() { Release(mNamed ? mPressed : Hit(Input.mousePosition)); }
+
+	static void Press(GameObject go, bool named)
 	{
 		mPressed = selectedObject = go;
+		mNamed = named;
 		if (go != null) go.SendMessage("OnPress", true);
 	}
 

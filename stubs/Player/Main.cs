@@ -16,7 +16,7 @@ public static class Program
 	}
 }
 
-// The device: wait S, click NAME, touch X Y, move X Y, release, key K, screen, quit.
+// The device: wait S, click NAME, press NAME, touch X Y, move X Y, release, key K, focus 0/1, screen, quit.
 public static class Device
 {
 	// Returns true on quit.
@@ -29,6 +29,10 @@ public static class Device
 		{
 			case "wait": Engine.Run(F(s_arg, 0)); break;
 			case "click": Click(s_arg); Engine.Frame(); break;
+			case "press":
+				if (!UICamera.Press(GameObject.Find(s_arg))) Console.WriteLine("device: cannot press " + s_arg);
+				Engine.Frame();
+				break;
 			case "touch":
 				Engine.Touch(F(s_arg, 0), F(s_arg, 1));
 				UICamera.Press(new Vector2(F(s_arg, 0), F(s_arg, 1)));
@@ -41,6 +45,7 @@ public static class Device
 				Engine.Key(k, true); Engine.Frame();
 				Engine.Key(k, false); Engine.Frame();
 				break;
+			case "focus": Engine.Focus(s_arg == "1"); Engine.Frame(); break;
 			case "screen": Console.Write(Screen()); break;
 			case "quit": return true;
 			default: Console.WriteLine("device: unknown command " + a[0]); break;
@@ -56,7 +61,7 @@ public static class Device
 		if (!UICamera.Click(GameObject.Find(s_name))) Console.WriteLine("device: cannot click " + s_name);
 	}
 
-	// The active objects, indented by depth, with each UILabel's text.
+	// The active objects, indented by depth, with each UILabel's text; a widget at alpha 0, or under one, is marked (hidden).
 	public static string Screen()
 	{
 		StringBuilder sb = new StringBuilder("--- screen\n");
@@ -67,8 +72,19 @@ public static class Device
 			sb.Append(' ', i_depth * 2).Append(go.name);
 			UILabel l = go.GetComponent<UILabel>();
 			if (l != null) sb.Append(" \"").Append(l.text).Append('"');
+			if (go.GetComponent<UIWidget>() != null && Hidden(go.transform)) sb.Append(" (hidden)");
 			sb.Append('\n');
 		}
 		return sb.ToString();
+	}
+
+	static bool Hidden(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			UIWidget w = t.GetComponent<UIWidget>();
+			if (w != null && w.alpha <= 0f) return true;
+		}
+		return false;
 	}
 }

@@ -427,5 +427,7 @@ namespace UnityEngine
 		public static void Touch(float x, float y) { Input.SetTouch(TouchPhase.Began, x, y); }
 		public static void Move(float x, float y) { Input.SetTouch(TouchPhase.Moved, x, y); }
 		public static void Release() { Input.SetTouch(TouchPhase.Ended, float.NaN, float.NaN); }
+		// The app loses or regains the focus: OnApplicationFocus to the running behaviours.
+		public static void Focus(bool focus) { foreach (MonoBehaviour mb in behaviours.ToArray()) if (Runs(mb)) Call(mb, "OnApplicationFocus", focus); }
 	}
 }

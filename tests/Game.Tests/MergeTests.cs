@@ -93,7 +93,7 @@ public class MergeTests
 	}
 
 	[Fact]
-	public void LevelFilterAndDescriptionsThenEscapeClosesTheDescriptionBeforeLeaving()
+	public void LevelFilterDescriptionsAndHeldCardInfoThenEscapeClosesEachBeforeLeaving()
 	{
 		using (GameRun run = PlainTitle())
 		{
@@ -105,6 +105,12 @@ public class MergeTests
 
 			run.Do("key Escape", "wait 1");
 			Assert.Null(GameObject.Find("popUp_Description(Clone)"));
+			Snake_Card cs_Card = Grid(s_grid)[0];
+			run.Do("press " + (4 - cs_Card.i_cardInfoArray[1]) + "_" + cs_Card.i_skillNoArray[0] + "_" + cs_Card.i_skillNoArray[1], "wait 1", "release", "wait 0.5");
+			Assert.Same(cs_Card, GameObject.Find("popUp_CardInfo(Clone)").GetComponent<NGUIPopUp_CardInfo>().cs_Card);
+			Assert.Empty(ChosenCards());
+			run.Do("key Escape", "wait 1");
+			Assert.Null(GameObject.Find("popUp_CardInfo(Clone)"));
 			run.Do("click skillInfo_Button", "wait 0.5");
 			Assert.Equal(Text(50013), Label("popUp_Panel/popUp_Description(Clone)/description_Container/description_Label"));
 			run.Do("key Escape", "wait 3");

@@ -23,6 +23,8 @@ public class PlayTests
 		Object.Instantiate(PlayManager.Instance.cs_EnemyManager.go_EnemyArray[0], cs_Head.transform.position, Quaternion.identity);
 	}
 
+	static float Alpha(string s_path) { return GameObject.Find(s_path).GetComponent<UIWidget>().alpha; }
+
 	[Fact]
 	public void RoundFromSelectEndsInGameOverThatSavesScoreBestScoreAndCoins()
 	{
@@ -43,6 +45,8 @@ public class PlayTests
 			Assert.True(i_score > 0);
 			Assert.Equal(i_score.ToString(), Label("popUp_GameOver(Clone)/score_Container/score_Label"));
 			Assert.Equal("+3", Label("popUp_GameOver(Clone)/coin_Background/coin_AddCnt"));
+			Assert.Equal(1f, Alpha("popUp_GameOver(Clone)/coin_Background/coin_AddCnt"));
+			Assert.Equal(1f, Alpha("popUp_GameOver(Clone)/score_Container/bestMark_Sprite"));
 			Assert.Equal(103, StoreInventory.GetItemBalance("currency_coin"));
 			Assert.Equal(1, ObscuredPrefs.GetInt("ClassEasyCnt"));
 
@@ -73,20 +77,23 @@ public class PlayTests
 			Assert.Null(GameObject.Find("popUp_Pause(Clone)"));
 			Assert.True(PlayManager.Instance.f_timer > f_timer + 0.5f);
 
-			// The host tells the game it lost the focus: the round pauses.
-			PlayManager.Instance.gameObject.SendMessage("OnApplicationFocus", false);
-			run.Do("wait 0.5");
+			// The app loses the focus: the round pauses.
+			run.Do("focus 0", "wait 0.5");
 			Assert.NotNull(GameObject.Find("popUp_Pause(Clone)"));
 		}
 	}
 
 	[Fact]
-	public void WatchingTheAdAfterGameOverGivesFiftyCoins()
+	public void AGameOverBelowTheBestShowsNoMarkAndWatchingTheAdGivesFiftyCoins()
 	{
 		using (GameRun run = new GameRun())
 		{
-			Ram(ToRound(run, "3_30002_0"));
-			run.Do("wait 5", "click advertisement_Button", "wait 0.5");
+			Snake_Body_Head cs_Head = ToRound(run, "3_30002_0");
+			ObscuredPrefs.SetInt("ClassEasyBestScore", 1000);
+			Ram(cs_Head);
+			run.Do("wait 5");
+			Assert.Equal(0f, Alpha("popUp_GameOver(Clone)/score_Container/bestMark_Sprite"));
+			run.Do("click advertisement_Button", "wait 0.5");
 			Assert.Equal(Text(50007), Label("popUp_Info(Clone)/info_Container/info_Label"));
 			run.Do("click yes_Button", "wait 0.5");
 			Assert.Equal(Text(50023), Label("popUp_Reward(Clone)/info_Container/info_Label"));
