@@ -9,13 +9,15 @@ public class MergeTests
 
 	static NGUIMerge_SelectPanel Chosen() { return MergeManager.Instance.cs_SelectPanel; }
 
+	// The grid names a card's object after its level and skills.
+	static string Name(Snake_Card cs_Card) { return (4 - cs_Card.i_cardInfoArray[1]) + "_" + cs_Card.i_skillNoArray[0] + "_" + cs_Card.i_skillNoArray[1]; }
+
 	// Taps the first card the grid shows, i_times times (a chosen card leaves the grid).
 	static void TapCards(GameRun run, int i_times)
 	{
 		for (int i = 0; i < i_times; i++)
 		{
-			Snake_Card cs_Card = Grid(s_grid)[0];
-			run.Do("click " + (4 - cs_Card.i_cardInfoArray[1]) + "_" + cs_Card.i_skillNoArray[0] + "_" + cs_Card.i_skillNoArray[1]);
+			run.Do("click " + Name(Grid(s_grid)[0]));
 		}
 	}
 
@@ -106,7 +108,7 @@ public class MergeTests
 			run.Do("key Escape", "wait 1");
 			Assert.Null(GameObject.Find("popUp_Description(Clone)"));
 			Snake_Card cs_Card = Grid(s_grid)[0];
-			run.Do("press " + (4 - cs_Card.i_cardInfoArray[1]) + "_" + cs_Card.i_skillNoArray[0] + "_" + cs_Card.i_skillNoArray[1], "wait 1", "release", "wait 0.5");
+			run.Do("press " + Name(cs_Card), "wait 1", "release", "wait 0.5");
 			Assert.Same(cs_Card, GameObject.Find("popUp_CardInfo(Clone)").GetComponent<NGUIPopUp_CardInfo>().cs_Card);
 			Assert.Empty(ChosenCards());
 			run.Do("key Escape", "wait 1");
