@@ -22,8 +22,9 @@ public class CameraRenderMethods
     private IEnumerator IE_ScreenShotReadPixel()
     {
         int i_height = Screen.height;
-        // The capture width is 1.4 times the height, e.g. 1000 high gives 1400 wide.
-        int i_width = (int)(i_height * 1.4f);
+        // The capture width is 1.4 times the height, e.g. 1000 high gives 1400 wide, at most the
+        // screen's width.
+        int i_width = Mathf.Min((int)(i_height * 1.4f), Screen.width);
 
         yield return new WaitForEndOfFrame();
 
@@ -41,14 +42,16 @@ public class CameraRenderMethods
         Texture2D t2D_ScreenShotTex = new Texture2D(i_width, i_height, TextureFormat.RGB24, false);
 
         // The main camera renders into a temporary texture, which is read back before both targets
-        // are reset to null so normal rendering resumes.
+        // are reset to null so normal rendering resumes, and then destroyed.
         Camera.main.targetTexture = renderTexture;
         Camera.main.Render();
         RenderTexture.active = renderTexture;
         t2D_ScreenShotTex.ReadPixels(new Rect(0, 0, i_width, i_height), 0, 0);
+        t2D_ScreenShotTex.Apply();
         
         Camera.main.targetTexture = null;
         RenderTexture.active = null;
+        Object.Destroy(renderTexture);
 
         return t2D_ScreenShotTex;
     }
@@ -73,5 +76,6 @@ public class CameraRenderMethods
 
         Camera.main.targetTexture = null;
         RenderTexture.active = null;
+        Object.Destroy(renderTexture);
     }
 }

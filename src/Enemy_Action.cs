@@ -36,8 +36,8 @@ public class Enemy_Action : MonoBehaviour
 
                         // The player can be destroyed during the wait, so stop before reading its
                         // transform again.
+                        yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(1f));
                         if (PlayManager.Instance.cs_Player == null) yield break;
-                        else yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(1f));
                     }
                 }
                 else
@@ -111,8 +111,8 @@ public class Enemy_Action : MonoBehaviour
                         f_rotation = Mathf.Atan2(v2_Point.y, v2_Point.x) * Mathf.Rad2Deg - 90f;
                         Util.CreateObject.CS_EnemyProjectile(false, transform.position, Quaternion.Euler(0f, 0f, f_rotation));
 
+                        yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(0.1f));
                         if (PlayManager.Instance.cs_Player == null) yield break;
-                        else yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(0.1f));
                     }
                 }
                 else
@@ -167,6 +167,7 @@ public class Enemy_Action : MonoBehaviour
                     else
                     {
                         yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(0.1f));
+                        if (PlayManager.Instance.cs_Player == null) yield break;
                     }
                 }
 

@@ -23,18 +23,22 @@ public class Enemy_Control : MonoBehaviour
     {
         if (!PlayManager.b_isPause && b_isActive)
         {
-            // Blast flag is set by OnTriggerStay2D each physics step and cleared here, so damage
-            // is 15 per second only while overlapping.
+            // Blast flag is cleared before each physics step and set again by OnTriggerStay2D, so
+            // damage is 15 per second only while overlapping, at any frame rate.
             if (b_inBlast)
             {
                 f_health -= 15f * Time.deltaTime;
-                b_inBlast = false;
             }
 
             // Death from health only resolves while the player exists.
             if (f_health <= 0f && PlayManager.Instance.cs_Player)
                 V_Destroy();
         }
+    }
+
+    void FixedUpdate()
+    {
+        b_inBlast = false;
     }
 
     void OnTriggerEnter2D(Collider2D c2d_Col)

@@ -57,10 +57,9 @@ public class Enemy_Projectile : MonoBehaviour
         {
             if(b_inBlast)
             {
-                // Blast damage is 15 per second. The flag is cleared every frame and set again by
-                // OnTriggerStay2D while the projectile is inside the blast.
+                // Blast damage is 15 per second. The flag is cleared before every physics step and
+                // set again by OnTriggerStay2D while the projectile is inside the blast.
                 f_health -= 15f * Time.deltaTime;
-                b_inBlast = false;
             }
 
             // Blast kills only count once a player exists.
@@ -72,6 +71,8 @@ public class Enemy_Projectile : MonoBehaviour
     }
     void FixedUpdate()
     {
+        b_inBlast = false;
+
         //Movement
         if(PlayManager.b_isPause == false)
         {

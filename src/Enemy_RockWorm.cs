@@ -127,6 +127,7 @@ public class Enemy_RockWormBody_Head : Enemy_RockWormBody
         {
             cs_TailClone.cs_FrontBody = cs_BodyList[cs_BodyList.Count - 1];
         }
+        go_TailClone.transform.position = cs_TailClone.cs_FrontBody.v2_TailPos;
         cs_TailClone.b_isMut = b_isMut;
         cs_TailClone.cs_RockWormHead = this;
         cs_BodyList.Add(cs_TailClone);

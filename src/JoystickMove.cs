@@ -153,7 +153,7 @@ public class JoystickMove
 					//< 생성된 조이스틱 비활성화 조건
 					if (Input.GetTouch(i).fingerId == i_fingerID)
 					{
-						if (Input.GetTouch(i).phase == TouchPhase.Ended)
+						if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
 						{
 							i_fingerID = -1;
 							// The old widget fades out, and the next press creates a new one.
@@ -180,7 +180,7 @@ public class JoystickMove
 
 					if (Input.GetTouch(i).fingerId == i_fingerID)
 					{
-						if (Input.GetTouch(i).phase == TouchPhase.Ended)
+						if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
 						{
 							i_fingerID = -1;
 							cs_Joystick.b_isActive = false;

@@ -59,8 +59,9 @@ public class NGUILoad_SceneLoad : MonoBehaviour {
 			yield return 0;
 		}
 
-		// Snaps to fully clear, since the last step can leave alpha slightly off zero.
-		ngui_Widget.alpha = 0f;
+		// Snaps to fully clear, since the last step can leave alpha slightly off zero; a load request
+		// that ended the fade keeps its cover.
+		if (!b_isLoading) ngui_Widget.alpha = 0f;
 		yield break;
 	}
 	

@@ -280,7 +280,7 @@ public class NGUIMerge_CardPanel : MonoBehaviour
       // Otherwise the scroll view is reset to its start.
       b_resetPosition = false;
     }
-    else if((i_selectedLevelCheck == i_wantedCardLevel) || (i_wantedLevelCheck == i_selectedCardLevel))
+    else if((i_selectedLevelCheck == i_wantedCardLevel) && (i_wantedLevelCheck == i_selectedCardLevel))
     {
       b_resetPosition = false;
     }

@@ -20,7 +20,7 @@ public class NGUIOption_Label : MonoBehaviour
 
     void Start()
     {
-        V_SetText(i_textNo, 0, OptionManager.S_Language);
+        V_SetText(i_textNo, i_textKeyNo, OptionManager.S_Language);
     }
 
     /// <summary>

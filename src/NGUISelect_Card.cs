@@ -37,6 +37,7 @@ public class NGUISelect_Card : MonoBehaviour
                 // The mark is created lazily the first time this card is selected, and is only
                 // hidden afterward.
                 V_CreateSelectMark();
+                c_Collider.enabled = false;
             }
         }
         else

@@ -69,7 +69,7 @@ public class PositionMove
 					v2_InputPos = Input.GetTouch(i).position;
 					v2_InputPos = Camera.main.ScreenToWorldPoint(v2_InputPos);
 					
-					if (Input.GetTouch(i).phase == TouchPhase.Ended)
+					if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
 					{
 						i_fingerID = -1;
 						b_isMoving = false;

@@ -27,9 +27,9 @@ namespace Lib
 		public const string s_classicEasyCnt		= "ClassEasyCnt";					// int    SAVE Classic 쉬움 모드 플레이 회수
 		public const string s_classicNormalCnt		= "ClassNormCnt";					// int    SAVE Classic 중간 모드 플레이 회순
 		public const string s_classicHardCnt		= "ClassHardCnt";					// int    SAVE Classic 어려움 모드 플레이 회수
-		public const string s_classicEasyTime		= "ClassEasyCnt";					// string SAVE Classic 쉬움 모드 최고 기록시 시간 
-		public const string s_classicNormalTime		= "ClassNormCnt";					// string SAVE Classic 중간 모드 최고 기록시 시간
-		public const string s_classicHardTime		= "ClassHardCnt";					// string SAVE Classic 어려움 모드 최고 기록시 시간
+		public const string s_classicEasyTime		= "ClassEasyTime";					// string SAVE Classic 쉬움 모드 최고 기록시 시간 
+		public const string s_classicNormalTime		= "ClassNormTime";					// string SAVE Classic 중간 모드 최고 기록시 시간
+		public const string s_classicHardTime		= "ClassHardTime";					// string SAVE Classic 어려움 모드 최고 기록시 시간
 
 		public const string s_classicNormalDestroyCnt= "ClassNormDestroyCnt";			// int    SAVE Classic 중간 모드 애들 파괴한 회수
 		public const string s_classicMutDestroyCnt	= "ClassMutDestroyCnt";				// int    SAVE Classic 변형 모드 애들 파괴한 회수

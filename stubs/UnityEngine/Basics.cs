@@ -22,6 +22,8 @@ namespace UnityEngine
 		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
 	}
 
+	public class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
+
 	public enum SystemLanguage { English }
 
 	public static class Application
@@ -51,7 +53,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{

@@ -185,7 +185,8 @@ namespace UnityEngine
 				if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
 				return;
 			}
-			Component c = (Component)o;
+			Component c = o as Component;
+			if (c == null) { o.destroyed = true; return; }
 			if (c is Transform) return;
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && mb.awoken)

@@ -142,6 +142,7 @@ namespace UnityEngine
 		public const float Rad2Deg = 57.29578f, Infinity = float.PositiveInfinity;
 		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Abs(float v) { return Math.Abs(v); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }

@@ -114,7 +114,7 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } }
-		public Transform transform { get { return go.transform; } }
+		public Transform transform { get { if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed."); return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }

@@ -13,6 +13,7 @@ namespace UnityEngine
 		int w, h;
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { w = width; h = height; }
 		public void ReadPixels(Rect source, int destX, int destY) { }
+		public void Apply() { }
 		// A black RGB image of the texture's size (nothing is rendered here).
 		public byte[] EncodeToPNG()
 		{

@@ -127,4 +127,43 @@ public class PlayTests
 			Assert.True(PlayManager.Instance.i_score >= i_score + cs_Enemy.i_score);
 		}
 	}
+
+	// A blast hurts an enemy inside it by 15 a second, though frames (60 a second) outrun physics steps (50).
+	[Fact]
+	public void AnEnemyInsideABlastLosesFifteenHealthASecond()
+	{
+		using (GameRun run = new GameRun())
+		{
+			Snake_Body_Head cs_Head = ToRound(run, "3_30002_0");
+			cs_Head.StartCoroutine(cs_Head.IE_Invincible(30f));
+			GameObject go_Enemy = Object.Instantiate(PlayManager.Instance.cs_EnemyManager.go_EnemyArray[2], new Vector2(8f, -6f), Quaternion.identity);
+			Enemy_Control cs_Enemy = go_Enemy.GetComponent<Enemy_Control>();
+			cs_Enemy.f_health = 100f;
+			run.Do("wait 1.2");
+			Util.CreateObject.CS_Blast(go_Enemy.transform.position, 20f);
+			run.Do("wait 1");
+			Assert.InRange(cs_Enemy.f_health, 84f, 86f);
+		}
+	}
+
+	// The ship dies in the middle of each aimed volley (missiles 1 s apart, bullets 0.1 s apart, the circular burst): each
+	// volley stops, and none reads the destroyed ship.
+	[Fact]
+	public void VolleysAimedAtTheShipStopWithoutErrorWhenItDiesMidway()
+	{
+		using (GameRun run = new GameRun())
+		{
+			Snake_Body_Head cs_Head = ToRound(run, "3_30002_0");
+			cs_Head.StartCoroutine(cs_Head.IE_Invincible(30f));
+			Enemy_Action cs_Action = new GameObject("shooter").AddComponent<Enemy_Action>();
+			cs_Action.transform.position = cs_Head.transform.position + new Vector3(4f, 0f, 0f);
+			cs_Action.StartCoroutine(cs_Action.IE_ShootMissile(5f, 3f));
+			cs_Action.StartCoroutine(cs_Action.IE_ShootBulletTwd(50f, 10f, 10f));
+			cs_Action.StartCoroutine(cs_Action.IE_ShootBulletsCircular(15f, 10f, 7.5f));
+			run.Do("wait 3.5");
+			Assert.NotEmpty(Object.FindObjectsOfType<Enemy_Projectile>());
+			cs_Head.V_Destroy();
+			Assert.DoesNotContain("Exception", run.Do("wait 3"));
+		}
+	}
 }

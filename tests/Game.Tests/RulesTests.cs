@@ -91,10 +91,11 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void TypeStatusSumsTheLevelCountersAndReadsBestScoresAsZeroAtMount()
+	public void TypeStatusSumsTheLevelCountersFromAResetAndReadsBestScoresAsZeroAtMount()
 	{
 		using (new GameRun())
 		{
+			Util.Achievements.I_AddCnt("Lvl1CardCnt");
 			Util.Achievements.V_ResetAllTracks();
 			Assert.Equal(1, Util.Achievements.I_AddCnt("Lvl1CardCnt"));
 			Util.Achievements.I_AddCnt("Lvl4CardCnt");
