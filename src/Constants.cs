@@ -112,8 +112,4 @@ public static class LevelDifficulty
     public const int Professional = 2;
 }
 
-public static class GameLevel
-{
-    public const int LEVEL_EASY = 0;
-    public const int LEVEL_NORMAL = 1;
-}
+public enum GameLevel { LEVEL_EASY = 0, LEVEL_NORMAL = 1 }

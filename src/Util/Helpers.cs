@@ -82,7 +82,7 @@ namespace Util
                 {
                     i_skillid = UnityEngine.Random.Range(30001, 30011);
                 }
-                card.f_encryptionFloatArray[1] = (float)UnityEngine.Random.Range(0.0f, 9999.0f);
+                card.f_encryptionFloatArray[1] = UnityEngine.Random.Range(0.0f, 9999.0f);
                 card.i_skillNoArray[1] = i_skillid;
             }
             // Slots whose skill number is 0 are skipped and keep a value of 0.
@@ -124,7 +124,7 @@ namespace Util
             card.i_cardInfoArray[3] = int.Parse(node.SelectSingleNode("COLORNO").InnerText);
 
             int i_skillid = int.Parse(node.SelectSingleNode("SKILLNO").InnerText);
-            card.f_encryptionFloatArray[0] =(float) UnityEngine.Random.Range(0f, 9999f);
+            card.f_encryptionFloatArray[0] = UnityEngine.Random.Range(0f, 9999f);
             card.i_skillNoArray[0] = i_skillid;
 
             if (card.i_cardInfoArray[1] > 1) // if Level is greater than 1
@@ -137,7 +137,7 @@ namespace Util
                 {
                     i_skillid = UnityEngine.Random.Range(30001, 30011);
                 }
-                card.f_encryptionFloatArray[1] = (float)UnityEngine.Random.Range(0.0f, 9999.0f);
+                card.f_encryptionFloatArray[1] = UnityEngine.Random.Range(0.0f, 9999.0f);
                 card.i_skillNoArray[1] = i_skillid;
             }
 
@@ -202,7 +202,7 @@ namespace Util
 
             // The offset for each slot is rolled fresh, so the stored values from the source cards
             // are not carried over.
-            card.f_encryptionFloatArray[0] = (float)UnityEngine.Random.Range(0.0f, 9999.0f);
+            card.f_encryptionFloatArray[0] = UnityEngine.Random.Range(0.0f, 9999.0f);
             card.i_skillNoArray[0] = i_skillid;
 
             while (skillList.Count > 1 && i_skillid == card.i_skillNoArray[0])
@@ -211,7 +211,7 @@ namespace Util
                 i_skillid = skillList[i];
             }
 
-            card.f_encryptionFloatArray[1] = (float)UnityEngine.Random.Range(0.0f, 9999.0f);
+            card.f_encryptionFloatArray[1] = UnityEngine.Random.Range(0.0f, 9999.0f);
             card.i_skillNoArray[1] = i_skillid;
 
             // Skill ranges are looked up at the new level, so merged values come from the higher
