@@ -50,7 +50,7 @@ public class AchievementsManager : MonoBehaviour
 
         cs_SceneLoad = Util.CreateNGUI.CS_SceneLoad(GameObject.Find("sceneLoad_Panel"));
 
-        AudioManager.Instance.V_PlayGameBGM("80_arcadeFunk");
+        AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_arcadeFunk);
     }
 	
 	void Update ()
@@ -77,17 +77,17 @@ public class AchievementsManager : MonoBehaviour
 
     public void V_BackButton()
     {
-        cs_SceneLoad.V_LoadWithBlack(1);
+        cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_00Title);
     }
 
     public void V_QuestButton(Quest cs_Quest)
     {
         // Quest info slot 6 is the state: 1 means ready to claim and 2 means claimed, so a reward
         // is paid only once.
-        if ((int)cs_Quest.i_questInfoArray[6] == 1)
+        if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.Status] == 1)
         {
             // The state is set to claimed before coins are given, so a repeat press pays nothing.
-            cs_Quest.i_questInfoArray[6] = 2;
+            cs_Quest.i_questInfoArray[(int)Quest.Info.Status] = 2;
             // Slot 3 holds the coin reward.
             Soomla.Store.StoreInventory.GiveItem("currency_coin", (int)cs_Quest.i_questInfoArray[3]);
 
@@ -108,43 +108,43 @@ public class AchievementsManager : MonoBehaviour
     void V_CheckAchievement(Quest cs_Quest)
     {
         // Only claimed quests are reported; slot 0 is the quest id matched to an achievement.
-        if ((int)cs_Quest.i_questInfoArray[6] == 2)
+        if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.Status] == 2)
         {
-            if ((int)cs_Quest.i_questInfoArray[0] == 60013)
+            if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60013)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_01", cs_Quest);
-            else if((int)cs_Quest.i_questInfoArray[0] == 60014)
+            else if((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60014)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_02", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60023)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60023)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_03", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60024)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60024)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_04", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60032)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60032)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_05", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60042)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60042)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_06", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60052)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60052)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_07", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60053)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60053)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_08", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60054)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60054)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_09", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60080)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60080)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_10", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60092)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60092)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_11", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60103)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60103)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_12", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60110)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60110)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_13", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60150)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60150)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_14", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60201)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60201)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_15", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60202)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60202)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_16", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60211)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60211)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_17", cs_Quest);
-            else if ((int)cs_Quest.i_questInfoArray[0] == 60212)
+            else if ((int)cs_Quest.i_questInfoArray[(int)Quest.Info.QuestNo] == 60212)
                 GooglePlay.ReportProgress("ACHIEVEMENT_ID_18", cs_Quest);
         }
     }

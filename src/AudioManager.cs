@@ -64,15 +64,15 @@ public class AudioManager : MonoBehaviour
         // The title track is loaded once and reused; other tracks are loaded by name on demand.
         ac_titleBGMClip = Resources.Load<AudioClip>("AudioClips/BGM/80_arcadeFunk");
 
-        GameObject GameObject = new GameObject("bgmAudioSource");
+        GameObject go_BGMSource = new GameObject("bgmAudioSource");
 
-        GameObject.transform.parent = transform;
+        go_BGMSource.transform.parent = transform;
 
-        as_BGM = GameObject.AddComponent<AudioSource>();
+        as_BGM = go_BGMSource.AddComponent<AudioSource>();
         as_BGM.loop = true;
 
         // Sound indexes refer to the order of this loaded array.
-        ac_ClipArray = Resources.LoadAll<AudioClip>("AudioClips/Sounds");
+        ac_ClipArray = Resources.LoadAll<AudioClip>(Lib.Dir.s_audio);
 
         as_SourceList = new List<AudioSource>();
 
@@ -108,23 +108,23 @@ public class AudioManager : MonoBehaviour
 
             as_BGM.Stop();
 
-            if (s_bgmName == "80_arcadeFunk")
+            if (s_bgmName == Lib.Aud.s_arcadeFunk)
                 as_BGM.clip = ac_titleBGMClip;
             else
                 as_BGM.clip = Resources.Load<AudioClip>("AudioClips/BGM/" + s_bgmName);
 
             // New tracks always start at volume 0.3.
-            as_BGM.volume = 0.3f;
+            as_BGM.volume = Lib.Aud.f_bgm;
             as_BGM.Play();
         }
         else if (!as_BGM.isPlaying)
         {
-            if (s_bgmName == "80_arcadeFunk")
+            if (s_bgmName == Lib.Aud.s_arcadeFunk)
                 as_BGM.clip = ac_titleBGMClip;
             else
                 as_BGM.clip = Resources.Load<AudioClip>("AudioClips/BGM/" + s_bgmName);
 
-            as_BGM.volume = 0.3f;
+            as_BGM.volume = Lib.Aud.f_bgm;
             as_BGM.Play();
         }
     }

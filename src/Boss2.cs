@@ -19,7 +19,7 @@ public class Enemy_Move_CarrierPawn : Enemy_Move
     private IEnumerator Start()
     {
         //Speed changeup based on level
-        V_SpeedLevelCheck(0.75f, 0.85f, 1f);
+        V_SpeedLevelCheck(Lib.Bal.f_easyCarrierPawn, Lib.Bal.f_normalCarrierPawn, Lib.Bal.f_hardCarrierPawn);
 
         if (cs_Carrier != null)
         {
@@ -51,7 +51,7 @@ public class Enemy_Move_CarrierPawn : Enemy_Move
         c_Color.a = 0f;
         while (c_Color.a < 1f)
         {
-            c_Color.a += Time.deltaTime * 1f;
+            c_Color.a += Time.deltaTime * Lib.Bal.f_enemyFadeSpeed;
             foreach (var sr_Renderer in sr_Renderers)
             {
                 sr_Renderer.color = c_Color;
@@ -64,10 +64,10 @@ public class Enemy_Move_CarrierPawn : Enemy_Move
         c2d_Collider.enabled = true;
 
         //Shoot when mutated
-        if (SceneManager.GetActiveScene().buildIndex == 3 && b_isMut)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play && b_isMut)
         {
             var cs_Action = gameObject.AddComponent<Enemy_Action>();
-            cs_Action.StartCoroutine(cs_Action.IE_ShootBulletFwd(20f, 1f, 5f));
+            cs_Action.StartCoroutine(cs_Action.IE_ShootBulletFwd(Lib.Bal.f_hardCarrierDistance, 1f, Lib.Bal.f_hardCarrierReloadTime));
         }
 
         StartCoroutine(IE_CircularMove());
@@ -103,7 +103,7 @@ public class Enemy_Move_CarrierPawn : Enemy_Move
                     {
                         // The ray starts one unit ahead along the facing so it does not hit the
                         // pawn itself, and only layer 10 is tested.
-                        var rh2d_Hit = Physics2D.Raycast(transform.position + transform.TransformDirection(Vector2.up), transform.TransformDirection(Vector2.up), 100f, 1 << 10);
+                        var rh2d_Hit = Physics2D.Raycast(transform.position + transform.TransformDirection(Vector2.up), transform.TransformDirection(Vector2.up), 100f, Lib.Layer.i_enemyLayer);
                         if (rh2d_Hit.collider != null && rh2d_Hit.collider.gameObject == cs_Carrier.gameObject)
                         {
                             // Facing the carrier ends the phase early, after a one-second hold on
@@ -139,7 +139,7 @@ public class Enemy_Move_CarrierPawn : Enemy_Move
         // physics step.
         if(f_collisionTimer <= 0f)
         {
-            if(c2d_Col.gameObject.CompareTag("Wall"))
+            if(c2d_Col.gameObject.CompareTag(Lib.Tag.s_wall))
             {
                 if (cs_Carrier != null)
                 {
@@ -147,7 +147,7 @@ public class Enemy_Move_CarrierPawn : Enemy_Move
                     v2_Point = ((cs_Carrier.transform.position - this.transform.position).normalized);
                     // Layers 10 and 13 are tested, so anything on layer 13 in between blocks the
                     // carrier line of sight.
-                    i_layerMask = (1 << 10) | (1 << 13);
+                    i_layerMask = Lib.Layer.i_enemyLayer | Lib.Layer.i_wallLayer;
                     rh2d_Hit = Physics2D.Raycast((Vector2)this.transform.position + v2_Point, v2_Point, 100f, i_layerMask);
                     
                     //Carrier check
@@ -203,7 +203,7 @@ public class Enemy_Move_RockWorm : Enemy_Move
 {
     private IEnumerator Start()
     {
-        base.V_SpeedLevelCheck(1f, 1f, 1f);
+        base.V_SpeedLevelCheck(Lib.Bal.f_easyRockWorm, Lib.Bal.f_normalRockWorm, Lib.Bal.f_hardRockWorm);
 
         var c2d_Collider = GetComponent<Collider2D>();
         c2d_Collider.enabled = false;
@@ -212,9 +212,9 @@ public class Enemy_Move_RockWorm : Enemy_Move
         var c_Color = sr_Renderers[0].color;
 
         //Mutation transparency 
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
-            if (PlayManager.i_level == 2 && PlayManager.Instance.f_timer > 120)
+            if (PlayManager.i_level == LevelDifficulty.Professional && PlayManager.Instance.f_timer > Lib.Bal.f_hardRockWormTime)
             {
                 b_isMut = true;
                 c_Color.r = 0.76f;
@@ -227,7 +227,7 @@ public class Enemy_Move_RockWorm : Enemy_Move
         // Outside build index 3 alpha is not reset, so an already opaque sprite skips the fade.
         while (c_Color.a < 1f)
         {
-            c_Color.a += Time.deltaTime * 1f;
+            c_Color.a += Time.deltaTime * Lib.Bal.f_enemyFadeSpeed;
             foreach (var sr_Renderer in sr_Renderers)
             {
                 sr_Renderer.color = c_Color;
@@ -249,7 +249,7 @@ public class Enemy_Move_Tomcat : Enemy_Move
 {
     private IEnumerator Start()
     {
-        base.V_SpeedLevelCheck(0.7f, 0.8f, 1f);
+        base.V_SpeedLevelCheck(Lib.Bal.f_easyTomcat, Lib.Bal.f_normalTomcat, Lib.Bal.f_hardTomcat);
 
         var c2d_Collider = GetComponent<Collider2D>();
         c2d_Collider.enabled = false;
@@ -258,9 +258,9 @@ public class Enemy_Move_Tomcat : Enemy_Move
         var c_Color = sr_Renderers[0].color;
 
         //Mutation transparency 
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
-            if (PlayManager.i_level == 2 && PlayManager.Instance.f_timer > 260)
+            if (PlayManager.i_level == LevelDifficulty.Professional && PlayManager.Instance.f_timer > Lib.Bal.f_hardTomcatTime)
             {
                 b_isMut = true;
                 c_Color.r = 0.76f;
@@ -272,7 +272,7 @@ public class Enemy_Move_Tomcat : Enemy_Move
 
         while (c_Color.a < 1f)
         {
-            c_Color.a += Time.deltaTime * 1f;
+            c_Color.a += Time.deltaTime * Lib.Bal.f_enemyFadeSpeed;
             foreach (var sr_Renderer in sr_Renderers)
             {
                 sr_Renderer.color = c_Color;
@@ -284,7 +284,7 @@ public class Enemy_Move_Tomcat : Enemy_Move
         c2d_Collider.enabled = true;
 
         //Mutated action: Instant Turn at wall
-        if (SceneManager.GetActiveScene().buildIndex == 3 && b_isMut)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play && b_isMut)
         {
             base.StartCoroutine(IE_InstantTurn());
         }
@@ -296,7 +296,7 @@ public class Enemy_Move_Tomcat : Enemy_Move
         {
             // The ray looks 20 units ahead on layer 9 only. The ray starts one unit in front so it
             // misses its own collider.
-            var rh2d_Hit = Physics2D.Raycast(transform.position + transform.TransformDirection(Vector2.up), transform.TransformDirection(Vector2.up), 20f, 1 << 9);
+            var rh2d_Hit = Physics2D.Raycast(transform.position + transform.TransformDirection(Vector2.up), transform.TransformDirection(Vector2.up), 20f, Lib.Layer.i_subPlayerLayer);
             if (rh2d_Hit.collider != null)
             {
                 //Turn back to player
@@ -321,7 +321,7 @@ public class Enemy_Move_Valkyrie : Enemy_Move
 {
     private IEnumerator Start()
     {
-        base.V_SpeedLevelCheck(0.75f, 0.85f, 1f);
+        base.V_SpeedLevelCheck(Lib.Bal.f_easyValkyrie, Lib.Bal.f_normalValkyrie, Lib.Bal.f_hardValkyrie);
 
         var c2d_Collider = GetComponent<Collider2D>();
         c2d_Collider.enabled = false;
@@ -330,9 +330,9 @@ public class Enemy_Move_Valkyrie : Enemy_Move
         var c_Color = sr_Renderers[0].color;
 
         //Mutation transparency 
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
-            if (PlayManager.i_level == 2 && PlayManager.Instance.f_timer > 150)
+            if (PlayManager.i_level == LevelDifficulty.Professional && PlayManager.Instance.f_timer > Lib.Bal.f_hardValkyrieTime)
             {
                 b_isMut = true;
                 c_Color.r = 0.76f;
@@ -344,7 +344,7 @@ public class Enemy_Move_Valkyrie : Enemy_Move
 
         while (c_Color.a < 1f)
         {
-            c_Color.a += Time.deltaTime * 1f;
+            c_Color.a += Time.deltaTime * Lib.Bal.f_enemyFadeSpeed;
             foreach (var sr_Renderer in sr_Renderers)
             {
                 sr_Renderer.color = c_Color;
@@ -356,7 +356,7 @@ public class Enemy_Move_Valkyrie : Enemy_Move
         c2d_Collider.enabled = true;
 
         //Shoot when mutated
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
             var cs_Action = gameObject.AddComponent<Enemy_Action>();
             if(b_isMut)
@@ -381,7 +381,7 @@ public class Enemy_Move_Wraith : Enemy_Move
 {
     private IEnumerator Start()
     {
-        base.V_SpeedLevelCheck(0.75f, 0.85f, 1f);
+        base.V_SpeedLevelCheck(Lib.Bal.f_easyWraith, Lib.Bal.f_normalWraith, Lib.Bal.f_hardWraith);
 
         var c2d_Collider = GetComponent<Collider2D>();
         c2d_Collider.enabled = false;
@@ -390,9 +390,9 @@ public class Enemy_Move_Wraith : Enemy_Move
         var c_Color = sr_Renderers[0].color;
 
         //Mutation transparency 
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
-            if (PlayManager.i_level == 2 && PlayManager.Instance.f_timer > 340)
+            if (PlayManager.i_level == LevelDifficulty.Professional && PlayManager.Instance.f_timer > Lib.Bal.f_hardWraithTime)
             {
                 b_isMut = true;
                 c_Color.r = 0.76f;
@@ -404,7 +404,7 @@ public class Enemy_Move_Wraith : Enemy_Move
 
         while (c_Color.a < 1f)
         {
-            c_Color.a += Time.deltaTime * 1f;
+            c_Color.a += Time.deltaTime * Lib.Bal.f_enemyFadeSpeed;
             foreach (var sr_Renderer in sr_Renderers)
             {
                 sr_Renderer.color = c_Color;
@@ -416,16 +416,16 @@ public class Enemy_Move_Wraith : Enemy_Move
         c2d_Collider.enabled = true;
 
 
-        if(SceneManager.GetActiveScene().buildIndex == 3)
+        if(SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
             var cs_Action = gameObject.AddComponent<Enemy_Action>();
             if(b_isMut)
             {
-                cs_Action.StartCoroutine(cs_Action.IE_ShootMissile(7.5f, 3f));
+                cs_Action.StartCoroutine(cs_Action.IE_ShootMissile(7.5f, Lib.Bal.f_hardWraithMissilesCnt));
             }
             else
             {
-                cs_Action.StartCoroutine(cs_Action.IE_ShootMissile(5f, 1f));
+                cs_Action.StartCoroutine(cs_Action.IE_ShootMissile(Lib.Bal.f_wraithReloadTime, 1f));
             }
         }
         base.StartCoroutine(IE_CircularMove(1f, 2f));

@@ -26,9 +26,9 @@ public class CardManager: MonoBehaviour
 		
 				if (cs_Manager == null)
 				{
-					GameObject cManager = new GameObject();
-				 	cManager.name = "cardManager";
-				 	cs_Manager = cManager.AddComponent<CardManager>();
+					GameObject go = new GameObject();
+				 	go.name = "cardManager";
+				 	cs_Manager = go.AddComponent<CardManager>();
 				}
 			}
 		
@@ -45,7 +45,7 @@ public class CardManager: MonoBehaviour
 	{
 		cs_SceneLoad = Util.CreateNGUI.CS_SceneLoad(GameObject.Find("sceneLoad_Panel"));
 		
-		AudioManager.Instance.V_PlayGameBGM("80_arcadeFunk");
+		AudioManager.Instance.V_PlayGameBGM(Aud.s_arcadeFunk);
 		
 		if(TitleManager.b_firstPlay)
 			Util.CreateNGUI.CS_TutorialPopUp(GameObject.Find("popUp_Panel"));
@@ -61,42 +61,42 @@ public class CardManager: MonoBehaviour
 		
 		if(!TitleManager.b_firstPlay && Input.GetKeyUp(KeyCode.Escape))
 		{
-			GameObject cs_Object;
+			GameObject go_PopUp;
 			
-			cs_Object = GameObject.Find("popUp_Description(Clone)");
-			if(cs_Object != null)
+			go_PopUp = GameObject.Find("popUp_Description(Clone)");
+			if(go_PopUp != null)
 			{
-				cs_Object.GetComponent<NGUIPopUp_Description>().OnClick();
+				go_PopUp.GetComponent<NGUIPopUp_Description>().OnClick();
 				return;
 			}
-			cs_Object = GameObject.Find("popUp_CardInfo(Clone)");
-			if(cs_Object != null)
+			go_PopUp = GameObject.Find("popUp_CardInfo(Clone)");
+			if(go_PopUp != null)
 			{
-				cs_Object.GetComponent<NGUIPopUp_CardInfo>().OnClick();
+				go_PopUp.GetComponent<NGUIPopUp_CardInfo>().OnClick();
 				return;
 			}
-			cs_Object = GameObject.Find("popUp_Info(Clone)");
-			if(cs_Object != null)
+			go_PopUp = GameObject.Find("popUp_Info(Clone)");
+			if(go_PopUp != null)
 			{
-				cs_Object.GetComponent<NGUIPopUp_Info>().V_Button(0);
+				go_PopUp.GetComponent<NGUIPopUp_Info>().V_Button(0);
 				return;
 			}
-			cs_Object = GameObject.Find("popUp_CardPack(Clone)");
-			if(cs_Object != null)
+			go_PopUp = GameObject.Find("popUp_CardPack(Clone)");
+			if(go_PopUp != null)
 			{
-				cs_Object.GetComponent<NGUICard_PopUp_CardPack>().V_NoButton();
+				go_PopUp.GetComponent<NGUICard_PopUp_CardPack>().V_NoButton();
 				return;
 			}
-			cs_Object = GameObject.Find("effect_SingleCardPack(Clone)");
-			if(cs_Object != null)
+			go_PopUp = GameObject.Find("effect_SingleCardPack(Clone)");
+			if(go_PopUp != null)
 			{
-				cs_Object.GetComponent<NGUICard_Effect>().V_OKButton();
+				go_PopUp.GetComponent<NGUICard_Effect>().V_OKButton();
 				return;
 			}
-			cs_Object = GameObject.Find("effect_MultipleCardPack(Clone)");
-			if(cs_Object != null)
+			go_PopUp = GameObject.Find("effect_MultipleCardPack(Clone)");
+			if(go_PopUp != null)
 			{
-				cs_Object.GetComponent<NGUICard_Effect>().V_OKButton();
+				go_PopUp.GetComponent<NGUICard_Effect>().V_OKButton();
 				return;
 			}
 
@@ -106,7 +106,7 @@ public class CardManager: MonoBehaviour
 	
 	public void V_CardPackButton(NGUICard_CardPackButton cs_CardPackButton)
 	{
-		AudioManager.Instance.V_PlayClip(12, 0.5f);
+		AudioManager.Instance.V_PlayClip(Aud.i_button, Aud.f_button);
 		
 		cs_SelectedCardPack = cs_CardPackButton;
 		
@@ -198,25 +198,25 @@ public class CardManager: MonoBehaviour
 	
 	private void V_AchievementsCount(Snake_Card[] cs_CardArray, int i_cardAmount, int i_cardLevel)
 	{
-		foreach(Snake_Card i in cs_CardArray)
+		foreach(Snake_Card cs_Card in cs_CardArray)
 		{
-			if(i.i_cardInfoArray[(int)Card.Info.Lvl] == 1)
-				Util.Achievements.I_AddCnt("Lvl1CardCnt");
-			if(i.i_cardInfoArray[(int)Card.Info.Lvl] == 2)
-				Util.Achievements.I_AddCnt("Lvl2CardCnt");
-			if(i.i_cardInfoArray[(int)Card.Info.Lvl] == 3)
-				Util.Achievements.I_AddCnt("Lvl3CardCnt");
-			if(i.i_cardInfoArray[(int)Card.Info.Lvl] == 4)
-				Util.Achievements.I_AddCnt("Lvl4CardCnt");
+			if(cs_Card.i_cardInfoArray[(int)Card.Info.Lvl] == 1)
+				Util.Achievements.I_AddCnt(Pref.s_level1CardCnt);
+			if(cs_Card.i_cardInfoArray[(int)Card.Info.Lvl] == 2)
+				Util.Achievements.I_AddCnt(Pref.s_level2CardCnt);
+			if(cs_Card.i_cardInfoArray[(int)Card.Info.Lvl] == 3)
+				Util.Achievements.I_AddCnt(Pref.s_level3CardCnt);
+			if(cs_Card.i_cardInfoArray[(int)Card.Info.Lvl] == 4)
+				Util.Achievements.I_AddCnt(Pref.s_level4CardCnt);
 		}
 		
 		if(i_cardLevel == 1 && i_cardAmount == 1)
-			Util.Achievements.I_AddCnt("OneCardOfLevel1Cnt");
+			Util.Achievements.I_AddCnt(Pref.s_1x1CardCnt);
 		else if(i_cardLevel == 1 && i_cardAmount == 5)
-			Util.Achievements.I_AddCnt("FiveCardsOfLevel1Cnt");
+			Util.Achievements.I_AddCnt(Pref.s_1x5CardCnt);
 		else if(i_cardLevel == 2 && i_cardAmount == 1)
-			Util.Achievements.I_AddCnt("OneCardOfLevel2Cnt");
+			Util.Achievements.I_AddCnt(Pref.s_2x1CardCnt);
 		else if(i_cardLevel == 2 && i_cardAmount == 5)
-			Util.Achievements.I_AddCnt("FiveCardsOfLevel2Cnt");
+			Util.Achievements.I_AddCnt(Pref.s_2x5CardCnt);
 	}
 }

@@ -22,11 +22,11 @@ public static class DataManager
 		{
 			if(i_applicationID == 0)
 			{
-				i_applicationID = ObscuredPrefs.GetInt("AppID");
+				i_applicationID = ObscuredPrefs.GetInt(Pref.s_appID);
 				if(i_applicationID == 0)
 				{
 					i_applicationID = UnityEngine.Random.Range(10000000, 100000000);
-					ObscuredPrefs.SetInt("AppID", i_applicationID);
+					ObscuredPrefs.SetInt(Pref.s_appID, i_applicationID);
 				}
 			}	
 			
@@ -266,7 +266,7 @@ public static class DataManager
 		get
 		{
 			if(xnl_CardNodeList == null)
-				xnl_CardNodeList = Util.Other.XNL_LoadNodeList("Data/CARD_DATA");
+				xnl_CardNodeList = Util.Other.XNL_LoadNodeList(Dir.s_cardData);
 			
 			return xnl_CardNodeList;
 		}
@@ -277,7 +277,7 @@ public static class DataManager
 		get
 		{
 			if(xnl_SkillNodeList == null)
-				xnl_SkillNodeList = Util.Other.XNL_LoadNodeList("Data/SKILL_DATA");
+				xnl_SkillNodeList = Util.Other.XNL_LoadNodeList(Dir.s_skillData);
 			
 			return xnl_SkillNodeList;
 		}
@@ -288,7 +288,7 @@ public static class DataManager
 		get
 		{
 			if(xnl_TextNodeList == null)
-				xnl_TextNodeList = Util.Other.XNL_LoadNodeList("Data/TEXT_DATA");
+				xnl_TextNodeList = Util.Other.XNL_LoadNodeList(Dir.s_textData);
 			
 			return xnl_TextNodeList;
 		}
@@ -299,7 +299,7 @@ public static class DataManager
 		get
 		{
 			if(xnl_QuestNodeList == null)
-				xnl_QuestNodeList = Util.Other.XNL_LoadNodeList("Data/QUEST_DATA");
+				xnl_QuestNodeList = Util.Other.XNL_LoadNodeList(Dir.s_questData);
 			
 			return xnl_QuestNodeList;
 		}
@@ -339,7 +339,7 @@ public static class DataManager
 		get
 		{
 			if(s_playerImgArray == null)
-				s_playerImgArray = Resources.LoadAll<Sprite>("Sprites/Heroes/playerAtlas");
+				s_playerImgArray = Resources.LoadAll<Sprite>(Dir.s_playerSprites);
 
 			return s_playerImgArray;
 		}

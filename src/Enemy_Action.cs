@@ -11,7 +11,7 @@ public class Enemy_Action : MonoBehaviour
     {
         // Layers 9 and 13 only, so the ray stops at the first of those and a shot needs a clear
         // line to the player.
-        int i_layerMask = (1 << 9) | (1 << 13);
+        int i_layerMask = Lib.Layer.i_subPlayerLayer | Lib.Layer.i_wallLayer;
 
         yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(3f));
 
@@ -20,7 +20,7 @@ public class Enemy_Action : MonoBehaviour
             Vector2 v2_Point = (PlayManager.Instance.cs_Player.transform.position - transform.position).normalized;
             RaycastHit2D rh2d_Hit = Physics2D.Raycast(transform.position, v2_Point, 100f, i_layerMask);
 
-            if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag("Player"))
+            if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag(Lib.Tag.s_player))
             {
                 float f_rotation;
 
@@ -61,7 +61,7 @@ public class Enemy_Action : MonoBehaviour
     {
         // Adds layer 18 to the mask; any hit except a Wall triggers a volley along the enemy's
         // facing.
-        int i_layerMask = (1 << 9) | (1 << 13) | (1 << 18);
+        int i_layerMask = Lib.Layer.i_subPlayerLayer | Lib.Layer.i_wallLayer | Lib.Layer.i_bombLayer;
 
         yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(3f));
 
@@ -70,7 +70,7 @@ public class Enemy_Action : MonoBehaviour
             Vector2 v2_Point = transform.TransformDirection(Vector2.up);
             RaycastHit2D rh2d_Hit = Physics2D.Raycast(transform.position, v2_Point, f_distance, i_layerMask);
 
-            if (rh2d_Hit.collider != null && !rh2d_Hit.collider.CompareTag("Wall"))
+            if (rh2d_Hit.collider != null && !rh2d_Hit.collider.CompareTag(Lib.Tag.s_wall))
             {
                 // Fan centred on the facing, 15 degrees apart: for 3 bullets the offsets are -15,
                 // 0 and +15; for 1 bullet just 0.
@@ -88,7 +88,7 @@ public class Enemy_Action : MonoBehaviour
 
     public IEnumerator IE_ShootBulletTwd(float f_distance, float f_bulletsCnt, float f_reloadTime)
     {
-        int i_layerMask = (1 << 9) | (1 << 13);
+        int i_layerMask = Lib.Layer.i_subPlayerLayer | Lib.Layer.i_wallLayer;
 
         yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(3f));
 
@@ -97,7 +97,7 @@ public class Enemy_Action : MonoBehaviour
             Vector2 v2_Point = (PlayManager.Instance.cs_Player.transform.position - transform.position).normalized;
             RaycastHit2D rh2d_Hit = Physics2D.Raycast(transform.position, v2_Point, f_distance, i_layerMask);
 
-            if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag("Player"))
+            if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag(Lib.Tag.s_player))
             {
                 float f_rotation;
 
@@ -136,7 +136,7 @@ public class Enemy_Action : MonoBehaviour
     /// </summary>
     public IEnumerator IE_ShootBulletsCircular(float f_distance, float f_bulletsCnt, float f_reloadTime)
     {
-        int i_layerMask = (1 << 9) | (1 << 13);
+        int i_layerMask = Lib.Layer.i_subPlayerLayer | Lib.Layer.i_wallLayer;
 
         yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(3f));
 
@@ -146,7 +146,7 @@ public class Enemy_Action : MonoBehaviour
             RaycastHit2D rh2d_Hit = Physics2D.Raycast(transform.position, v2_Point, f_distance, i_layerMask);
             float f_rotation;
 
-            if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag("Player"))
+            if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag(Lib.Tag.s_player))
             {
                 for (int i = 0; i < f_bulletsCnt * 2f; i++)
                 {

@@ -15,7 +15,7 @@ public class Enemy_Control : MonoBehaviour
 
     void Awake()
     {
-        if (SceneManager.GetActiveScene().buildIndex != 3)
+        if (SceneManager.GetActiveScene().buildIndex != Lib.Scn.i_02Play)
             Destroy(this);
     }
 
@@ -27,7 +27,7 @@ public class Enemy_Control : MonoBehaviour
             // damage is 15 per second only while overlapping, at any frame rate.
             if (b_inBlast)
             {
-                f_health -= 15f * Time.deltaTime;
+                f_health -= Lib.Bal.f_blastDamage * Time.deltaTime;
             }
 
             // Death from health only resolves while the player exists.
@@ -43,26 +43,26 @@ public class Enemy_Control : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D c2d_Col)
     {
-        if (c2d_Col.gameObject.CompareTag("Player"))
+        if (c2d_Col.gameObject.CompareTag(Lib.Tag.s_player))
         {
             f_health -= 10f;
             if (f_health <= 0) V_Destroy();
         }
-        else if (c2d_Col.gameObject.CompareTag("Bomb"))
-            f_health -= 10f;
+        else if (c2d_Col.gameObject.CompareTag(Lib.Tag.s_bomb))
+            f_health -= Lib.Bal.f_bombDamage;
     }
 
     void OnTriggerStay2D(Collider2D c2d_Col)
     {
         if (!PlayManager.b_isPause)
         {
-            if (c2d_Col.gameObject.CompareTag("Blast"))
+            if (c2d_Col.gameObject.CompareTag(Lib.Tag.s_blast))
                 b_inBlast = true;
             // The EMP clone takes damage here and again through the blast flag in Update.
             if (c2d_Col.gameObject.name == "playerEMP2D(Clone)")
             {
                 b_inBlast = true;
-                f_health -= 15f * Time.deltaTime;
+                f_health -= Lib.Bal.f_blastDamage * Time.deltaTime;
             }
         }
     }
@@ -78,11 +78,10 @@ public class Enemy_Control : MonoBehaviour
             Util.CreateObject.CS_EnemyDestroy(transform.position, transform.localScale.x * 2f);
 
             // Needs an Enemy_Move on objects tagged Enemy.
-            if (gameObject.CompareTag("Enemy"))
+            if (gameObject.CompareTag(Lib.Tag.s_enemy))
             {
-                bool b = GetComponent<Enemy_Move>().b_isMut;
-                if (b) Util.Achievements.I_AddCnt("ClassMutDestroyCnt");
-                else Util.Achievements.I_AddCnt("ClassNormDestroyCnt");
+                if (GetComponent<Enemy_Move>().b_isMut) Util.Achievements.I_AddCnt(Lib.Pref.s_classicMutDestroyCnt);
+                else Util.Achievements.I_AddCnt(Lib.Pref.s_classicNormalDestroyCnt);
             }
 
             PlayManager.Instance.i_score += i_score;

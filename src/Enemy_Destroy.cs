@@ -21,7 +21,7 @@ public class Enemy_Destroy : MonoBehaviour
     IEnumerator IE_Destroy(float f_scale)
     {
         //Play Explode Sound
-        AudioManager.Instance.V_PlayClip(1, 0.5f);
+        AudioManager.Instance.V_PlayClip(Lib.Aud.i_enemyDestroy, Lib.Aud.f_enemyDestroy);
 
         ps_Particle.startSize = f_scale;
         ps_Particle.Emit(1);

@@ -32,7 +32,7 @@ public class Enemy_Move : MonoBehaviour
         // Rotation is set by code only, so physics contacts must not spin the body.
         r2d_Rigidbody.freezeRotation = true;
 
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
             transform.parent = PlayManager.Instance.cs_EnemyManager.go_EnemyStorage.transform;
             PlayManager.Instance.cs_EnemyManager.cs_ActiveEnemyList.Add(this);
@@ -72,7 +72,7 @@ public class Enemy_Move : MonoBehaviour
     {
         if (f_collisionTimer <= 0f)
         {
-            if (c2d_Col.gameObject.CompareTag("Wall"))
+            if (c2d_Col.gameObject.CompareTag(Lib.Tag.s_wall))
             {
                 v2_Point = Vector3.Reflect(transform.up, c2d_Col.contacts[0].normal);
                 f_rotation = Mathf.Atan2(v2_Point.y, v2_Point.x) * Mathf.Rad2Deg - 90f;
@@ -124,7 +124,7 @@ public class Enemy_Move : MonoBehaviour
     /// </summary>
     protected void V_SpeedLevelCheck(float f_normalPercent, float f_hardPercent, float f_proPercent)
     {
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
             switch (PlayManager.i_level)
             {

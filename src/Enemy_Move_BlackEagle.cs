@@ -9,7 +9,7 @@ public class Enemy_Move_BlackEagle : Enemy_Move
 {
     IEnumerator Start()
     {
-        V_SpeedLevelCheck(0.75f, 0.85f, 1f);
+        V_SpeedLevelCheck(Lib.Bal.f_easyBlackEagle, Lib.Bal.f_normalBlackEagle, Lib.Bal.f_hardBlackEagle);
 
         Collider2D c2d_Collider = GetComponent<Collider2D>();
         c2d_Collider.enabled = false;
@@ -17,10 +17,10 @@ public class Enemy_Move_BlackEagle : Enemy_Move
         SpriteRenderer[] sr_Renderers = GetComponentsInChildren<SpriteRenderer>();
         Color c_Color = sr_Renderers[0].color;
 
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
             // Mutated after 300 seconds on professional, and then chases instead of wandering.
-            if (PlayManager.i_level == LevelDifficulty.Professional && PlayManager.Instance.f_timer > 300f)
+            if (PlayManager.i_level == LevelDifficulty.Professional && PlayManager.Instance.f_timer > Lib.Bal.f_hardBlackEagleTime)
             {
                 b_isMut = true;
                 c_Color.r = 0.76f;
@@ -33,7 +33,7 @@ public class Enemy_Move_BlackEagle : Enemy_Move
 
         while (c_Color.a < 1f)
         {
-            c_Color.a += Time.deltaTime * 1f;
+            c_Color.a += Time.deltaTime * Lib.Bal.f_enemyFadeSpeed;
             foreach (SpriteRenderer sr_Renderer in sr_Renderers)
                 sr_Renderer.color = c_Color;
             yield return Coroutine.WaitPause;
@@ -42,7 +42,7 @@ public class Enemy_Move_BlackEagle : Enemy_Move
         b_isActive = true;
         c2d_Collider.enabled = true;
 
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
             if (b_isMut) StartCoroutine(IE_AggressiveMove());
             else StartCoroutine(IE_CircularMove());
@@ -58,7 +58,7 @@ public class Enemy_Move_BlackEagle : Enemy_Move
         b_turnRight = Util.Other.B_RandomBool();
         float f_randomTime = Random.Range(1.5f, 3f);
 
-        int i_layerMask = (1 << 9) | (1 << 13);
+        int i_layerMask = Lib.Layer.i_subPlayerLayer | Lib.Layer.i_wallLayer;
 
         while (true)
         {
@@ -75,7 +75,7 @@ public class Enemy_Move_BlackEagle : Enemy_Move
                     RaycastHit2D rh2d_Hit = Physics2D.Raycast(transform.position + transform.TransformDirection(Vector2.up),
                         transform.TransformDirection(Vector2.up), 100f, i_layerMask);
 
-                    if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag("Player"))
+                    if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag(Lib.Tag.s_player))
                         yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(1.5f));
 
                     // Uses deltaTime although each step is a fixed update, so the countdown rate
@@ -99,7 +99,7 @@ public class Enemy_Move_BlackEagle : Enemy_Move
         b_turnRight = Util.Other.B_RandomBool();
         float f_randomTime = Random.Range(1.5f, 3f);
 
-        int i_layerMask = (1 << 9) | (1 << 13);
+        int i_layerMask = Lib.Layer.i_subPlayerLayer | Lib.Layer.i_wallLayer;
 
         while (true)
         {
@@ -117,7 +117,7 @@ public class Enemy_Move_BlackEagle : Enemy_Move
                         RaycastHit2D rh2d_Hit = Physics2D.Raycast(transform.position + transform.TransformDirection(Vector2.up),
                             transform.TransformDirection(Vector2.up), 100f, i_layerMask);
 
-                        if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag("Player"))
+                        if (rh2d_Hit.collider != null && rh2d_Hit.collider.CompareTag(Lib.Tag.s_player))
                         {
                             b_isAggressive = true;
 

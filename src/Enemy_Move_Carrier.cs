@@ -11,7 +11,7 @@ public class Enemy_Move_Carrier : Enemy_Move
 
     IEnumerator Start()
     {
-        V_SpeedLevelCheck(1f, 1f, 1f);
+        V_SpeedLevelCheck(Lib.Bal.f_easyCarrier, Lib.Bal.f_normalCarrier, Lib.Bal.f_hardCarrier);
 
         Collider2D c2d_Collider = GetComponent<Collider2D>();
         c2d_Collider.enabled = false;
@@ -19,9 +19,9 @@ public class Enemy_Move_Carrier : Enemy_Move
         SpriteRenderer[] sr_Renderers = GetComponentsInChildren<SpriteRenderer>();
         Color c_Color = sr_Renderers[0].color;
 
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
-            if (PlayManager.i_level == LevelDifficulty.Professional && PlayManager.Instance.f_timer > 180f)
+            if (PlayManager.i_level == LevelDifficulty.Professional && PlayManager.Instance.f_timer > Lib.Bal.f_hardCarrierTime)
             {
                 b_isMut = true;
                 c_Color.r = 0.76f;
@@ -34,7 +34,7 @@ public class Enemy_Move_Carrier : Enemy_Move
 
         while (c_Color.a < 1f)
         {
-            c_Color.a += Time.deltaTime * 1f;
+            c_Color.a += Time.deltaTime * Lib.Bal.f_enemyFadeSpeed;
             foreach (SpriteRenderer sr_Renderer in sr_Renderers)
                 sr_Renderer.color = c_Color;
             yield return Coroutine.WaitPause;
@@ -54,9 +54,9 @@ public class Enemy_Move_Carrier : Enemy_Move
     /// </summary>
     IEnumerator IE_InstantiatePawn()
     {
-        GameObject go_Pawn = Resources.Load<GameObject>("Prefabs/Enemies/Pawns/enemy2D_carrierPawn");
+        GameObject go_Pawn = Resources.Load<GameObject>(Lib.Dir.s_carrierPawn);
 
-        for (int i = 0; i < 2f; i++)
+        for (int i = 0; i < Lib.Bal.f_carrierPawnFirstCnt; i++)
         {
             GameObject go_PawnClone = Instantiate(go_Pawn);
             Enemy_Move_CarrierPawn cs_PawnClone = go_PawnClone.GetComponent<Enemy_Move_CarrierPawn>();
@@ -78,8 +78,8 @@ public class Enemy_Move_Carrier : Enemy_Move
 
             // One escort is spawned before this wait, so the spawn can exceed the cap by one
             // before it blocks.
-            yield return new WaitUntil(() => i_pawnCnt < 8f);
-            yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(3f));
+            yield return new WaitUntil(() => i_pawnCnt < Lib.Bal.f_carrierPawnCnt);
+            yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(Lib.Bal.f_carrierPawnRegenerateTime));
         }
     }
 }

@@ -37,7 +37,7 @@ public class Enemy_Projectile : MonoBehaviour
     void Start()
     {
         //Speed changeup based on level
-        V_SpeedLevelCheck(0.7f, 0.8f, 1f);
+        V_SpeedLevelCheck(Lib.Bal.f_easyProjectile, Lib.Bal.f_normalProjectile, Lib.Bal.f_hardProjectile);
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public class Enemy_Projectile : MonoBehaviour
             {
                 // Blast damage is 15 per second. The flag is cleared before every physics step and
                 // set again by OnTriggerStay2D while the projectile is inside the blast.
-                f_health -= 15f * Time.deltaTime;
+                f_health -= Lib.Bal.f_blastDamage * Time.deltaTime;
             }
 
             // Blast kills only count once a player exists.
@@ -94,7 +94,7 @@ public class Enemy_Projectile : MonoBehaviour
     //Deactivate at wall
     void OnCollisionEnter2D(Collision2D c2d_Col)
     {
-        if(c2d_Col.gameObject.CompareTag("Wall"))
+        if(c2d_Col.gameObject.CompareTag(Lib.Tag.s_wall))
         {
             V_Destroy(false);
         }
@@ -103,7 +103,7 @@ public class Enemy_Projectile : MonoBehaviour
     //Deactivate at damage
     void OnTriggerEnter2D(Collider2D c2d_Col)
     {
-        if (c2d_Col.gameObject.CompareTag("Player"))
+        if (c2d_Col.gameObject.CompareTag(Lib.Tag.s_player))
         {
             // Health starts at 3, so a single player hit of 10 always destroys the projectile.
             f_health -= 10f;
@@ -112,9 +112,9 @@ public class Enemy_Projectile : MonoBehaviour
                 V_Destroy(true);
             }
         }
-        else if (c2d_Col.gameObject.CompareTag("Bomb"))
+        else if (c2d_Col.gameObject.CompareTag(Lib.Tag.s_bomb))
         {
-            f_health -= 10f;
+            f_health -= Lib.Bal.f_bombDamage;
         }
         else if(c2d_Col.transform.name == "playerEMP2D(Clone)")
         {
@@ -126,7 +126,7 @@ public class Enemy_Projectile : MonoBehaviour
     {
         if (PlayManager.b_isPause == false)
         {
-            if (c2d_Col.gameObject.CompareTag("Blast"))
+            if (c2d_Col.gameObject.CompareTag(Lib.Tag.s_blast))
             {
                 b_inBlast = true;
             }
@@ -168,21 +168,21 @@ public class Enemy_Projectile : MonoBehaviour
         //Speed changeup based on level
         switch (PlayManager.i_level)
         {
-            case 0:
+            case LevelDifficulty.Normal:
                 {
                     f_defaultMoveSpeed *= f_normalPercent;
                     f_defaultTurnSpeed *= f_normalPercent;
                     break;
                 }
 
-            case 1:
+            case LevelDifficulty.Hard:
                 {
                     f_defaultMoveSpeed *= f_hardPercent;
                     f_defaultTurnSpeed *= f_hardPercent;
                     break;
                 }
 
-            case 2:
+            case LevelDifficulty.Professional:
                 {
                     f_defaultMoveSpeed *= f_proPercent;
                     f_defaultTurnSpeed *= f_proPercent;

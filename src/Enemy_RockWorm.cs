@@ -54,9 +54,9 @@ public class Enemy_RockWormBody_Head : Enemy_RockWormBody
 
     private void Start()
     {
-        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 3)
+        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
-            if(PlayManager.i_level == 2 && PlayManager.Instance.f_timer > 120)
+            if(PlayManager.i_level == LevelDifficulty.Professional && PlayManager.Instance.f_timer > Lib.Bal.f_hardRockWormTime)
             {
                 b_isMut = true;
             }
@@ -81,15 +81,15 @@ public class Enemy_RockWormBody_Head : Enemy_RockWormBody
     /// </summary>
     private IEnumerator IE_TailControl()
     {
-        var go_Tail = Resources.Load<GameObject>("Prefabs/Enemies/Pawns/enemy2D_rockWormTail");
+        var go_Tail = Resources.Load<GameObject>(Lib.Dir.s_rockWormTail);
 
         //Initial
         int i = 0;
-        while (i < 10f)
+        while (i < Lib.Bal.f_rockWormTailCnt)
         {
             switch (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex)
             {
-                case 3:
+                case Lib.Scn.i_02Play:
                     {
                         yield return StartCoroutine(WaitForSecondsInPlay(1f));
                         break;
@@ -108,8 +108,8 @@ public class Enemy_RockWormBody_Head : Enemy_RockWormBody
         //Growth
         while (true)
         {
-            yield return new WaitWhile(() => cs_BodyList.Count >= 10f);
-            yield return StartCoroutine(WaitForSecondsInPlay(5f));
+            yield return new WaitWhile(() => cs_BodyList.Count >= Lib.Bal.f_rockWormTailCnt);
+            yield return StartCoroutine(WaitForSecondsInPlay(Lib.Bal.f_rockWormTailRegenerateTime));
             V_AddTail(go_Tail);
         }
     }
@@ -155,7 +155,7 @@ public class Enemy_RockWormBody_Tail : Enemy_RockWormBody
     {
         r2d_Rigidbody = GetComponent<Rigidbody2D>();
 
-        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 3)
+        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == Lib.Scn.i_02Play)
         {
             transform.parent = PlayManager.Instance.cs_EnemyManager.go_EnemyStorage.transform;
         }
@@ -187,7 +187,7 @@ public class Enemy_RockWormBody_Tail : Enemy_RockWormBody
         c_Color.a = 0f;
         while (c_Color.a < 1f)
         {
-            c_Color.a += Time.deltaTime * 1f;
+            c_Color.a += Time.deltaTime * Lib.Bal.f_enemyFadeSpeed;
             foreach (var sr_Renderer in sr_Renderers)
             {
                 sr_Renderer.color = c_Color;
@@ -201,7 +201,7 @@ public class Enemy_RockWormBody_Tail : Enemy_RockWormBody
         if(b_isMut)
         {
             var cs_Action = gameObject.AddComponent<Enemy_Action>();
-            cs_Action.StartCoroutine(cs_Action.IE_ShootBulletTwd(25f, 1f, 10f));
+            cs_Action.StartCoroutine(cs_Action.IE_ShootBulletTwd(Lib.Bal.f_hardRockWormDistance, 1f, Lib.Bal.f_hardRockWormReloadTime));
         }
     }
 

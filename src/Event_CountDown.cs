@@ -30,13 +30,13 @@ public class Event_CountDown : MonoBehaviour
 	{
 		// The deadline is taken from the game timer, not from real time, so a paused timer also
 		// freezes the count.
-		float f_startTime = (float)PlayManager.Instance.f_timer + 30.0f;
+		float f_endTime = (float)PlayManager.Instance.f_timer + Lib.Bal.f_eventOnTime;
 		
-		while((float)PlayManager.Instance.f_timer < f_startTime)
+		while((float)PlayManager.Instance.f_timer < f_endTime)
 		{
 			// Rounding shows 30 at the start and 1 during the last half second, and then 0 is set
 			// after the loop.
-			this.tm_Text.text = Mathf.RoundToInt(f_startTime - (float)PlayManager.Instance.f_timer).ToString();
+			this.tm_Text.text = Mathf.RoundToInt(f_endTime - (float)PlayManager.Instance.f_timer).ToString();
 			
 			yield return Coroutine.WaitPause;
 		}

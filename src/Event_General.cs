@@ -39,12 +39,12 @@ public class Event_General : MonoBehaviour
     // -------------------------------------------------------------
     void OnTriggerEnter2D(Collider2D c2d_Col)
     {
-        if (c2d_Col.CompareTag("Player") == true)
+        if (c2d_Col.CompareTag(Lib.Tag.s_player) == true)
             this.b_playerEnter  =   true;
     }
     void OnTriggerExit2D(Collider2D c2d_Col)
     {
-        if (c2d_Col.CompareTag("Player") == true)
+        if (c2d_Col.CompareTag(Lib.Tag.s_player) == true)
             this.b_playerEnter  =   false;
     }
 
@@ -70,7 +70,7 @@ public class Event_General : MonoBehaviour
         cs_CountDown.StartCoroutine(cs_CountDown.IE_FadeIn());
 
         // The event lasts 30 seconds of unpaused play if nothing triggers it first.
-        yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(30));
+        yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(Lib.Bal.f_eventOnTime));
 
         StartCoroutine(IE_OnDisable());
     }
@@ -96,7 +96,7 @@ public class Event_General : MonoBehaviour
 
             // Waits 2 seconds so the fade-outs started above can finish before the object is
             // destroyed.
-            yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(2f));
+            yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(Lib.Bal.f_eventDeactivationTime));
 
             cs_Pillar.StartCoroutine(cs_Pillar.IE_FadeIn());
 

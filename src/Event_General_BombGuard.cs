@@ -95,7 +95,7 @@ public class Event_General_BombGuard : Event_General
         if (this.cs_Head != null)
         {
             // 마법 발동 헤드 투명화 1초
-            AudioManager.Instance.V_PlayClip(5, 0.75f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_event, Lib.Aud.f_event);
             cs_Head.StartCoroutine(Util.Player.IE_Invincible(1f));
             // Runs on the head, but it uses this event's transform through CS_PooledBomb. It keeps
             // running after this event is destroyed only if that transform is not read after
@@ -116,7 +116,7 @@ public class Event_General_BombGuard : Event_General
         Vector2     v2_BombScale    = new Vector2(0.75f, 0.75f);
 
         // Spawns 30 bombs, one per unpaused frame, each within radius 2 of the circle centre.
-        for (int i = 0; i < 30f; i++)
+        for (int i = 0; i < Lib.Bal.f_bombGuardCnt; i++)
         {
             Snake_Bomb    cs_Bomb    =   PlayManager.Instance.cs_PoolManager.CS_PooledBomb(transform.position, 1.25f);
 

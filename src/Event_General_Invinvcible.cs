@@ -93,11 +93,11 @@ public class Event_General_Invinvcible : Event_General
         if (this.cs_Head != null)
         {
             // 마법 발동 헤드 투명화 1초
-            AudioManager.Instance.V_PlayClip(5, 0.75f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_event, Lib.Aud.f_event);
             cs_Head.StartCoroutine(Util.Player.IE_Invincible(1f));
             // Started on the head so the effect outlives this event object after IE_OnDisable
             // destroys it.
-            cs_Head.StartCoroutine(cs_Head.IE_Invincible(11f));
+            cs_Head.StartCoroutine(cs_Head.IE_Invincible(Lib.Bal.f_invincibleTime));
         }
 
 

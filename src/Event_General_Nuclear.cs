@@ -91,7 +91,7 @@ public class Event_General_Nuclear : Event_General
         if (this.cs_Head != null)
         {
             // 마법 발동 헤드 투명화 1초
-            AudioManager.Instance.V_PlayClip(5, 0.75f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_event, Lib.Aud.f_event);
             cs_Head.StartCoroutine(Util.Player.IE_Invincible(1f));
             // The position is passed by value, so the blast origin stays fixed even though this
             // object is destroyed after 2.75 seconds.
@@ -108,7 +108,7 @@ public class Event_General_Nuclear : Event_General
     {
         // Spawns 100 bombs, one per unpaused frame. Each gets a random value in 0 to 3 as its
         // fourth argument.
-        for (int i = 0; i < 100f; i++)
+        for (int i = 0; i < Lib.Bal.f_nuclearBombCnt; i++)
         {
             Util.CreateObject.CS_TimeBomb(v2_Position, 2, 7.5f, Random.Range(0f, 3f), 1);
             yield return Coroutine.WaitPause;

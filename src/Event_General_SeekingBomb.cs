@@ -91,7 +91,7 @@ public class Event_General_SeekingBomb : Event_General
         if (this.cs_Head != null)
         {
             // 마법 발동 헤드 투명화 1초
-            AudioManager.Instance.V_PlayClip(5, 0.75f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_event, Lib.Aud.f_event);
             cs_Head.StartCoroutine(Util.Player.IE_Invincible(1f));
             cs_Head.StartCoroutine(IE_SeekingBombs());
         }

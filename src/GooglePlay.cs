@@ -31,12 +31,12 @@ public class GooglePlay
 	{
 		if (success)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("LoggedIn", true);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool(Lib.Pref.s_hasLoggedIn, true);
 			Debug.Log("Successfully Authenticated");
 		}
 		else
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("LoggedIn", false);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool(Lib.Pref.s_hasLoggedIn, false);
 			Debug.Log("Failed to authenticate with Google Play");
 		}
 		// Set on both outcomes, so it means "authentication attempt finished", not "signed in";
@@ -61,7 +61,7 @@ public class GooglePlay
 			Social.localUser.Authenticate(success =>	{
 				if (success)
 				{
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("LoggedIn", true);
+					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool(Lib.Pref.s_hasLoggedIn, true);
 					// The score is captured by the lambda, so the value passed in is the one
 					// posted after a delayed sign-in.
 					PostScore(i_score);
@@ -108,7 +108,7 @@ public class GooglePlay
 			Social.localUser.Authenticate(success =>	{
 				if (success)
 				{
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("LoggedIn", true);
+					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool(Lib.Pref.s_hasLoggedIn, true);
 					GooglePlayGames.PlayGamesPlatform.Instance.ShowAchievementsUI();
 				}
 				else

@@ -16,7 +16,7 @@ public class Item_General : MonoBehaviour
     /// <summary>
     /// Public so that Obj_Cleaner can set it to 0 and force an early fade-out.
     /// </summary>
-    [HideInInspector] public float          f_enabledTime   =   5f;  // 아이템 지속시간
+    [HideInInspector] public float          f_enabledTime   =   Lib.Bal.f_itemEnableTime;  // 아이템 지속시간
     /// <summary>
     /// Subclasses clear this on the first touch so that OnTriggerStay2D in later frames cannot
     /// apply the effect again before Destroy runs.
@@ -50,7 +50,7 @@ public class Item_General : MonoBehaviour
 
         while (c_ItemColor.a < 1f)
         {
-            c_ItemColor.a       +=  Time.deltaTime * 1f;
+            c_ItemColor.a       +=  Time.deltaTime * Lib.Bal.f_itemFadeSpeed;
             sr_Item.color       =   c_ItemColor;
 
             yield return Coroutine.WaitPause;
@@ -72,7 +72,7 @@ public class Item_General : MonoBehaviour
 
         while (c_ItemColor.a > 0f)
         {
-            c_ItemColor.a       -=  Time.deltaTime * 1f;
+            c_ItemColor.a       -=  Time.deltaTime * Lib.Bal.f_itemFadeSpeed;
             sr_Item.color       =   c_ItemColor;
 
             yield return Coroutine.WaitPause;

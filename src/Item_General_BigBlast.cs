@@ -8,9 +8,9 @@ public class Item_General_BigBlast : Item_General
     private void OnTriggerStay2D(Collider2D c2d_Col)
     {
         // 아직 충돌이 작용하지 않았고, 충돌체가 Player라면
-        if (b_isActive == true && c2d_Col.gameObject.tag == "Player")
+        if (b_isActive == true && c2d_Col.gameObject.tag == Lib.Tag.s_player)
         {
-            AudioManager.Instance.V_PlayClip(2, 0.5f);  // Item Sound
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_item, Lib.Aud.f_item);  // Item Sound
             V_BigBlast();
             V_Destroy();
         }
@@ -20,7 +20,7 @@ public class Item_General_BigBlast : Item_General
     {
         b_isActive  =   false;
 
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < Lib.Bal.i_bigBombAmount; i++)
         {
             // All 10 bombs use the same position and arguments. Any spread has to come from
             // CS_Bomb.

@@ -10,9 +10,9 @@ public class Item_General_Coin : Item_General
     private void OnTriggerStay2D(Collider2D c2d_Col)
     {
         // 아직 충돌이 작용하지 않았고, 충돌체가 Player라면
-        if (b_isActive == true && c2d_Col.gameObject.tag == "Player")
+        if (b_isActive == true && c2d_Col.gameObject.tag == Lib.Tag.s_player)
         {
-            AudioManager.Instance.V_PlayClip(3, 0.5f);  // Item Sound
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_coin, Lib.Aud.f_coin);  // Item Sound
             V_AddCoin();
             V_Destroy();
         }
@@ -23,7 +23,7 @@ public class Item_General_Coin : Item_General
         // 충돌체크 false
         b_isActive  =   false;
 
-        if (b_isBigCoin == true)    PlayManager.Instance.i_coins    +=  9;
-        else                        PlayManager.Instance.i_coins    +=  3;
+        if (b_isBigCoin == true)    PlayManager.Instance.i_coins    +=  Lib.Bal.i_coinsAmount;
+        else                        PlayManager.Instance.i_coins    +=  Lib.Bal.i_coinAmount;
     }
 }

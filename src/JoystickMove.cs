@@ -12,7 +12,7 @@ public class JoystickMove
 	int i_fingerID = -1;
 
     //< 조이스틱 이동 관리 스크립트는 조이스틱 오브젝트 데이터를 가지고 있음
-	GameObject go_JoystickPrefab = Resources.Load<GameObject>("Prefabs/NGUI/joystick_Widget");
+	GameObject go_JoystickPrefab = Resources.Load<GameObject>(Lib.Dir.s_NGUIJoystick);
 
     #region 생성자(이동, 고정 조이스틱 설정에 따라 조이스틱 오브젝트 생성)
     /// <summary>
@@ -112,7 +112,7 @@ public class JoystickMove
 			{
 				// When released, the fixed joystick springs back toward center by the given
 				// factor.
-				cs_Joystick.V_RecoilJoystickPos(.5f);
+				cs_Joystick.V_RecoilJoystickPos(Lib.Bal.f_joystickRecoilSpeed);
 			}
 
 			cs_Joystick.V_Move(PlayManager.Instance.cs_Player);
@@ -240,7 +240,7 @@ public class JoystickMove
 			}
 			else
 			{
-				cs_Joystick.V_RecoilJoystickPos(.5f);
+				cs_Joystick.V_RecoilJoystickPos(Lib.Bal.f_joystickRecoilSpeed);
 			}
 
 			cs_Joystick.V_Move(PlayManager.Instance.cs_Player);
