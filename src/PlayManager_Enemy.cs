@@ -43,7 +43,7 @@ public class PlayManager_Enemy : MonoBehaviour
 		go_EnemyStorage.transform.parent = go_EnemyContainer.transform;
 
 		//< 적 오브젝트 로드
-		go_EnemyArray = Resources.LoadAll<GameObject>("Prefabs/Enemies/Enemies");
+		go_EnemyArray = Resources.LoadAll<GameObject>(Lib.Dir.s_enemy);
 	}
 
 	/// <summary>
@@ -96,7 +96,7 @@ public class PlayManager_Enemy : MonoBehaviour
 		// Holds running totals of the weights; a value draw below entry k picks enemy k.
 		float[] f_balanceArray = new float[7];  //!<밸런스 조율 지표
 		// Bit mask 8704 has layers 9 and 13 set; the rays only detect colliders on those layers.
-		int i_layerMask = 8704;					//!<충돌 체크 레이어
+		int i_layerMask = Lib.Layer.i_subPlayerLayer | Lib.Layer.i_wallLayer;					//!<충돌 체크 레이어
 		
         //< 3초 기다린 뒤 생성 시작
 		yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(3f));
@@ -191,7 +191,7 @@ public class PlayManager_Enemy : MonoBehaviour
     IEnumerator IE_FirstEnemySpawn(int i_enemyCnt)
 	{
 		// Same layer mask as the continuous spawner.
-		int i_layerMask = 8704; //!<충돌 체크 레이어
+		int i_layerMask = Lib.Layer.i_subPlayerLayer | Lib.Layer.i_wallLayer; //!<충돌 체크 레이어
 
 		//< 1초 기다린 뒤 생성 시작
 		yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(1f));

@@ -16,7 +16,7 @@ public class PlayManager_Event : MonoBehaviour
 
 		// Collected once in Awake, so pillars created later are never picked for an event.
 		cs_PillarArray = FindObjectsOfType<Pillar_Control>();
-		go_EventArray = Resources.LoadAll<GameObject>("Prefabs/Events");
+		go_EventArray = Resources.LoadAll<GameObject>(Lib.Dir.s_event);
 	}
 
 	IEnumerator Start()
@@ -38,7 +38,7 @@ public class PlayManager_Event : MonoBehaviour
 				// The next event waits until this one ends, then 20 more seconds, so only one
 				// event runs at a time.
 				yield return new WaitWhile(() => cs_Event.b_isActive);
-				yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(20));
+				yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(Lib.Bal.f_eventCoolTime));
 			}
 		}
 	}

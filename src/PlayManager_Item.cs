@@ -27,9 +27,9 @@ public class PlayManager_Item : MonoBehaviour
         go_ItemContainer = new GameObject();
         go_ItemContainer.name = "itemContainer";
 
-        go_ItemArray = Resources.LoadAll<GameObject>("Prefabs/Items/Items");
+        go_ItemArray = Resources.LoadAll<GameObject>(Lib.Dir.s_item);
 
-        go_CoinArray = Resources.LoadAll<GameObject>("Prefabs/Items/Coins");
+        go_CoinArray = Resources.LoadAll<GameObject>(Lib.Dir.s_coin);
     }
 
     void Start()
@@ -68,13 +68,13 @@ public class PlayManager_Item : MonoBehaviour
 
             // A spot is used only if short rays in all four directions hit nothing on layer 13, so
             // pickups stay out of whatever sits on that layer.
-            if (Physics2D.Raycast(v2_Pos, Vector2.up, 1.0f, 1 << 13).collider == null)
+            if (Physics2D.Raycast(v2_Pos, Vector2.up, 1.0f, Lib.Layer.i_wallLayer).collider == null)
             {
-                if (Physics2D.Raycast(v2_Pos, Vector2.down, 1.0f, 1 << 13).collider == null)
+                if (Physics2D.Raycast(v2_Pos, Vector2.down, 1.0f, Lib.Layer.i_wallLayer).collider == null)
                 {
-                    if (Physics2D.Raycast(v2_Pos, Vector2.right, 1.0f, 1 << 13).collider == null)
+                    if (Physics2D.Raycast(v2_Pos, Vector2.right, 1.0f, Lib.Layer.i_wallLayer).collider == null)
                     {
-                        if (Physics2D.Raycast(v2_Pos, Vector2.left, 1.0f, 1 << 13).collider == null)
+                        if (Physics2D.Raycast(v2_Pos, Vector2.left, 1.0f, Lib.Layer.i_wallLayer).collider == null)
                         {
                             // A spot that fails the check waits only one frame before a new random
                             // spot is tried, so spawning keeps retrying until a free spot is
@@ -101,13 +101,13 @@ public class PlayManager_Item : MonoBehaviour
             // 0.05 = 0.35.
             float f_spawnPercent = f_coinInfoArray[i_spawnAreaIndex][0] * 0.05f;
 
-            if (Physics2D.Raycast(v2_Pos, Vector2.up, 1.0f, 1 << 13).collider == null)
+            if (Physics2D.Raycast(v2_Pos, Vector2.up, 1.0f, Lib.Layer.i_wallLayer).collider == null)
             {
-                if (Physics2D.Raycast(v2_Pos, Vector2.down, 1.0f, 1 << 13).collider == null)
+                if (Physics2D.Raycast(v2_Pos, Vector2.down, 1.0f, Lib.Layer.i_wallLayer).collider == null)
                 {
-                    if (Physics2D.Raycast(v2_Pos, Vector2.right, 1.0f, 1 << 13).collider == null)
+                    if (Physics2D.Raycast(v2_Pos, Vector2.right, 1.0f, Lib.Layer.i_wallLayer).collider == null)
                     {
-                        if (Physics2D.Raycast(v2_Pos, Vector2.left, 1.0f, 1 << 13).collider == null)
+                        if (Physics2D.Raycast(v2_Pos, Vector2.left, 1.0f, Lib.Layer.i_wallLayer).collider == null)
                         {
                             // The wait below runs whether or not the coin spawned, so a failed
                             // roll still costs 2.5 to 3.5 seconds.
@@ -136,13 +136,13 @@ public class PlayManager_Item : MonoBehaviour
             // in that band.
             float f_spawnPercent = f_coinInfoArray[i_spawnAreaIndex][1] * 0.05f;
 
-            if (Physics2D.Raycast(v2_Pos, Vector2.up, 1.0f, 1 << 13).collider == null)
+            if (Physics2D.Raycast(v2_Pos, Vector2.up, 1.0f, Lib.Layer.i_wallLayer).collider == null)
             {
-                if (Physics2D.Raycast(v2_Pos, Vector2.down, 1.0f, 1 << 13).collider == null)
+                if (Physics2D.Raycast(v2_Pos, Vector2.down, 1.0f, Lib.Layer.i_wallLayer).collider == null)
                 {
-                    if (Physics2D.Raycast(v2_Pos, Vector2.right, 1.0f, 1 << 13).collider == null)
+                    if (Physics2D.Raycast(v2_Pos, Vector2.right, 1.0f, Lib.Layer.i_wallLayer).collider == null)
                     {
-                        if (Physics2D.Raycast(v2_Pos, Vector2.left, 1.0f, 1 << 13).collider == null)
+                        if (Physics2D.Raycast(v2_Pos, Vector2.left, 1.0f, Lib.Layer.i_wallLayer).collider == null)
                         {
                             if (Random.Range(0.0f, 1.0f) < f_spawnPercent)
                             {

@@ -56,19 +56,19 @@ public class PlayManager_Pool : MonoBehaviour
         go_TrailStorage = new GameObject("trailStorage");
         go_TrailStorage.transform.parent = go_poolContainer.transform;
 
-        s_BombImgArray = Resources.LoadAll<Sprite>("Sprites/Objects/objectAtlas");
+        s_BombImgArray = Resources.LoadAll<Sprite>(Lib.Dir.s_objectAtlas);
         
-        go_Bomb = Resources.Load<GameObject>("Prefabs/Player/playerBomb2D");
-        go_Blast = Resources.Load<GameObject>("Prefabs/Particles/playerBlast2D");
+        go_Bomb = Resources.Load<GameObject>(Lib.Dir.s_playerBomb);
+        go_Blast = Resources.Load<GameObject>(Lib.Dir.s_playerBlast);
 
         // Slot 0 is the bullet prefab and slot 1 the missile; CS_PooledProjectile relies on this
         // order.
         go_ProjectileArray = new GameObject[2];
-        go_ProjectileArray[0] = Resources.Load<GameObject>("Prefabs/Enemies/Projectiles/enemyProjectile2D_00_bullet");
-        go_ProjectileArray[1] = Resources.Load<GameObject>("Prefabs/Enemies/Projectiles/enemyProjectile2D_01_missile");
+        go_ProjectileArray[0] = Resources.Load<GameObject>(Lib.Dir.s_bullet);
+        go_ProjectileArray[1] = Resources.Load<GameObject>(Lib.Dir.s_missile);
 
-        go_Destroy = Resources.Load<GameObject>("Prefabs/Particles/enemy2D_Destroy");
-        go_Trail = Resources.Load<GameObject>("Prefabs/Other/trail2D");
+        go_Destroy = Resources.Load<GameObject>(Lib.Dir.s_enemyDestroy);
+        go_Trail = Resources.Load<GameObject>(Lib.Dir.s_trail);
     }
 
     /// <summary>

@@ -95,8 +95,8 @@ public class PositionMove
 				v2_Direction = Vector2.ClampMagnitude((v2_InputPos - (Vector2)cs_Head.transform.position), 1);
 				// Speed grows with distance up to 5 units; for example, 2.5 units gives 10.5*0.5 =
 				// 5.25.
-				f_speed = 10.5f * F_Percentage(f_distance, 0, 5);
-				f_speed = Mathf.Clamp(f_speed, 0, 10.5f);
+				f_speed = Lib.Bal.f_touchSpeed * F_Percentage(f_distance, 0, Lib.Bal.f_touchMaxSpeedDistance);
+				f_speed = Mathf.Clamp(f_speed, 0, Lib.Bal.f_touchSpeed);
 
 				cs_Head.V_DirectionNSpeed(v2_Direction, f_speed);
 			}
@@ -108,7 +108,7 @@ public class PositionMove
 				// After release the speed drops by 10 per second, so coming down from full speed
 				// takes about 1.05 seconds.
 				f_speed -= 10 * Time.fixedDeltaTime;
-				f_speed = Mathf.Clamp(f_speed, 0, 10.5f);
+				f_speed = Mathf.Clamp(f_speed, 0, Lib.Bal.f_touchSpeed);
 
 				cs_Head.V_DirectionNSpeed(v2_Direction, f_speed);
 			}

@@ -19,18 +19,18 @@ public class Quest
     {
         // A claimed quest (2) is left as is; otherwise the status can go back from 1 to 0 if
         // progress drops below the goal.
-        if (i_questInfoArray[6] != 2)
+        if (i_questInfoArray[(int)Info.Status] != 2)
         {
             // Progress is the distance between the current achievement value and the value saved
             // when the quest was mounted; e.g. mounted at 40, now 65, goal 20 gives 25, which
             // clears it.
             if (Mathf.Abs(i_questInfoArray[5] - Util.Achievements.I_TypeStatus(i_questInfoArray[1], false)) < i_questInfoArray[2])
             {
-                i_questInfoArray[6] = 0;
+                i_questInfoArray[(int)Info.Status] = 0;
             }
             else
             {
-                i_questInfoArray[6] = 1;
+                i_questInfoArray[(int)Info.Status] = 1;
             }
         }
     }

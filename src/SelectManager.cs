@@ -47,7 +47,7 @@ public class SelectManager : MonoBehaviour
     void Start()
     {
         cs_SceneLoad = Util.CreateNGUI.CS_SceneLoad(GameObject.Find("sceneLoad_Panel"));
-        AudioManager.Instance.V_PlayGameBGM("80_arcadeFunk");
+        AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_arcadeFunk);
 
         if (DataManager.CS_SavedCardList.Contains(cs_Card) == false)
         {
@@ -55,7 +55,7 @@ public class SelectManager : MonoBehaviour
         }
         cs_SelectPanel.V_ShowInfo(cs_Card);
 
-        f_normalScore = ObscuredPrefs.GetInt("ClassNormBestScore");
+        f_normalScore = ObscuredPrefs.GetInt(Lib.Pref.s_classicNormalBestScore);
 
         if (TitleManager.b_firstPlay)
         {
@@ -95,7 +95,7 @@ public class SelectManager : MonoBehaviour
         // the card that is already chosen does nothing.
         if ((object)cs_TargetCard != (object)cs_Card)
         {
-            AudioManager.Instance.V_PlayClip(13, 1.0f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_cardShuffle, Lib.Aud.f_cardShuffle);
             cs_Card = cs_TargetCard;
             cs_SelectPanel.V_ShowInfo(cs_TargetCard);
             cs_CardPanel.V_ShowCard();
@@ -111,7 +111,7 @@ public class SelectManager : MonoBehaviour
     {
         if (cs_Card != null)
         {
-            AudioManager.Instance.V_PlayClip(13, 1.0f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_cardShuffle, Lib.Aud.f_cardShuffle);
             cs_Card = null;
             cs_SelectPanel.V_ShowInfo(cs_Card);
             cs_CardPanel.V_ShowCard();
@@ -130,21 +130,21 @@ public class SelectManager : MonoBehaviour
         {
             // Level 2 needs a stored best score of at least 3000; levels 0 and 1 always start, and
             // any other level never does.
-            if (PlayManager.i_level == 2 && f_normalScore >= 3000.0f)
+            if (PlayManager.i_level == 2 && f_normalScore >= Lib.Bal.i_hardLevelLimit)
             {
                 AudioManager.Instance.V_StopBGM();
-                cs_SceneLoad.V_LoadWithBar(3);
+                cs_SceneLoad.V_LoadWithBar(Lib.Scn.i_02Play);
             }
             else if (PlayManager.i_level == 1 || PlayManager.i_level == 0)
             {
                 AudioManager.Instance.V_StopBGM();
-                cs_SceneLoad.V_LoadWithBar(3);
+                cs_SceneLoad.V_LoadWithBar(Lib.Scn.i_02Play);
             }
         }
     }
 
     public void V_BackButton()
     {
-        cs_SceneLoad.V_LoadWithBlack(1);
+        cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_00Title);
     }
 }

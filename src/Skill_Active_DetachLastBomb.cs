@@ -22,8 +22,8 @@ public class Skill_Active_DetachLastBomb : Skill
     private void Start()
     {
 
-        f_reloadTime            = 3f;
-        f_reloadTimer           = 3f;
+        f_reloadTime            = Lib.Bal.f_detachCool;
+        f_reloadTimer           = Lib.Bal.f_detachCool;
         V_SetButton();
     }
     private void Update()

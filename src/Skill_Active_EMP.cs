@@ -11,7 +11,7 @@ public class Skill_Active_EMP : Skill
     private void Start()
     {
         // One EMP object is instantiated at start and reused for every activation.
-        GameObject go_EMP = (GameObject)Instantiate(Resources.Load("Prefabs/Player/playerEMP2D"));
+        GameObject go_EMP = (GameObject)Instantiate(Resources.Load(Lib.Dir.s_playerEMP));
         cs_Emp          = go_EMP.GetComponent<Snake_EMP>();
         // f_value is the full-timer mark, and activation restarts the timer at f_encryptionFloat.
         // That gives a cooldown of f_value minus f_encryptionFloat, e.g. offset 2 and value 12
@@ -41,7 +41,7 @@ public class Skill_Active_EMP : Skill
     {
         if (f_reloadTimer >= f_value && PlayManager.b_isPause == false)
         {
-            AudioManager.Instance.V_PlayClip(8, 1f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_emp, Lib.Aud.f_emp);
             cs_Emp.StartCoroutine(cs_Emp.IE_ActivateEMP());
             f_reloadTimer = f_encryptionFloat;
         }

@@ -16,8 +16,8 @@ public class Skill_Active_Invincible : Skill
     {
         // The cooldown is a fixed 13 s. Only the duration comes from f_value minus
         // f_encryptionFloat.
-        f_reloadTime            = 13f;
-        f_reloadTimer           = 13f;
+        f_reloadTime            = Lib.Bal.f_invincibleCool;
+        f_reloadTimer           = Lib.Bal.f_invincibleCool;
         V_SetButton();
     }
     private void Update()
@@ -41,7 +41,7 @@ public class Skill_Active_Invincible : Skill
     {
         if (f_reloadTimer >= f_reloadTime && PlayManager.b_isPause == false)
         {
-            AudioManager.Instance.V_PlayClip(4, 0.75f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_invincible, Lib.Aud.f_invincible);
             // The coroutine runs on the head, so the invincibility lasts however long the head
             // keeps it.
             cs_Head.StartCoroutine(cs_Head.IE_Invincible(f_value - f_encryptionFloat));

@@ -10,7 +10,7 @@ public class Skill_Active_Missile : Skill
     #region UPDATE
     private void Awake()
     {
-        go_Bullet = Resources.Load<GameObject>("Prefabs/Player/playerProjectile2D");
+        go_Bullet = Resources.Load<GameObject>(Lib.Dir.s_playerProjectile);
     }
     private void Start()
     {
@@ -40,7 +40,7 @@ public class Skill_Active_Missile : Skill
     {
         if (f_reloadTimer >= f_value && PlayManager.b_isPause == false)
         {
-            AudioManager.Instance.V_PlayClip(6, 0.75f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_missile, Lib.Aud.f_missile);
             // All three projectiles spawn one unit ahead along local up: one straight ahead, and
             // two turned +30 and -30 degrees about z.
             Util.CreateObject.CS_PlayerProjectile(go_Bullet, this.transform.position + this.transform.TransformDirection(Vector2.up), this.transform.rotation);

@@ -10,8 +10,8 @@ public class Skill_Active_Slow : Skill
     #region UPDATE
     private void Start()
     {
-        f_reloadTime            = 10;
-        f_reloadTimer           = 10;
+        f_reloadTime            = Lib.Bal.f_slowCool;
+        f_reloadTimer           = Lib.Bal.f_slowCool;
         V_SetButton();
     }
     private void Update()
@@ -35,7 +35,7 @@ public class Skill_Active_Slow : Skill
     {
         if (f_reloadTimer >= f_reloadTime && PlayManager.b_isPause == false)
         {
-            AudioManager.Instance.V_PlayClip(9, 0.75f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_slow, Lib.Aud.f_slow);
             // Running on PlayManager keeps the slow and its restore phase going, and guarantees
             // the restore, even if this object is disabled.
             PlayManager.Instance.StartCoroutine(IE_Slow());
@@ -66,50 +66,50 @@ public class Skill_Active_Slow : Skill
             {
                 // The floor is 10% of the default. One frame can dip below it; the next frame
                 // clamps it back up.
-                if (cs_Enemy.f_currentMoveSpeed > cs_Enemy.f_defaultMoveSpeed * 0.1f)
+                if (cs_Enemy.f_currentMoveSpeed > cs_Enemy.f_defaultMoveSpeed * Lib.Bal.f_slowSpeed)
                 {
-                    cs_Enemy.f_currentMoveSpeed -= cs_Enemy.f_defaultMoveSpeed * 2f * Time.deltaTime;
+                    cs_Enemy.f_currentMoveSpeed -= cs_Enemy.f_defaultMoveSpeed * Lib.Bal.f_slowDrag * Time.deltaTime;
                 }
-                else if (cs_Enemy.f_currentMoveSpeed < cs_Enemy.f_defaultMoveSpeed * 0.1f)
+                else if (cs_Enemy.f_currentMoveSpeed < cs_Enemy.f_defaultMoveSpeed * Lib.Bal.f_slowSpeed)
                 {
-                    cs_Enemy.f_currentMoveSpeed = cs_Enemy.f_defaultMoveSpeed * 0.1f;
+                    cs_Enemy.f_currentMoveSpeed = cs_Enemy.f_defaultMoveSpeed * Lib.Bal.f_slowSpeed;
                 }
 
                 // Turn speed is only slowed for circular enemies, and for missile projectiles
                 // below.
                 if (cs_Enemy.b_circular)
                 {
-                    if (cs_Enemy.f_currentTurnSpeed > cs_Enemy.f_defaultTurnSpeed * 0.1f)
+                    if (cs_Enemy.f_currentTurnSpeed > cs_Enemy.f_defaultTurnSpeed * Lib.Bal.f_slowSpeed)
                     {
-                        cs_Enemy.f_currentTurnSpeed -= cs_Enemy.f_defaultTurnSpeed * 2f * Time.deltaTime;
+                        cs_Enemy.f_currentTurnSpeed -= cs_Enemy.f_defaultTurnSpeed * Lib.Bal.f_slowDrag * Time.deltaTime;
                     }
-                    else if (cs_Enemy.f_currentTurnSpeed < cs_Enemy.f_defaultTurnSpeed * 0.1f)
+                    else if (cs_Enemy.f_currentTurnSpeed < cs_Enemy.f_defaultTurnSpeed * Lib.Bal.f_slowSpeed)
                     {
-                        cs_Enemy.f_currentTurnSpeed = cs_Enemy.f_defaultTurnSpeed * 0.1f;
+                        cs_Enemy.f_currentTurnSpeed = cs_Enemy.f_defaultTurnSpeed * Lib.Bal.f_slowSpeed;
                     }
                 }
             }
 
             foreach (Enemy_Projectile cs_Bullet in PlayManager.Instance.cs_EnemyManager.cs_ActiveProjectileList)
             {
-                if (cs_Bullet.f_currentMoveSpeed > cs_Bullet.f_defaultMoveSpeed * 0.1f)
+                if (cs_Bullet.f_currentMoveSpeed > cs_Bullet.f_defaultMoveSpeed * Lib.Bal.f_slowSpeed)
                 {
-                    cs_Bullet.f_currentMoveSpeed -= cs_Bullet.f_defaultMoveSpeed * 2f * Time.deltaTime;
+                    cs_Bullet.f_currentMoveSpeed -= cs_Bullet.f_defaultMoveSpeed * Lib.Bal.f_slowDrag * Time.deltaTime;
                 }
-                else if (cs_Bullet.f_currentMoveSpeed < cs_Bullet.f_defaultMoveSpeed * 0.1f)
+                else if (cs_Bullet.f_currentMoveSpeed < cs_Bullet.f_defaultMoveSpeed * Lib.Bal.f_slowSpeed)
                 {
-                    cs_Bullet.f_currentMoveSpeed = cs_Bullet.f_defaultMoveSpeed * 0.1f;
+                    cs_Bullet.f_currentMoveSpeed = cs_Bullet.f_defaultMoveSpeed * Lib.Bal.f_slowSpeed;
                 }
 
                 if (cs_Bullet.b_isMissile)
                 {
-                    if (cs_Bullet.f_currentTurnSpeed > cs_Bullet.f_defaultTurnSpeed * 0.1f)
+                    if (cs_Bullet.f_currentTurnSpeed > cs_Bullet.f_defaultTurnSpeed * Lib.Bal.f_slowSpeed)
                     {
-                        cs_Bullet.f_currentTurnSpeed -= cs_Bullet.f_defaultTurnSpeed * 2f * Time.deltaTime;
+                        cs_Bullet.f_currentTurnSpeed -= cs_Bullet.f_defaultTurnSpeed * Lib.Bal.f_slowDrag * Time.deltaTime;
                     }
-                    else if (cs_Bullet.f_currentTurnSpeed < cs_Bullet.f_defaultTurnSpeed * 0.1f)
+                    else if (cs_Bullet.f_currentTurnSpeed < cs_Bullet.f_defaultTurnSpeed * Lib.Bal.f_slowSpeed)
                     {
-                        cs_Bullet.f_currentTurnSpeed = cs_Bullet.f_defaultTurnSpeed * 0.1f;
+                        cs_Bullet.f_currentTurnSpeed = cs_Bullet.f_defaultTurnSpeed * Lib.Bal.f_slowSpeed;
                     }
                 }
             }
@@ -136,7 +136,7 @@ public class Skill_Active_Slow : Skill
                 // Anything above its default is clamped down; anything below keeps rising.
                 if (cs_Enemy.f_currentMoveSpeed < cs_Enemy.f_defaultMoveSpeed)
                 {
-                    cs_Enemy.f_currentMoveSpeed += cs_Enemy.f_defaultMoveSpeed * 2f * Time.deltaTime;
+                    cs_Enemy.f_currentMoveSpeed += cs_Enemy.f_defaultMoveSpeed * Lib.Bal.f_slowDrag * Time.deltaTime;
                 }
                 else if (cs_Enemy.f_currentMoveSpeed > cs_Enemy.f_defaultMoveSpeed)
                 {
@@ -147,7 +147,7 @@ public class Skill_Active_Slow : Skill
                 {
                     if (cs_Enemy.f_currentTurnSpeed < cs_Enemy.f_defaultTurnSpeed)
                     {
-                        cs_Enemy.f_currentTurnSpeed += cs_Enemy.f_defaultTurnSpeed * 2f * Time.deltaTime;
+                        cs_Enemy.f_currentTurnSpeed += cs_Enemy.f_defaultTurnSpeed * Lib.Bal.f_slowDrag * Time.deltaTime;
                     }
                     else if (cs_Enemy.f_currentTurnSpeed > cs_Enemy.f_defaultTurnSpeed)
                     {
@@ -160,7 +160,7 @@ public class Skill_Active_Slow : Skill
             {
                 if (cs_Bullet.f_currentMoveSpeed < cs_Bullet.f_defaultMoveSpeed)
                 {
-                    cs_Bullet.f_currentMoveSpeed += cs_Bullet.f_defaultMoveSpeed * 2f * Time.deltaTime;
+                    cs_Bullet.f_currentMoveSpeed += cs_Bullet.f_defaultMoveSpeed * Lib.Bal.f_slowDrag * Time.deltaTime;
                 }
                 else if (cs_Bullet.f_currentMoveSpeed > cs_Bullet.f_defaultMoveSpeed)
                 {
@@ -171,7 +171,7 @@ public class Skill_Active_Slow : Skill
                 {
                     if (cs_Bullet.f_currentTurnSpeed < cs_Bullet.f_defaultTurnSpeed)
                     {
-                        cs_Bullet.f_currentTurnSpeed += cs_Bullet.f_defaultTurnSpeed * 2f * Time.deltaTime;
+                        cs_Bullet.f_currentTurnSpeed += cs_Bullet.f_defaultTurnSpeed * Lib.Bal.f_slowDrag * Time.deltaTime;
                     }
                     else if (cs_Bullet.f_currentTurnSpeed > cs_Bullet.f_defaultTurnSpeed)
                     {

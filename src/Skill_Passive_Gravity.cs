@@ -42,7 +42,7 @@ public class Skill_Passive_Gravity : Skill
                 Vector2 v2_Direction = (cs_Head.transform.position - cs_Item.transform.position).normalized;
 
                 cs_Item.r2d_Rigidbody.MovePosition((Vector2)cs_Item.transform.position + v2_Direction * f_speed * Time.fixedDeltaTime);
-                f_speed += 10f * Time.fixedDeltaTime;
+                f_speed += Lib.Bal.f_gravityIncreaseRate * Time.fixedDeltaTime;
             }
             yield return Coroutine.FixedUpdate;
         }

@@ -93,19 +93,19 @@ public class Skill_Passive_SeekingBomb : Skill
     /// </summary>
     private Transform T_NearestEnemy(Transform t_Bomb)
     {
-        int i_List          = PlayManager.Instance.cs_EnemyManager.cs_ActiveEnemyList.Count;
+        int i_enemyCnt      = PlayManager.Instance.cs_EnemyManager.cs_ActiveEnemyList.Count;
         Transform t_Nearest = null;
         float prevDist      = 100f;
-        for (int i = 0; i < i_List; i++)
+        for (int i = 0; i < i_enemyCnt; i++)
         {
             Transform target    = PlayManager.Instance.cs_EnemyManager.cs_ActiveEnemyList[i].transform;
             float distance      = Vector2.Distance(target.position, t_Bomb.position);
-            if (distance < 15f)
+            if (distance < Lib.Bal.f_seekerMaxDistance)
             {
                 Vector2 point   = (target.position - t_Bomb.position).normalized;
-                int layerMask   = (1 << 10) | (1 << 13);
-                RaycastHit2D r2d_Hit    = Physics2D.Raycast(t_Bomb.position, point, 15f, layerMask);
-                if (r2d_Hit.collider != null && r2d_Hit.collider.CompareTag("Enemy"))
+                int layerMask   = Lib.Layer.i_enemyLayer | Lib.Layer.i_wallLayer;
+                RaycastHit2D r2d_Hit    = Physics2D.Raycast(t_Bomb.position, point, Lib.Bal.f_seekerMaxDistance, layerMask);
+                if (r2d_Hit.collider != null && r2d_Hit.collider.CompareTag(Lib.Tag.s_enemy))
                 {
                     float curDist   = Vector2.Distance(t_Bomb.position, target.position);
                     if (curDist < prevDist)

@@ -11,7 +11,7 @@ public class Skill_Passive_Shield : Skill {
 		Snake_Body_Head cs_Head = PlayManager.Instance.cs_Player;
 
 		// Shield 생성
-		GameObject go_Shield = (GameObject)Instantiate(Resources.Load("Prefabs/Player/playerShield2D"));
+		GameObject go_Shield = (GameObject)Instantiate(Resources.Load(Lib.Dir.s_playerShield));
 		go_Shield.transform.parent = cs_Head.transform;
 
 		// 조건문
@@ -22,7 +22,7 @@ public class Skill_Passive_Shield : Skill {
 
 		// 생명방패
 		while(true) {
-			AudioManager.Instance.V_PlayClip(7, 0.75f);
+			AudioManager.Instance.V_PlayClip(Lib.Aud.i_shield, Lib.Aud.f_shield);
 			// Health is set to 1.1 so the shield absorbs one hit; Update in the head clamps only
 			// values above 1.1, so this one survives.
 			cs_Head.f_health = 1.1f;

@@ -19,7 +19,7 @@ public class Snake_Blast : MonoBehaviour {
 
 	public IEnumerator IE_Blast (float f_blastRadius) {
 		// 효과음 재생
-		AudioManager.Instance.V_PlayClip(0, Random.Range(0.75f, 1f), 0.05f);
+		AudioManager.Instance.V_PlayClip(Lib.Aud.i_blast, Random.Range(Lib.Aud.f_blastMin, Lib.Aud.f_blastMax), Lib.Aud.f_blastDelay);
 
 		// 공격 범위 설정
 		c_Color = PlayManager.Instance.c_PlayerColor;

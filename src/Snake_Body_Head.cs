@@ -20,7 +20,7 @@ public class Snake_Body_Head : Snake_Body {
 	[HideInInspector]
 	public ObscuredFloat f_blastRadius = 1f;	// 폭발 범위
 	[HideInInspector]
-	public ObscuredFloat f_jointRegenerateTime = 1.5f;	// 파괴된 몸체 재생성 대기 시간
+	public ObscuredFloat f_jointRegenerateTime = Lib.Bal.f_jointRegenerateTime;	// 파괴된 몸체 재생성 대기 시간
 	[HideInInspector]
 	public ObscuredBool b_isInvincible;	// RedWhale 폭탄 공격 방어
 	[HideInInspector]
@@ -47,7 +47,7 @@ public class Snake_Body_Head : Snake_Body {
 
 	// Use this for initialization
 	void Start () {
-		i_tailDistance = 7;	// 뱀의 꼬리 길이
+		i_tailDistance = Lib.Bal.i_headTailDistance;	// 뱀의 꼬리 길이
 
 		V_StartPosRecording();
 		StartCoroutine(IE_JointSpur());
@@ -124,9 +124,9 @@ public class Snake_Body_Head : Snake_Body {
 	// 파괴 이펙트 생성 및 게임 종료 함수
 	public void V_Destroy () {
 		PlayManager.Instance.StartCoroutine(PlayManager.Instance.IE_FinishPlay());	// 게임 종료
-		AudioManager.Instance.V_PlayClip(27, 1f);
+		AudioManager.Instance.V_PlayClip(Lib.Aud.i_playerDestroy, Lib.Aud.f_playerDestroy);
 
-		Instantiate(Resources.Load<GameObject>("Prefabs/Particles/player2D_Destroy"), transform.position, Quaternion.identity);
+		Instantiate(Resources.Load<GameObject>(Lib.Dir.s_playerDestroy), transform.position, Quaternion.identity);
 		Destroy (gameObject);
 	}
 

@@ -17,7 +17,7 @@ public class Snake_Body_Joint : Snake_Body {
 	// 생성 초기화
 	void OnEnable () {
 		// Joints lag 5 physics steps behind the block in front, and the head lags 7.
-		i_tailDistance = 5;
+		i_tailDistance = Lib.Bal.i_jointTailDistance;
 		V_StartPosRecording();
 
 		// 목록 내 몸체 수

@@ -110,7 +110,7 @@ public class Snake_Bomb : MonoBehaviour {
 	
 	/* 적이나 총알과 충돌하면 터짐 */
 	void OnTriggerEnter2D(Collider2D c2d_Col) {
-		if(c2d_Col.gameObject.CompareTag("Enemy") || c2d_Col.gameObject.CompareTag("EnemyPawn") || c2d_Col.gameObject.CompareTag("Bullet")) {
+		if(c2d_Col.gameObject.CompareTag(Lib.Tag.s_enemy) || c2d_Col.gameObject.CompareTag(Lib.Tag.s_enemyPawn) || c2d_Col.gameObject.CompareTag(Lib.Tag.s_bullet)) {
 			StartCoroutine(IE_Destroy());
 		}
 	}

@@ -18,7 +18,7 @@ public class Snake_BombGuard : MonoBehaviour {
 		f_moveSpeed = Random.Range(15.0f, 20.0f);
 
 		StartCoroutine(IE_CircularMove());
-		StartCoroutine(IE_Destroy(8.0f));
+		StartCoroutine(IE_Destroy(Lib.Bal.f_bombGuardTime));
 	}
 
 	// 미사용상태 몸체 제거
@@ -55,7 +55,7 @@ public class Snake_BombGuard : MonoBehaviour {
 
 					// The raycast uses mask 512, which is layer 9 only. The bomb spins at 750°/s
 					// until its forward ray hits that layer, then steers toward the guardee.
-					RaycastHit2D rh2d_Hit = Physics2D.Raycast(transform.position, transform.TransformDirection(Vector2.up), 100f, 512);
+					RaycastHit2D rh2d_Hit = Physics2D.Raycast(transform.position, transform.TransformDirection(Vector2.up), 100f, Lib.Layer.i_subPlayerLayer);
 					if(rh2d_Hit.collider != null) {
 						bool b_isClose = false;
 						while(!b_isClose && cs_Guardee != null) {

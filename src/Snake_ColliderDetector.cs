@@ -11,7 +11,7 @@ public class Snake_ColliderDetector : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D c2d_Col) {
 		// 무적 상태가 아닐 때만 플레이어의 체력이 감소
 		if(cs_Head.f_invincibleTime == 0 && cs_Head.b_isInvincible == false) {
-			if(c2d_Col.gameObject.CompareTag("Enemy") || c2d_Col.gameObject.CompareTag("EnemyPawn") || c2d_Col.gameObject.CompareTag("Bullet")) {
+			if(c2d_Col.gameObject.CompareTag(Lib.Tag.s_enemy) || c2d_Col.gameObject.CompareTag(Lib.Tag.s_enemyPawn) || c2d_Col.gameObject.CompareTag(Lib.Tag.s_bullet)) {
 				// Health is 1, or 1.1 with the shield, so one hit kills without the shield and
 				// leaves 0.1 with it.
 				cs_Head.f_health--;

@@ -13,8 +13,8 @@ public class Snake_EMP : MonoBehaviour
     private SpriteRenderer sr_Renderer;
     private Vector2 v2_Scale = Vector2.zero;
 
-    private float f_radius = 2.0f;
-    private float f_onTime = 0.75f;
+    private float f_radius = Lib.Bal.f_empRadius;
+    private float f_onTime = Lib.Bal.f_empOnTime;
 
     private void Awake()
     {

@@ -38,8 +38,7 @@ public class Snake_InfoReader : MonoBehaviour
         // string.
         Sprite s_playerImage = Util.Other.S_SpritePicker(DataManager.S_PlayerImgArray, s_ImageName);
 
-        int i_Code = i_colorIndex;
-        Color c_PlayerColor = Util.Player.C_PlayerColor(i_Code);
+        Color c_PlayerColor = Util.Player.C_PlayerColor(i_colorIndex);
 
         Snake_Body_Head cs_HeadInfo = GetComponent<Snake_Body_Head>();
         cs_HeadInfo.sr_Renderer.sprite = s_playerImage;
@@ -56,74 +55,74 @@ public class Snake_InfoReader : MonoBehaviour
         switch (i_index)
         {
             case 30001:
-                Skill_Active_Slow cs_SkillComponent = gameObject.AddComponent<Skill_Active_Slow>();
+                Skill_Active_Slow cs_Slow = gameObject.AddComponent<Skill_Active_Slow>();
                 // The skill number doubles as the skill icon's sprite name.
-                cs_SkillComponent.s_spriteName = i_index.ToString();
-                cs_SkillComponent.f_value = f_value;
-                cs_SkillComponent.f_encryptionFloat = f_encryptionFloat;
+                cs_Slow.s_spriteName = i_index.ToString();
+                cs_Slow.f_value = f_value;
+                cs_Slow.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             case 30002:
-                Skill_Passive_ExtraJoint cs_SkillComponent2 = gameObject.AddComponent<Skill_Passive_ExtraJoint>();
-                cs_SkillComponent2.s_spriteName = i_index.ToString();
-                cs_SkillComponent2.f_value = f_value;
-                cs_SkillComponent2.f_encryptionFloat = f_encryptionFloat;
+                Skill_Passive_ExtraJoint cs_ExtraJoint = gameObject.AddComponent<Skill_Passive_ExtraJoint>();
+                cs_ExtraJoint.s_spriteName = i_index.ToString();
+                cs_ExtraJoint.f_value = f_value;
+                cs_ExtraJoint.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             case 30003:
-                Skill_Passive_SeekingBomb cs_SkillComponent3 = gameObject.AddComponent<Skill_Passive_SeekingBomb>();
-                cs_SkillComponent3.s_spriteName = i_index.ToString();
-                cs_SkillComponent3.f_value = f_value;
-                cs_SkillComponent3.f_encryptionFloat = f_encryptionFloat;
+                Skill_Passive_SeekingBomb cs_SeekingBomb = gameObject.AddComponent<Skill_Passive_SeekingBomb>();
+                cs_SeekingBomb.s_spriteName = i_index.ToString();
+                cs_SeekingBomb.f_value = f_value;
+                cs_SeekingBomb.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             case 30004:
-                Skill_Passive_Gravity cs_SkillComponent4 = gameObject.AddComponent<Skill_Passive_Gravity>();
-                cs_SkillComponent4.s_spriteName = i_index.ToString();
-                cs_SkillComponent4.f_value = f_value;
-                cs_SkillComponent4.f_encryptionFloat = f_encryptionFloat;
+                Skill_Passive_Gravity cs_Gravity = gameObject.AddComponent<Skill_Passive_Gravity>();
+                cs_Gravity.s_spriteName = i_index.ToString();
+                cs_Gravity.f_value = f_value;
+                cs_Gravity.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             case 30005:
-                Skill_Passive_BigBomb cs_SkillComponent5 = gameObject.AddComponent<Skill_Passive_BigBomb>();
-                cs_SkillComponent5.s_spriteName = i_index.ToString();
-                cs_SkillComponent5.f_value = f_value;
-                cs_SkillComponent5.f_encryptionFloat = f_encryptionFloat;
+                Skill_Passive_BigBomb cs_BigBomb = gameObject.AddComponent<Skill_Passive_BigBomb>();
+                cs_BigBomb.s_spriteName = i_index.ToString();
+                cs_BigBomb.f_value = f_value;
+                cs_BigBomb.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             case 30006:
-                Skill_Passive_Shield cs_SkillComponent6 = gameObject.AddComponent<Skill_Passive_Shield>();
-                cs_SkillComponent6.s_spriteName = i_index.ToString();
-                cs_SkillComponent6.f_value = f_value;
-                cs_SkillComponent6.f_encryptionFloat = f_encryptionFloat;
+                Skill_Passive_Shield cs_Shield = gameObject.AddComponent<Skill_Passive_Shield>();
+                cs_Shield.s_spriteName = i_index.ToString();
+                cs_Shield.f_value = f_value;
+                cs_Shield.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             case 30007:
-                Skill_Active_Missile cs_SkillComponent7 = gameObject.AddComponent<Skill_Active_Missile>();
-                cs_SkillComponent7.s_spriteName = i_index.ToString();
-                cs_SkillComponent7.f_value = f_value;
-                cs_SkillComponent7.f_encryptionFloat = f_encryptionFloat;
+                Skill_Active_Missile cs_Missile = gameObject.AddComponent<Skill_Active_Missile>();
+                cs_Missile.s_spriteName = i_index.ToString();
+                cs_Missile.f_value = f_value;
+                cs_Missile.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             case 30008:
-                Skill_Active_EMP cs_SkillComponent8 = gameObject.AddComponent<Skill_Active_EMP>();
-                cs_SkillComponent8.s_spriteName = i_index.ToString();
-                cs_SkillComponent8.f_value = f_value;
-                cs_SkillComponent8.f_encryptionFloat = f_encryptionFloat;
+                Skill_Active_EMP cs_EMP = gameObject.AddComponent<Skill_Active_EMP>();
+                cs_EMP.s_spriteName = i_index.ToString();
+                cs_EMP.f_value = f_value;
+                cs_EMP.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             case 30009:
-                Skill_Active_Invincible cs_SkillComponent9 = gameObject.AddComponent<Skill_Active_Invincible>();
-                cs_SkillComponent9.s_spriteName = i_index.ToString();
-                cs_SkillComponent9.f_value = f_value;
-                cs_SkillComponent9.f_encryptionFloat = f_encryptionFloat;
+                Skill_Active_Invincible cs_Invincible = gameObject.AddComponent<Skill_Active_Invincible>();
+                cs_Invincible.s_spriteName = i_index.ToString();
+                cs_Invincible.f_value = f_value;
+                cs_Invincible.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             case 30010:
-                Skill_Active_DetachLastBomb cs_SkillComponent10 = gameObject.AddComponent<Skill_Active_DetachLastBomb>();
-                cs_SkillComponent10.s_spriteName = i_index.ToString();
-                cs_SkillComponent10.f_value = f_value;
-                cs_SkillComponent10.f_encryptionFloat = f_encryptionFloat;
+                Skill_Active_DetachLastBomb cs_DetachLastBomb = gameObject.AddComponent<Skill_Active_DetachLastBomb>();
+                cs_DetachLastBomb.s_spriteName = i_index.ToString();
+                cs_DetachLastBomb.f_value = f_value;
+                cs_DetachLastBomb.f_encryptionFloat = f_encryptionFloat;
                 break;
 
             // An unknown skill number adds nothing and only logs.

@@ -43,7 +43,7 @@ public class Snake_Projectile : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D c2d_Col)
     {
-        if (c2d_Col.gameObject.CompareTag("Enemy") || c2d_Col.gameObject.CompareTag("EnemyPawn") || c2d_Col.gameObject.CompareTag("Bullet"))
+        if (c2d_Col.gameObject.CompareTag(Lib.Tag.s_enemy) || c2d_Col.gameObject.CompareTag(Lib.Tag.s_enemyPawn) || c2d_Col.gameObject.CompareTag(Lib.Tag.s_bullet))
         {
             // On enemy and bullet hits the blast appears one unit ahead along the projectile's up
             // axis; on wall hits it appears at the projectile itself.
@@ -56,7 +56,7 @@ public class Snake_Projectile : MonoBehaviour
             Destroy(gameObject);
         }
 
-        else if (c2d_Col.gameObject.CompareTag("Wall"))
+        else if (c2d_Col.gameObject.CompareTag(Lib.Tag.s_wall))
         {
             Vector2 v2_Pos = transform.position;
             

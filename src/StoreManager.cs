@@ -54,7 +54,7 @@ public class StoreManager : MonoBehaviour
     void Start ()
     {
         cs_SceneLoad = Util.CreateNGUI.CS_SceneLoad(GameObject.Find("sceneLoad_Panel"));
-        AudioManager.Instance.V_PlayGameBGM("80_arcadeFunk");
+        AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_arcadeFunk);
     }
 
     void Update ()
@@ -115,7 +115,7 @@ public class StoreManager : MonoBehaviour
 
     public void V_ProductPackButton(NGUIStore_ProductButton cs_ProductButton)
     {
-        AudioManager.Instance.V_PlayClip(12, 0.5f);
+        AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
         // The selection is remembered so that V_BuyCoins knows which pack to buy.
         cs_SelectedProductPack = cs_ProductButton;
         Util.CreateNGUI.CS_ProductPopUp(GameObject.Find("popUp_Panel"), cs_ProductButton);
@@ -123,6 +123,6 @@ public class StoreManager : MonoBehaviour
 
     public void V_BackButton()
     {
-        cs_SceneLoad.V_LoadWithBlack(1);
+        cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_00Title);
     }
 }

@@ -42,7 +42,7 @@ public class TitleManager : MonoBehaviour
     void Start()
     {
         cs_SceneLoad = Util.CreateNGUI.CS_SceneLoad(GameObject.Find("sceneLoad_Panel"));
-        AudioManager.Instance.V_PlayGameBGM("80_arcadeFunk");
+        AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_arcadeFunk);
 
         // Tutorial step 0 starts the intro and step 15 finishes the tutorial. Any other step
         // reopens the tutorial pop-up where it left off.
@@ -58,7 +58,7 @@ public class TitleManager : MonoBehaviour
                 // Cleared both in memory and in ObscuredPrefs, so the tutorial does not run again
                 // in this session or in later ones.
                 b_firstPlay = false;
-                ObscuredPrefs.SetBool("FirstPlay", false);
+                ObscuredPrefs.SetBool(Lib.Pref.s_firstPlay, false);
             }
             else
             {
@@ -102,40 +102,40 @@ public class TitleManager : MonoBehaviour
 
     public void V_PlayButton()
     {
-        cs_SceneLoad.V_LoadWithBlack(2);
+        cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_01Select);
     }
 
     public void V_StoreButton()
     {
-        cs_SceneLoad.V_LoadWithBlack(6);
+        cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_05Store);
     }
 
     public void V_MergeButton()
     {
-        cs_SceneLoad.V_LoadWithBlack(5);
+        cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_04Merge);
     }
 
     public void V_CardButton()
     {
-        cs_SceneLoad.V_LoadWithBlack(4);
+        cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_03Card);
     }
 
     public void V_OptionButton()
     {
-        cs_SceneLoad.V_LoadWithBlack(7);
+        cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_06Option);
     }
 
     public void V_AchievementsButton()
     {
-        cs_SceneLoad.V_LoadWithBlack(8);
+        cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_07Achievements);
     }
 
     public void V_AdvertisementButton()
     {
         // The coin amount granted must match the amount shown in the reward pop-up below. Both are
         // 100.
-        StoreInventory.GiveItem("currency_coin", 100);
-        Util.CreateNGUI.CS_RewardPopUp(GameObject.Find("popUp_Panel"), 50023, 100);
+        StoreInventory.GiveItem("currency_coin", Lib.Bal.i_freeCoinAmount);
+        Util.CreateNGUI.CS_RewardPopUp(GameObject.Find("popUp_Panel"), 50023, Lib.Bal.i_freeCoinAmount);
     }
 
     /// <summary>

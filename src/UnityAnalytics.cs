@@ -18,10 +18,10 @@ public class UnityAnalytics
 
         // Missing ObscuredPrefs keys are read as 0, so the counts start at zero.
         cs_Attribute.Add("Coin", StoreInventory.GetItemBalance("currency_coin"));
-        cs_Attribute.Add("Lv1CardCount", ObscuredPrefs.GetInt("Lvl1CardCnt"));
-        cs_Attribute.Add("Lv2CardCount", ObscuredPrefs.GetInt("Lvl2CardCnt"));
-        cs_Attribute.Add("Lv3CardCount", ObscuredPrefs.GetInt("Lvl3CardCnt"));
-        cs_Attribute.Add("Lv4CardCount", ObscuredPrefs.GetInt("Lvl4CardCnt"));
+        cs_Attribute.Add("Lv1CardCount", ObscuredPrefs.GetInt(Lib.Pref.s_level1CardCnt));
+        cs_Attribute.Add("Lv2CardCount", ObscuredPrefs.GetInt(Lib.Pref.s_level2CardCnt));
+        cs_Attribute.Add("Lv3CardCount", ObscuredPrefs.GetInt(Lib.Pref.s_level3CardCnt));
+        cs_Attribute.Add("Lv4CardCount", ObscuredPrefs.GetInt(Lib.Pref.s_level4CardCnt));
 
         Analytics.CustomEvent(s_Event, cs_Attribute);
     }
@@ -62,26 +62,26 @@ public class UnityAnalytics
         string s_Event = "CardStore";
         Dictionary<string, object> cs_Attribute = new Dictionary<string, object>();
 
-        cs_Attribute.Add("1x1CardPack", ObscuredPrefs.GetInt("OneCardOfLevel1Cnt"));
-        cs_Attribute.Add("1x5CardPack", ObscuredPrefs.GetInt("FiveCardsOfLevel1Cnt"));
-        cs_Attribute.Add("2x1CardPack", ObscuredPrefs.GetInt("OneCardOfLevel2Cnt"));
-        cs_Attribute.Add("2x5Cardpack", ObscuredPrefs.GetInt("FiveCardsOfLevel2Cnt"));
+        cs_Attribute.Add("1x1CardPack", ObscuredPrefs.GetInt(Lib.Pref.s_1x1CardCnt));
+        cs_Attribute.Add("1x5CardPack", ObscuredPrefs.GetInt(Lib.Pref.s_1x5CardCnt));
+        cs_Attribute.Add("2x1CardPack", ObscuredPrefs.GetInt(Lib.Pref.s_2x1CardCnt));
+        cs_Attribute.Add("2x5Cardpack", ObscuredPrefs.GetInt(Lib.Pref.s_2x5CardCnt));
 
         Analytics.CustomEvent(s_Event, cs_Attribute);
     }
     public static void V_UpdateMerge()
     {
         // Sum of the four per-level counts. For example, 3 + 2 + 1 + 0 = 6.
-        int i_TotalCount = ObscuredPrefs.GetInt("Lvl1MergeCnt") + ObscuredPrefs.GetInt("Lvl2MergeCnt") + ObscuredPrefs.GetInt("Lvl3MergeCnt") + ObscuredPrefs.GetInt("Lvl4MergeCnt");
+        int i_TotalCount = ObscuredPrefs.GetInt(Lib.Pref.s_level1MergeCnt) + ObscuredPrefs.GetInt(Lib.Pref.s_level2MergeCnt) + ObscuredPrefs.GetInt(Lib.Pref.s_level3MergeCnt) + ObscuredPrefs.GetInt(Lib.Pref.s_level4MergeCnt);
 
         string s_Event = "Merge";
         Dictionary<string, object> cs_Attribute = new Dictionary<string, object>();
 
         cs_Attribute.Add("TotalMergeCount", i_TotalCount);
-        cs_Attribute.Add("Lv1MergeCount", ObscuredPrefs.GetInt("Lvl1MergeCnt"));
-        cs_Attribute.Add("Lv2MergeCount", ObscuredPrefs.GetInt("Lvl2MergeCnt"));
-        cs_Attribute.Add("Lv3MergeCount", ObscuredPrefs.GetInt("Lvl3MergeCnt"));
-        cs_Attribute.Add("Lv4MergeCount", ObscuredPrefs.GetInt("Lvl4MergeCnt"));
+        cs_Attribute.Add("Lv1MergeCount", ObscuredPrefs.GetInt(Lib.Pref.s_level1MergeCnt));
+        cs_Attribute.Add("Lv2MergeCount", ObscuredPrefs.GetInt(Lib.Pref.s_level2MergeCnt));
+        cs_Attribute.Add("Lv3MergeCount", ObscuredPrefs.GetInt(Lib.Pref.s_level3MergeCnt));
+        cs_Attribute.Add("Lv4MergeCount", ObscuredPrefs.GetInt(Lib.Pref.s_level4MergeCnt));
 
         Analytics.CustomEvent(s_Event, cs_Attribute);
     }

@@ -114,9 +114,9 @@ namespace Util
 			// The component is added at runtime so one card prefab can serve both select and merge
 			// views. Its Awake runs before CS_Card is assigned.
 			go_SelectCard.AddComponent<NGUISelect_Card>();
-			NGUI_Card				cs_Card_00		= go_SelectCard.GetComponent<NGUI_Card>();
-			cs_Card_00.CS_Card						= cs_Card;
-			return cs_Card_00;
+			NGUI_Card				cs_NGUICard		= go_SelectCard.GetComponent<NGUI_Card>();
+			cs_NGUICard.CS_Card						= cs_Card;
+			return cs_NGUICard;
 		}
 		#endregion
 		#region Card Pack NGUI
@@ -175,9 +175,9 @@ namespace Util
 			GameObject				go_MergeCard	= NGUITools.AddChild(go_Parent, (GameObject) Resources.Load(Dir.s_NGUICard));		
 			go_MergeCard.transform.localScale		= new Vector2(0.6f, 0.6f);
 			go_MergeCard.AddComponent<NGUIMerge_Card>();
-			NGUI_Card				cs_Card_00		= go_MergeCard.GetComponent<NGUI_Card>();
-			cs_Card_00.CS_Card						= cs_Card;
-			return cs_Card_00;
+			NGUI_Card				cs_NGUICard		= go_MergeCard.GetComponent<NGUI_Card>();
+			cs_NGUICard.CS_Card						= cs_Card;
+			return cs_NGUICard;
 		}
 
 		// Merge Result

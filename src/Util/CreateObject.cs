@@ -25,15 +25,15 @@ namespace Util
 		public static Enemy_Projectile CS_EnemyProjectile(bool b_isMissile, Vector2 v2_Pos, Quaternion q_Rot)
 		{
 			// Projectile
-			Enemy_Projectile 	cs_Enemy		= PlayManager.Instance.cs_PoolManager.CS_PooledProjectile(b_isMissile, v2_Pos, q_Rot);
+			Enemy_Projectile 	cs_Projectile		= PlayManager.Instance.cs_PoolManager.CS_PooledProjectile(b_isMissile, v2_Pos, q_Rot);
 			
 			// Trail
 			if(b_isMissile)
-			{	PlayManager.Instance.cs_PoolManager.CS_PooledTrail(v2_Pos).V_Trail(cs_Enemy.gameObject, 2f);	}
+			{	PlayManager.Instance.cs_PoolManager.CS_PooledTrail(v2_Pos).V_Trail(cs_Projectile.gameObject, 2f);	}
 			else
-			{	PlayManager.Instance.cs_PoolManager.CS_PooledTrail(v2_Pos).V_Trail(cs_Enemy.gameObject, 1f);	}
+			{	PlayManager.Instance.cs_PoolManager.CS_PooledTrail(v2_Pos).V_Trail(cs_Projectile.gameObject, 1f);	}
 			// The trail attached to the pooled projectile gets 2 for missiles and 1 for bullets.
-			return cs_Enemy;
+			return cs_Projectile;
 		}
 		
 		// Destroy
@@ -87,11 +87,11 @@ namespace Util
 		// Snake Blast
 		public static Snake_Blast CS_Blast(Vector2 v2_Pos, float f_blastRadius)
 		{
-			Snake_Blast		cs_EMP			= PlayManager.Instance.cs_PoolManager.CS_PooledExplosion(v2_Pos);
+			Snake_Blast		cs_Blast			= PlayManager.Instance.cs_PoolManager.CS_PooledExplosion(v2_Pos);
 			// The blast coroutine runs on the pooled blast object, so it ends if that object is
 			// deactivated.
-			cs_EMP.StartCoroutine(cs_EMP.IE_Blast(f_blastRadius));
-			return cs_EMP;
+			cs_Blast.StartCoroutine(cs_Blast.IE_Blast(f_blastRadius));
+			return cs_Blast;
 		}
 
 		// Snake Cleaner

@@ -16,22 +16,22 @@ namespace Util
         /// </summary>
         public static void V_CardListValidation(string s_method)
         {
-            List<Snake_Card> li = new List<Snake_Card>();
+            List<Snake_Card> cs_InvalidCardList = new List<Snake_Card>();
             int appID = DataManager.I_ApplicationID;
 
             for (int i = 0; i < DataManager.CS_SavedCardList.Count; i++)
             {
                 if (DataManager.CS_SavedCardList[i].i_applicationID != appID)
-                    li.Add(DataManager.CS_SavedCardList[i]);
+                    cs_InvalidCardList.Add(DataManager.CS_SavedCardList[i]);
             }
 
             // Both save calls run only when something was removed, so a list that passes costs no
             // write.
-            if(li.Count > 0)
+            if(cs_InvalidCardList.Count > 0)
             {
-                for (int i = 0; i < li.Count; i++)
+                for (int i = 0; i < cs_InvalidCardList.Count; i++)
                 {
-                    DataManager.CS_SavedCardList.Remove(li[i]);
+                    DataManager.CS_SavedCardList.Remove(cs_InvalidCardList[i]);
                 }
                 Debug.Log(s_method + ": Validation Failed");
                 DataManager.V_SaveCardList(string.Empty);
@@ -58,7 +58,7 @@ namespace Util
             card.i_applicationID = DataManager.I_ApplicationID;
             // The level is kept between 1 and 4. The skill lookups below build tag names from it,
             // such as LEVEL2MIN, so it must stay inside that range.
-            card.i_cardInfoArray[1] = Mathf.Clamp(i_level, 1, 4);
+            card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] = Mathf.Clamp(i_level, 1, 4);
             card.i_cardInfoArray[0] = int.Parse(node.SelectSingleNode("CARDNO").InnerText);
             card.i_cardInfoArray[2] = int.Parse(node.SelectSingleNode("IMGNO").InnerText);
             card.i_cardInfoArray[3] = int.Parse(node.SelectSingleNode("COLORNO").InnerText);
@@ -70,7 +70,7 @@ namespace Util
             card.f_encryptionFloatArray[0] = UnityEngine.Random.Range(0.0f, 9999.0f);
             card.i_skillNoArray[0] = i_skillid;
 
-            if (card.i_cardInfoArray[1] > 1) // if Level is greater than 1
+            if (card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] > 1) // if Level is greater than 1
             {
                 // The integer Range excludes its maximum, so the extra skill is one of 30001 to
                 // 30010.
@@ -90,16 +90,16 @@ namespace Util
             {
                 if (card.i_skillNoArray[i] != 0)
                 {
-                    float i_min = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[i], "LEVEL" + card.i_cardInfoArray[1] + "MIN"));
-                    float i_max = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[i], "LEVEL" + card.i_cardInfoArray[1] + "MAX"));
+                    float f_min = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[i], "LEVEL" + card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] + "MIN"));
+                    float f_max = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[i], "LEVEL" + card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] + "MAX"));
 
                     // The float Random.Range includes both ends, so the value can equal the MIN or
                     // MAX from the XML.
-                    float i_value = UnityEngine.Random.Range(i_min, i_max);
+                    float f_value = UnityEngine.Random.Range(f_min, f_max);
 
                     // Example: a rolled value of 12.5 with an offset of 4000.2 is stored as
                     // 4012.7.
-                    card.f_skillValueArray[i] = i_value + card.f_encryptionFloatArray[i];
+                    card.f_skillValueArray[i] = f_value + card.f_encryptionFloatArray[i];
                 }
             }
 
@@ -118,7 +118,7 @@ namespace Util
             Snake_Card card = new Snake_Card();
 
             card.i_applicationID = DataManager.I_ApplicationID;
-            card.i_cardInfoArray[1] =  Mathf.Clamp(i_level, 1, 4);
+            card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] =  Mathf.Clamp(i_level, 1, 4);
             card.i_cardInfoArray[0] = int.Parse(node.SelectSingleNode("CARDNO").InnerText);
             card.i_cardInfoArray[2] = int.Parse(node.SelectSingleNode("IMGNO").InnerText);
             card.i_cardInfoArray[3] = int.Parse(node.SelectSingleNode("COLORNO").InnerText);
@@ -127,7 +127,7 @@ namespace Util
             card.f_encryptionFloatArray[0] = UnityEngine.Random.Range(0f, 9999f);
             card.i_skillNoArray[0] = i_skillid;
 
-            if (card.i_cardInfoArray[1] > 1) // if Level is greater than 1
+            if (card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] > 1) // if Level is greater than 1
             {
                 // The integer Range excludes its maximum, so the extra skill is one of 30001 to
                 // 30010.
@@ -147,12 +147,12 @@ namespace Util
             {
                 if (card.i_skillNoArray[i] != 0)
                 {
-                    float i_min = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[i], "LEVEL" + card.i_cardInfoArray[1] + "MIN"));
-                    float i_max = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[i], "LEVEL" + card.i_cardInfoArray[1] + "MAX"));
+                    float f_min = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[i], "LEVEL" + card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] + "MIN"));
+                    float f_max = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[i], "LEVEL" + card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] + "MAX"));
 
-                    float i_value =UnityEngine.Random.Range(i_min, i_max);
+                    float f_value =UnityEngine.Random.Range(f_min, f_max);
 
-                    card.f_skillValueArray[i] = i_value + card.f_encryptionFloatArray[i];
+                    card.f_skillValueArray[i] = f_value + card.f_encryptionFloatArray[i];
                 }
             }
 
@@ -172,10 +172,10 @@ namespace Util
 
             // The level goes up by one and stops at 4. For example, two level 3 cards give level
             // 4, and level 4 stays at 4.
-            if (cs_Card1.i_cardInfoArray[1] < 4)
-                card.i_cardInfoArray[1] = cs_Card1.i_cardInfoArray[1] + 1;
+            if (cs_Card1.i_cardInfoArray[(int)Lib.Card.Info.Lvl] < 4)
+                card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] = cs_Card1.i_cardInfoArray[(int)Lib.Card.Info.Lvl] + 1;
             else
-                card.i_cardInfoArray[1] = cs_Card1.i_cardInfoArray[1];
+                card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] = cs_Card1.i_cardInfoArray[(int)Lib.Card.Info.Lvl];
 
             card.i_cardInfoArray[0] = cs_Card1.i_cardInfoArray[0];
             card.i_cardInfoArray[2] = cs_Card1.i_cardInfoArray[2];
@@ -218,12 +218,12 @@ namespace Util
             // level's MIN and MAX.
             for (int k = 0; k < card.i_skillNoArray.Length; k ++)
             {
-                float i_min = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[k], "LEVEL" + card.i_cardInfoArray[1] + "MIN"));
-                float i_max = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[k], "LEVEL" + card.i_cardInfoArray[1] + "MAX"));
+                float f_min = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[k], "LEVEL" + card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] + "MIN"));
+                float f_max = float.Parse(Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", card.i_skillNoArray[k], "LEVEL" + card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] + "MAX"));
 
-                float i_value = UnityEngine.Random.Range(i_min, i_max);
+                float f_value = UnityEngine.Random.Range(f_min, f_max);
 
-                card.f_skillValueArray[k] = i_value + card.f_encryptionFloatArray[k];
+                card.f_skillValueArray[k] = f_value + card.f_encryptionFloatArray[k];
             }
 
             return card;
@@ -317,7 +317,7 @@ namespace Util
         {
             XmlNode node = Other.XN_FindNode(DataManager.XNL_QuestNodeList, "QUESTNO", i_questNo);
             Quest quest = new Quest();
-            quest.i_questInfoArray[0] = i_questNo;
+            quest.i_questInfoArray[(int)Quest.Info.QuestNo] = i_questNo;
             quest.i_questInfoArray[1] = int.Parse(node.SelectSingleNode("TYPE").InnerText);
             quest.i_questInfoArray[2] = int.Parse(node.SelectSingleNode("COND").InnerText);
             quest.i_questInfoArray[3] = int.Parse(node.SelectSingleNode("REWARD").InnerText);
@@ -325,7 +325,7 @@ namespace Util
             // For best-score types this start value is 0, because I_TypeStatus is called with
             // b_forStart true.
             quest.i_questInfoArray[5] = I_TypeStatus(quest.i_questInfoArray[1], true);
-            quest.i_questInfoArray[6] = 0;
+            quest.i_questInfoArray[(int)Quest.Info.Status] = 0;
 
             return quest;
         }
@@ -341,54 +341,54 @@ namespace Util
             switch (i_type)
             {
                 case 21:
-                    i_prefInt = ObscuredPrefs.GetInt("ClassMutDestroyCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_classicMutDestroyCnt);
                     break;
                 case 20:
-                    i_prefInt = ObscuredPrefs.GetInt("ClassNormDestroyCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_classicNormalDestroyCnt);
                     break;
                 case 19:
-                    i_prefInt = ObscuredPrefs.GetInt("FiveCardsOfLevel2Cnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_2x5CardCnt);
                     break;
                 case 18:
-                    i_prefInt = ObscuredPrefs.GetInt("OneCardOfLevel2Cnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_2x1CardCnt);
                     break;
                 case 17:
-                    i_prefInt = ObscuredPrefs.GetInt("FiveCardsOfLevel1Cnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_1x5CardCnt);
                     break;
                 case 16:
-                    i_prefInt = ObscuredPrefs.GetInt("OneCardOfLevel1Cnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_1x1CardCnt);
                     break;
                 case 15:
-                    i_prefInt = ObscuredPrefs.GetInt("20PercentLvl3MergeCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_20PerLevel3MergeCnt);
                     break;
                 case 14:
-                    i_prefInt = ObscuredPrefs.GetInt("20PerMergeCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_20PerMergeCnt);
                     break;
                 case 13:
-                    i_prefInt = ObscuredPrefs.GetInt("50PerMergeCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_50PerMergeCnt);
                     break;
                 case 12:
-                    i_prefInt = ObscuredPrefs.GetInt("100PerMergeCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_100PerMergeCnt);
                     break;
                 case 11:
-                    i_prefInt = ObscuredPrefs.GetInt("Lvl4MergeCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_level4MergeCnt);
                     break;
                 case 10:
-                    i_prefInt = ObscuredPrefs.GetInt("Lvl1MergeCnt") + ObscuredPrefs.GetInt("Lvl2MergeCnt")
-                                + ObscuredPrefs.GetInt("Lvl3MergeCnt") + ObscuredPrefs.GetInt("Lvl4MergeCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_level1MergeCnt) + ObscuredPrefs.GetInt(Lib.Pref.s_level2MergeCnt)
+                                + ObscuredPrefs.GetInt(Lib.Pref.s_level3MergeCnt) + ObscuredPrefs.GetInt(Lib.Pref.s_level4MergeCnt);
                     break;
                 case 9:
-                    i_prefInt = ObscuredPrefs.GetInt("Lvl1CardCnt") + ObscuredPrefs.GetInt("Lvl2CardCnt")
-                                + ObscuredPrefs.GetInt("Lvl3CardCnt") + ObscuredPrefs.GetInt("Lvl4CardCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_level1CardCnt) + ObscuredPrefs.GetInt(Lib.Pref.s_level2CardCnt)
+                                + ObscuredPrefs.GetInt(Lib.Pref.s_level3CardCnt) + ObscuredPrefs.GetInt(Lib.Pref.s_level4CardCnt);
                     break;
                 case 8:
-                    i_prefInt = ObscuredPrefs.GetInt("Lvl4CardCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_level4CardCnt);
                     break;
                 case 7:
-                    i_prefInt = ObscuredPrefs.GetInt("Lvl3CardCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_level3CardCnt);
                     break;
                 case 6:
-                    i_prefInt = ObscuredPrefs.GetInt("Lvl2CardCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_level2CardCnt);
                     break;
                 case 5:
                     // At quest start a best score is reported as 0, so progress is measured from
@@ -396,28 +396,28 @@ namespace Util
                     if (b_forStart)
                         i_prefInt = 0;
                     else
-                        i_prefInt = ObscuredPrefs.GetInt("ClassHardBestScore");
+                        i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_classicHardBestScore);
                     break;
                 case 4:
                     if (b_forStart)
                         i_prefInt = 0;
                     else
-                        i_prefInt = ObscuredPrefs.GetInt("ClassNormBestScore");
+                        i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_classicNormalBestScore);
                     break;
                 case 3:
                     if (b_forStart)
                         i_prefInt = 0;
                     else
-                        i_prefInt = ObscuredPrefs.GetInt("ClassEasyBestScore");
+                        i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_classicEasyBestScore);
                     break;
                 case 2:
-                    i_prefInt = ObscuredPrefs.GetInt("ClassHardCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_classicHardCnt);
                     break;
                 case 1:
-                    i_prefInt = ObscuredPrefs.GetInt("ClassNormCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_classicNormalCnt);
                     break;
                 case 0:
-                    i_prefInt = ObscuredPrefs.GetInt("ClassEasyCnt");
+                    i_prefInt = ObscuredPrefs.GetInt(Lib.Pref.s_classicEasyCnt);
                     break;
                 default:
                     Debug.Log("Wrong Index");
@@ -429,31 +429,31 @@ namespace Util
 
         public static void V_ResetAllTracks()
         {
-            ObscuredPrefs.SetInt("ClassMutDestroyCnt",0);
-            ObscuredPrefs.SetInt("ClassNormDestroyCnt",0);
-            ObscuredPrefs.SetInt("FiveCardsOfLevel2Cnt",0);
-            ObscuredPrefs.SetInt("OneCardOfLevel2Cnt",0);
-            ObscuredPrefs.SetInt("FiveCardsOfLevel1Cnt",0);
-            ObscuredPrefs.SetInt("OneCardOfLevel1Cnt",0);
-            ObscuredPrefs.SetInt("20PercentLvl3MergeCnt",0);
-            ObscuredPrefs.SetInt("20PerMergeCnt",0);
-            ObscuredPrefs.SetInt("50PerMergeCnt",0);
-            ObscuredPrefs.SetInt("100PerMergeCnt",0);
-            ObscuredPrefs.SetInt("Lvl4MergeCnt",0);
-            ObscuredPrefs.SetInt("Lvl1MergeCnt",0);
-            ObscuredPrefs.SetInt("Lvl2MergeCnt",0);
-            ObscuredPrefs.SetInt("Lvl3MergeCnt",0);
-            ObscuredPrefs.SetInt("Lvl4MergeCnt",0);
-            ObscuredPrefs.SetInt("Lvl1CardCnt",0);
-            ObscuredPrefs.SetInt("Lvl2CardCnt",0);
-            ObscuredPrefs.SetInt("Lvl3CardCnt",0);
-            ObscuredPrefs.SetInt("Lvl4CardCnt",0);
-            ObscuredPrefs.SetInt("ClassHardBestScore",0);
-            ObscuredPrefs.SetInt("ClassNormBestScore",0);
-            ObscuredPrefs.SetInt("ClassEasyBestScore",0);
-            ObscuredPrefs.SetInt("ClassHardCnt",0);
-            ObscuredPrefs.SetInt("ClassNormCnt",0);
-            ObscuredPrefs.SetInt("ClassEasyCnt",0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_classicMutDestroyCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_classicNormalDestroyCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_2x5CardCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_2x1CardCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_1x5CardCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_1x1CardCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_20PerLevel3MergeCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_20PerMergeCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_50PerMergeCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_100PerMergeCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_level4MergeCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_level1MergeCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_level2MergeCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_level3MergeCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_level4MergeCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_level1CardCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_level2CardCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_level3CardCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_level4CardCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_classicHardBestScore,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_classicNormalBestScore,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_classicEasyBestScore,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_classicHardCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_classicNormalCnt,0);
+            ObscuredPrefs.SetInt(Lib.Pref.s_classicEasyCnt,0);
         }
 
         /// <summary>
