@@ -103,7 +103,7 @@ public class LogoManager : MonoBehaviour
 	public void V_CheckFirstPlay()
 	{
 		// FirstPlay defaults to true, so a fresh install or cleared prefs take this branch.
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("FirstPlay", true))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool(Lib.Pref.s_firstPlay, true))
 		{
 			// Indicate that it is first play
 			TitleManager.b_firstPlay = true;
@@ -112,7 +112,7 @@ public class LogoManager : MonoBehaviour
             CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.DeleteAll();
 			// DeleteAll wipes every obscured pref, including FirstPlay, so it is written back
 			// right away to keep the tutorial flag.
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("FirstPlay", true);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool(Lib.Pref.s_firstPlay, true);
 			DataManager.V_RestartCardList(this.name);
 			DataManager.V_RestartQuestList(this.name);
 
@@ -144,7 +144,7 @@ public class LogoManager : MonoBehaviour
 		// Set Init Time
 		DataManager.DT_CurrentTime = System.DateTime.MinValue;
 		// Init level
-		PlayManager.i_level			= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("GameLevel", -1);
+		PlayManager.i_level			= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Lib.Pref.s_gameLevel, -1);
 		// Update Basic Analytics Info
 		UnityAnalytics.V_UpdateBasic();
 		// Update CardStore Info
@@ -168,6 +168,6 @@ public class LogoManager : MonoBehaviour
 	public void V_LoadTitle()
 	{
 		// Go to Title With White
-		cs_SceneLoad.V_LoadWithWhite(1);
+		cs_SceneLoad.V_LoadWithWhite(Lib.Scn.i_00Title);
 	}
 }

@@ -68,7 +68,7 @@ public class MergeManager : MonoBehaviour
 		cs_SceneLoad = Util.CreateNGUI.CS_SceneLoad(GameObject.Find("sceneLoad_Panel"));
 
 		// Play BGM for this Scene
-		AudioManager.Instance.V_PlayGameBGM("80_arcadeFunk");
+		AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_arcadeFunk);
 
 		// If first play
 		if (TitleManager.b_firstPlay)
@@ -87,36 +87,36 @@ public class MergeManager : MonoBehaviour
 		if (TitleManager.b_firstPlay == false && Input.GetKeyUp(KeyCode.Escape))
 		{
 			// If Description Panel is exist, turn it off
-			GameObject 	cs_PopUp = GameObject.Find("popUp_Description(Clone)");
-			if(cs_PopUp != null)
+			GameObject 	go_PopUp = GameObject.Find("popUp_Description(Clone)");
+			if(go_PopUp != null)
 			{
-				cs_PopUp.GetComponent<NGUIPopUp_Description>().OnClick();
+				go_PopUp.GetComponent<NGUIPopUp_Description>().OnClick();
 				return;
 			}
 
 			// If CardInfo Info Panel is exist, turn it off
-			cs_PopUp = GameObject.Find("popUp_CardInfo(Clone)");
+			go_PopUp = GameObject.Find("popUp_CardInfo(Clone)");
 			// Only one of CardInfo, Info or merge effect is closed per press, in that order, and
 			// the scene is left only when none is open.
-			if(cs_PopUp != null)
+			if(go_PopUp != null)
 			{
-				cs_PopUp.GetComponent<NGUIPopUp_CardInfo>().OnClick();
+				go_PopUp.GetComponent<NGUIPopUp_CardInfo>().OnClick();
 			}
 			else
 			{
 				// If Info Panel is exist, turn it off
-				cs_PopUp = GameObject.Find("popUp_Info(Clone)");
-				if(cs_PopUp != null)
+				go_PopUp = GameObject.Find("popUp_Info(Clone)");
+				if(go_PopUp != null)
 				{
-					cs_PopUp.GetComponent<NGUIPopUp_Info>().V_Button((int)CONSTANTS.BOOL.NO);
+					go_PopUp.GetComponent<NGUIPopUp_Info>().V_Button((int)CONSTANTS.BOOL.NO);
 				}
 				else
 				{
 					// If MergeCard effect Panel is exist, turn it off
-					cs_PopUp = GameObject.Find("effect_MergeCard(Clone)");
-					if(cs_PopUp != null)
+					go_PopUp = GameObject.Find("effect_MergeCard(Clone)");
+					if(go_PopUp != null)
 					{
-						cs_PopUp.GetComponent<NGUIMerge_Effect>().V_OKButton();
+						go_PopUp.GetComponent<NGUIMerge_Effect>().V_OKButton();
 					}
 					else
 					{
@@ -158,7 +158,7 @@ public class MergeManager : MonoBehaviour
 		if ((int)cs_MergePanel.i_mergePercent < 100 && cs_CardPanel.cs_NGUICardArray.Length - i_selectedCardCnt > 1)
 		{
 			// Play Click SFX
-			AudioManager.Instance.V_PlayClip((int)CONSTANTS.SFX_EXIST.CLICK2, 1f);
+			AudioManager.Instance.V_PlayClip((int)CONSTANTS.SFX_EXIST.CLICK2, Lib.Aud.f_cardShuffle);
 
 			// Call Function
 			cs_SelectPanel.V_AssociateCard(cs_TargetCard);
@@ -196,7 +196,7 @@ public class MergeManager : MonoBehaviour
 	public void V_SelectCardButton(Snake_Card cs_TargetCard)
 	{
 		// Play Click SFX
-		AudioManager.Instance.V_PlayClip((int)CONSTANTS.SFX_EXIST.CLICK2, 1f);
+		AudioManager.Instance.V_PlayClip((int)CONSTANTS.SFX_EXIST.CLICK2, Lib.Aud.f_cardShuffle);
 
 		// Call Function
 		cs_SelectPanel.V_DissociateCard(cs_TargetCard);
@@ -303,7 +303,7 @@ public class MergeManager : MonoBehaviour
 	public void V_BackButton()
 	{
 		// Go to Title Scene With Black
-		cs_SceneLoad.V_LoadWithBlack(1);
+		cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_00Title);
 	}
 
 	/// <summary>
@@ -333,22 +333,22 @@ public class MergeManager : MonoBehaviour
 			if (cs_Result.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU1)
 			{
 				// Only the first matching grade counts; results of other grades add nothing here.
-				Util.Achievements.I_AddCnt("Lvl1CardCnt");
+				Util.Achievements.I_AddCnt(Lib.Pref.s_level1CardCnt);
 			}
 			// Level 2 merge result
 			else if (cs_Result.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU2)
 			{
-				Util.Achievements.I_AddCnt("Lvl2CardCnt");
+				Util.Achievements.I_AddCnt(Lib.Pref.s_level2CardCnt);
 			}
 			// Level 3 merge result
 			else if (cs_Result.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU3)
 			{
-				Util.Achievements.I_AddCnt("Lvl3CardCnt");
+				Util.Achievements.I_AddCnt(Lib.Pref.s_level3CardCnt);
 			}
 			// Level 4 merge result
 			else if (cs_Result.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU4)
 			{
-				Util.Achievements.I_AddCnt("Lvl4CardCnt");
+				Util.Achievements.I_AddCnt(Lib.Pref.s_level4CardCnt);
 			}
 		}
 
@@ -358,25 +358,25 @@ public class MergeManager : MonoBehaviour
 		{
 			// Material counts need both parents of the same grade; mixed-grade merges add nothing
 			// to this group.
-			Util.Achievements.I_AddCnt("Lvl1MergeCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_level1MergeCnt);
 		}
 		// Level 2 material
 		else if (cs_Father.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU2 &&
 		    cs_Mother.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU2)
 		{
-			Util.Achievements.I_AddCnt("Lvl2MergeCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_level2MergeCnt);
 		}
 		// Level 3 material
 		else if (cs_Father.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU3 &&
 		    cs_Mother.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU3)
 		{
-			Util.Achievements.I_AddCnt("Lvl3MergeCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_level3MergeCnt);
 		}
 		// Level 4 material
 		else if (cs_Father.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU4 &&
 		    cs_Mother.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU4)
 		{
-			Util.Achievements.I_AddCnt("Lvl4MergeCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_level4MergeCnt);
 		}
 
 		// Use Lv3 to Hard Merge
@@ -385,7 +385,7 @@ public class MergeManager : MonoBehaviour
 		    cs_Mother.i_cardInfoArray[(int)CONSTANTS.CARD.GRADE] == (int)CONSTANTS.CARD_BASIC.LEVU3)
 		{
 			// The 20 percent Level 3 merge adds to both this counter and 20PerMergeCnt below.
-			Util.Achievements.I_AddCnt("20PercentLvl3MergeCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_20PerLevel3MergeCnt);
 		}
 
 		// Success by percent
@@ -393,15 +393,15 @@ public class MergeManager : MonoBehaviour
 		{
 			// Only the exact values 100, 50 and 20 are counted; any other percent adds nothing
 			// here.
-			Util.Achievements.I_AddCnt("100PerMergeCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_100PerMergeCnt);
 		}
 		else if (i_percent == 50)
 		{
-			Util.Achievements.I_AddCnt("50PerMergeCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_50PerMergeCnt);
 		}
 		else if (i_percent == 20)
 		{
-			Util.Achievements.I_AddCnt("20PerMergeCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_20PerMergeCnt);
 		}
 	}
 

@@ -15,7 +15,7 @@ public class NGUIAchievements_AchievementsPanel : MonoBehaviour {
 	{
 		ngui_ScrollView = transform.FindChild ("achievements_ScrollView").GetComponent<UIScrollView> ();
 		ngui_Grid = transform.FindChild ("achievements_ScrollView/achievements_Grid").GetComponent<UIGrid> ();
-		go_NGUIQuestPrefab = Resources.Load<GameObject>("Prefabs/NGUI/quest_Container");
+		go_NGUIQuestPrefab = Resources.Load<GameObject>(Lib.Dir.s_NGUIQuest);
 	}
 
 	void Start ()

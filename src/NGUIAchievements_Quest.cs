@@ -38,20 +38,20 @@ public class NGUIAchievements_Quest : MonoBehaviour {
 			s_ValueText = "(" + i_minValue.ToString () + "/" + cs_Quest.i_questInfoArray [2].ToString () + ")";
 		}
 		
-		if (cs_Quest.i_questInfoArray [6] == 0) { // F -> 완료되지 않은 퀘스트
+		if (cs_Quest.i_questInfoArray [(int)Quest.Info.Status] == 0) { // F -> 완료되지 않은 퀘스트
 			cs_Reward.V_SetReward (true, cs_Quest.i_questInfoArray [3]);
-			cs_Info.V_SetInfo (true, cs_Quest.i_questInfoArray [0], s_ValueText);
+			cs_Info.V_SetInfo (true, cs_Quest.i_questInfoArray [(int)Quest.Info.QuestNo], s_ValueText);
 			cs_Button.V_SetButton (true, false);
 			ngui_BackgroundSprite.spriteName = "achieveOn_Background";
-		} else if (cs_Quest.i_questInfoArray [6] == 1) { // F -> 완료 했는데 코인 수령 하지 않은 퀘스트
+		} else if (cs_Quest.i_questInfoArray [(int)Quest.Info.Status] == 1) { // F -> 완료 했는데 코인 수령 하지 않은 퀘스트
 			cs_Reward.V_SetReward (true, cs_Quest.i_questInfoArray [3]);
-			cs_Info.V_SetInfo (true, cs_Quest.i_questInfoArray [0], s_ValueText);
+			cs_Info.V_SetInfo (true, cs_Quest.i_questInfoArray [(int)Quest.Info.QuestNo], s_ValueText);
 			cs_Button.V_SetButton (true, true);
 			ngui_BackgroundSprite.spriteName = "achieveOn_Background";
 		} else { // T -> 완료한 퀘스트
 			cs_Reward.V_SetReward (false, cs_Quest.i_questInfoArray [3]);
 			// Collected quests drop the progress text and are drawn greyed out.
-			cs_Info.V_SetInfo (false, cs_Quest.i_questInfoArray [0], string.Empty);
+			cs_Info.V_SetInfo (false, cs_Quest.i_questInfoArray [(int)Quest.Info.QuestNo], string.Empty);
 			cs_Button.V_SetButton (false, false);
 			ngui_BackgroundSprite.spriteName = "achieveOff_Background";
 		}

@@ -118,7 +118,7 @@ public class NGUICard_Effect : MonoBehaviour
 		// OK only works once the buttons have started to appear.
 		if (b_isActive && ngui_OkWidget.alpha > 0.0f)
 		{
-			AudioManager.Instance.V_ChangeBGMVolume(0.3f);
+			AudioManager.Instance.V_ChangeBGMVolume(Lib.Aud.f_bgm);
 			StartCoroutine(IE_FadeEffect(false));
 		}
 	}

@@ -122,11 +122,11 @@ public class NGUICard_Effect_CardPackContainer : MonoBehaviour
     {
       if(b_isSingle)
       {
-        AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardEffect, 1f);
+        AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardEffect, Lib.Aud.f_cardGet);
       }
       else
       {
-        AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardMultiple, 0.75f);
+        AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardMultiple, Lib.Aud.f_cardsGet);
       }
     }
     cs_CardWidget.V_ShowFront(cs_Card);
@@ -153,6 +153,6 @@ public class NGUICard_Effect_CardPackContainer : MonoBehaviour
 
   private void V_PlayClip()
   {
-    AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardPackOpen, 1f);
+    AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardPackOpen, Lib.Aud.f_cardWrapOff);
   }
 }

@@ -66,7 +66,7 @@ public class NGUICard_Effect_ResultContainer : MonoBehaviour
                                         GetComponent<NGUI_SkillContainer>();
 
     //Set
-    levelLabel.V_SetText("Lv." + cs_Card.i_cardInfoArray[1] + " Card");
+    levelLabel.V_SetText("Lv." + cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] + " Card");
     // i_cardInfoArray[0] is used as the name's text number and i_cardInfoArray[1] as the card
     // level.
     nameLabel.V_SetTextNo(cs_Card.i_cardInfoArray[0]);
@@ -77,14 +77,14 @@ public class NGUICard_Effect_ResultContainer : MonoBehaviour
       // The shown value is the stored value minus its paired entry in f_encryptionFloatArray.
       float f_value = cs_Card.f_skillValueArray[0] - cs_Card.f_encryptionFloatArray[0];
 
-      string s_type = Util.Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO",
+      string s_floatPoint = Util.Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO",
                         cs_Card.i_skillNoArray[0], "DP");
       // The "DP" text must parse as a float and gets an "f" prefix, for example "2" becomes "f2".
       // Non-numeric text throws here.
-      s_type = "f" + float.Parse(s_type);
+      s_floatPoint = "f" + float.Parse(s_floatPoint);
       skill1Button.V_SetSkillInfo(cs_Card.i_skillNoArray[0],
-                                  cs_Card.i_cardInfoArray[1],
-                                  f_value, s_type);
+                                  cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl],
+                                  f_value, s_floatPoint);
     }
     else
     {
@@ -95,12 +95,12 @@ public class NGUICard_Effect_ResultContainer : MonoBehaviour
     {
       float f_value = cs_Card.f_skillValueArray[1] - cs_Card.f_encryptionFloatArray[1];
 
-      string s_type = Util.Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO",
+      string s_floatPoint = Util.Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO",
                         cs_Card.i_skillNoArray[1], "DP");
-      s_type = "f" + float.Parse(s_type);
+      s_floatPoint = "f" + float.Parse(s_floatPoint);
       skill2Button.V_SetSkillInfo(cs_Card.i_skillNoArray[1],
-                                  cs_Card.i_cardInfoArray[1],
-                                  f_value, s_type);
+                                  cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl],
+                                  f_value, s_floatPoint);
     }
     else
     {

@@ -40,7 +40,7 @@ public class NGUICard_PopUp_CardPack : MonoBehaviour
     if(b_isActive)
     {
       //한계를 넘지 않을 경우
-      if(DataManager.CS_SavedCardList.Count <= 200)
+      if(DataManager.CS_SavedCardList.Count <= Lib.Bal.i_maxSavedCard)
       {
         //돈이 충분할 경우
         if(Soomla.Store.StoreInventory.

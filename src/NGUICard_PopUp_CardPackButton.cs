@@ -34,7 +34,7 @@ public class NGUICard_PopUp_CardPackButton : MonoBehaviour
   {
     if(b_isPressed)
     {
-      AudioManager.Instance.V_PlayClip(AudioManager.E_Index.button, 0.5f);
+      AudioManager.Instance.V_PlayClip(AudioManager.E_Index.button, Lib.Aud.f_button);
 
       ngui_Sprite.spriteName = "defaultOn_Button";
       ngui_Label.transform.localPosition = v2_LabelOnPos;

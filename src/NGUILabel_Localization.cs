@@ -25,7 +25,7 @@ public class NGUILabel_Localization : MonoBehaviour {
 		get{
 			if(f_KoreanFont == null)
 			{
-				f_KoreanFont = Resources.Load<UIFont>("Fonts/BMDOHYEON_ttf");
+				f_KoreanFont = Resources.Load<UIFont>(Lib.Dir.s_koreanFont);
 			}
 			
 			return f_KoreanFont;
@@ -37,7 +37,7 @@ public class NGUILabel_Localization : MonoBehaviour {
 		get{
 			if(f_EnglishFont == null)
 			{
-				f_EnglishFont = Resources.Load<UIFont>("Fonts/gomarice_rocks");
+				f_EnglishFont = Resources.Load<UIFont>(Lib.Dir.s_englishFont);
 			}
 			
 			return f_EnglishFont;
@@ -49,7 +49,7 @@ public class NGUILabel_Localization : MonoBehaviour {
 		get{
 			if(f_VietnameseFont == null)
 			{
-				f_VietnameseFont = Resources.Load<UIFont>("Fonts/aachenb");
+				f_VietnameseFont = Resources.Load<UIFont>(Lib.Dir.s_vietnameseFont);
 			}
 			
 			return f_VietnameseFont;
@@ -61,7 +61,7 @@ public class NGUILabel_Localization : MonoBehaviour {
 		get{		
 			if(f_OtherFont == null)
 			{
-				f_OtherFont = Resources.Load<UIFont>("Fonts/LeagueGothic-Regular");
+				f_OtherFont = Resources.Load<UIFont>(Lib.Dir.s_otherFont);
 			}
 			
 			return f_OtherFont;

@@ -46,9 +46,9 @@ public class NGUILogo_BombsWidget : MonoBehaviour
     {
         transform.FindChild("blackPatch_Sprite").GetComponent<UISprite>().alpha = 0f;
         
-        foreach (var cs in GetComponentsInChildren<NGUILogo_BombSprite>())
+        foreach (var cs_BombSprite in GetComponentsInChildren<NGUILogo_BombSprite>())
         {
-            cs.V_Disengage();
+            cs_BombSprite.V_Disengage();
         }
     }
 }

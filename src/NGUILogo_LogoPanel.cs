@@ -54,7 +54,7 @@ public class NGUILogo_LogoPanel : MonoBehaviour
             ngui_LightSprite.alpha -= 1 * Time.deltaTime; //1초
             yield return 0;
         }
-        AudioManager.Instance.V_PlayGameBGM("80_arcadeFunk");  //BGM
+        AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_arcadeFunk);  //BGM
         ngui_LogoSprite.GetComponent<NGUILogo_LogoSprite>().V_DiminishTween();  //tween으로 작아지는 애니메이션.
         ngui_LogoSprite.alpha = 1;
         yield return Coroutine.TenthASecond;
@@ -74,7 +74,7 @@ public class NGUILogo_LogoPanel : MonoBehaviour
         }
         
         //로그인 했거나, 첫 플레이어의 경우는 구글에 연결될 시간을 벌어준다. 3초 이상 지나면 그냥 회피.
-        if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("LoggedIn", false) || TitleManager.b_firstPlay)
+        if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool(Lib.Pref.s_hasLoggedIn, false) || TitleManager.b_firstPlay)
         {
             // Waits at most 3 seconds for Google Play, so a failed sign-in never blocks the touch
             // prompt.

@@ -44,7 +44,7 @@ public class NGUILogo_WarningPanel : MonoBehaviour
             yield return 0;
         }
         //로그인 했거나, 첫 플레이어의 경우는 구글 연결 시도. (구글 연결이 좀 느림.)
-        if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("LoggedIn", false) || TitleManager.b_firstPlay)
+        if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool(Lib.Pref.s_hasLoggedIn, false) || TitleManager.b_firstPlay)
         {
             // Authentication starts here so the logo panel can wait up to 3 s for it to complete.
             GooglePlay.Authenticate();

@@ -24,7 +24,7 @@ public class NGUIMerge_BackButton : MonoBehaviour
   {
     if(b_isPressed)
     {
-      AudioManager.Instance.V_PlayClip(AudioManager.E_Index.button, 0.5f);
+      AudioManager.Instance.V_PlayClip(AudioManager.E_Index.button, Lib.Aud.f_button);
 
       ngui_Sprite.spriteName = "blackBackOn_Button";
     }

@@ -59,8 +59,7 @@ public class NGUIMerge_CardPanel : MonoBehaviour
     cs_NGUICardArray = new NGUI_Card[DataManager.CS_SavedCardList.Count];
     for(int i = 0; i < cs_NGUICardArray.Length; i++)
     {
-      NGUI_Card ngui_Card = Util.CreateNGUI.CS_MergeCard(ngui_Grid.gameObject, DataManager.CS_SavedCardList[i]);
-      cs_NGUICardArray[i] = ngui_Card;
+      cs_NGUICardArray[i] = Util.CreateNGUI.CS_MergeCard(ngui_Grid.gameObject, DataManager.CS_SavedCardList[i]);
     }
   }
 
@@ -85,7 +84,7 @@ public class NGUIMerge_CardPanel : MonoBehaviour
       {
         // The names are the sort keys and compare as text: level first, then each skill's distance
         // from 60011. For example, level 2 with skills 60011 and 60013 gives "2_0_2".
-        cs_Card.name =  cs_Card.CS_Card.i_cardInfoArray[1] + "_" +
+        cs_Card.name =  cs_Card.CS_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] + "_" +
                         System.Math.Abs(60011 - cs_Card.CS_Card.i_skillNoArray[0]) + "_" +
                         System.Math.Abs(60011 - cs_Card.CS_Card.i_skillNoArray[1]);
       }
@@ -96,7 +95,7 @@ public class NGUIMerge_CardPanel : MonoBehaviour
       {
         // Level 4 maps to 0, so higher levels come first. For example, level 3 with skills 60012
         // and 0 gives "1_60012_0".
-        cs_Card.name =  System.Math.Abs(4 - cs_Card.CS_Card.i_cardInfoArray[1]) + "_" +
+        cs_Card.name =  System.Math.Abs(4 - cs_Card.CS_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl]) + "_" +
                         cs_Card.CS_Card.i_skillNoArray[0] + "_" +
                         cs_Card.CS_Card.i_skillNoArray[1];
       }
@@ -112,11 +111,11 @@ public class NGUIMerge_CardPanel : MonoBehaviour
     // When both slots are filled, Card1's level is used.
     if(MergeManager.Instance.cs_SelectPanel.cs_Card1 != null)
     {
-      i_selectedCardLevel = MergeManager.Instance.cs_SelectPanel.cs_Card1.i_cardInfoArray[1];
+      i_selectedCardLevel = MergeManager.Instance.cs_SelectPanel.cs_Card1.i_cardInfoArray[(int)Lib.Card.Info.Lvl];
     }
     else if(MergeManager.Instance.cs_SelectPanel.cs_Card2 != null)
     {
-      i_selectedCardLevel = MergeManager.Instance.cs_SelectPanel.cs_Card2.i_cardInfoArray[1];
+      i_selectedCardLevel = MergeManager.Instance.cs_SelectPanel.cs_Card2.i_cardInfoArray[(int)Lib.Card.Info.Lvl];
     }
     else
     {
@@ -141,7 +140,7 @@ public class NGUIMerge_CardPanel : MonoBehaviour
     {
       foreach(NGUI_Card cs_Card in cs_NGUICardArray)
       {
-        if(cs_Card.CS_Card.i_cardInfoArray[1] == i_wantedCardLevel)
+        if(cs_Card.CS_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] == i_wantedCardLevel)
         {
           cs_Card.gameObject.SetActive(true);
         }
@@ -155,7 +154,7 @@ public class NGUIMerge_CardPanel : MonoBehaviour
     {
       foreach(NGUI_Card cs_Card in cs_NGUICardArray)
       {
-        if(cs_Card.CS_Card.i_cardInfoArray[1] == i_selectedCardLevel)
+        if(cs_Card.CS_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] == i_selectedCardLevel)
         {
           cs_Card.gameObject.SetActive(true);
         }
@@ -169,7 +168,7 @@ public class NGUIMerge_CardPanel : MonoBehaviour
     {
       foreach(NGUI_Card cs_Card in cs_NGUICardArray)
       {
-        if(cs_Card.CS_Card.i_cardInfoArray[1] == i_selectedCardLevel)
+        if(cs_Card.CS_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] == i_selectedCardLevel)
         {
           cs_Card.gameObject.SetActive(true);
         }
@@ -203,7 +202,7 @@ public class NGUIMerge_CardPanel : MonoBehaviour
       }
 
       // When a single level-1 card is chosen, every card with the same first skill is hidden too.
-      if((MergeManager.Instance.cs_SelectPanel.cs_Card1.i_cardInfoArray[1] == 1)
+      if((MergeManager.Instance.cs_SelectPanel.cs_Card1.i_cardInfoArray[(int)Lib.Card.Info.Lvl] == 1)
           && MergeManager.Instance.cs_SelectPanel.cs_Card2 == null)
       {
         foreach(NGUI_Card cs_Card in cs_NGUICardArray)
@@ -228,7 +227,7 @@ public class NGUIMerge_CardPanel : MonoBehaviour
         }
       }
 
-      if((MergeManager.Instance.cs_SelectPanel.cs_Card2.i_cardInfoArray[1] == 1)
+      if((MergeManager.Instance.cs_SelectPanel.cs_Card2.i_cardInfoArray[(int)Lib.Card.Info.Lvl] == 1)
           && MergeManager.Instance.cs_SelectPanel.cs_Card1 == null)
       {
         foreach(NGUI_Card cs_Card in cs_NGUICardArray)

@@ -81,7 +81,7 @@ public class NGUIMerge_Effect : MonoBehaviour
   {
     if(b_isActive && ngui_OkWidget.alpha > 0)
     {
-      AudioManager.Instance.V_ChangeBGMVolume(0.3f);
+      AudioManager.Instance.V_ChangeBGMVolume(Lib.Aud.f_bgm);
       StartCoroutine(IE_FadeEffect(false));
     }
   }
@@ -99,7 +99,7 @@ public class NGUIMerge_Effect : MonoBehaviour
     // reverses. After another 0.2s group 1 plays, 0.3s later the open sound plays, and 0.1s after
     // that the result effect starts, about 1.3s in total.
     yield return Coroutine.HalfSecond;
-    AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardMergeEffect, 0.5f);
+    AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardMergeEffect, Lib.Aud.f_mergeCardFlick);
     ngui_PlayTween.tweenGroup = 0;
     ngui_PlayTween.Play(true);
 
@@ -122,7 +122,7 @@ public class NGUIMerge_Effect : MonoBehaviour
       yield return Coroutine.TenthASecond;
     }
 
-    AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardMergeOpen, 0.75f);
+    AudioManager.Instance.V_PlayClip(AudioManager.E_Index.cardMergeOpen, Lib.Aud.f_mergeCardSlide);
     yield return Coroutine.TenthASecond;
 
     // The source cards are hidden only after the result effect has started.

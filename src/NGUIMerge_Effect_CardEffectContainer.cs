@@ -54,7 +54,7 @@ public class NGUIMerge_Effect_CardEffectContainer : MonoBehaviour
 
 	IEnumerator IE_Shake()
 	{
-		AudioManager.Instance.V_PlayClip(19, 1f);
+		AudioManager.Instance.V_PlayClip(Lib.Aud.i_mergeTremble, Lib.Aud.f_mergeTremble);
 
 		// Three tenth-second waits give a short pause before shaking starts.
 		for(int i = 0; i < 3; i ++)
@@ -133,7 +133,7 @@ public class NGUIMerge_Effect_CardEffectContainer : MonoBehaviour
 			cs_Merge.V_ShowOKButton(0.5f);
 
 			StartCoroutine(IE_LightEffect(false));
-			AudioManager.Instance.V_PlayClip(25, 1f);
+			AudioManager.Instance.V_PlayClip(Lib.Aud.i_mergeDissolve, Lib.Aud.f_mergeDissolve);
 			transform.FindChild("failed_Particle").GetComponent<ParticleSystem>().Play();
 
 			// Fades five times faster than the success path, so the failure mark follows in about
@@ -156,7 +156,7 @@ public class NGUIMerge_Effect_CardEffectContainer : MonoBehaviour
 
 			cs_Merge.V_ShowOKButton(2.2f);
 
-			AudioManager.Instance.V_PlayClip(24, 1f);
+			AudioManager.Instance.V_PlayClip(Lib.Aud.i_mergeSuccess, Lib.Aud.f_mergeSuccess);
 
 			ngui_LightFrontSprite.alpha = 0f;
 			// These fixed scale values replace the grown size for the success flash.
@@ -227,18 +227,18 @@ public class NGUIMerge_Effect_CardEffectContainer : MonoBehaviour
 			yield return 0;
 		}
 
-		AudioManager.Instance.V_PlayClip(20, 0.8f);
+		AudioManager.Instance.V_PlayClip(Lib.Aud.i_mergeCrack00, Lib.Aud.f_mergeCrack00);
 
 		yield return Coroutine.HalfSecond;
 
-		AudioManager.Instance.V_PlayClip(21, 0.9f);
+		AudioManager.Instance.V_PlayClip(Lib.Aud.i_mergeCrack01, Lib.Aud.f_mergeCrack01);
 
 		// Each sprite swap pairs with its own sound, half a second apart.
 		ngui_CrackSprite.spriteName = "cardCrack01_Sprite";
 
 		yield return Coroutine.HalfSecond;
 
-		AudioManager.Instance.V_PlayClip(22, 1f);
+		AudioManager.Instance.V_PlayClip(Lib.Aud.i_mergeCrack02, Lib.Aud.f_mergeCrack02);
 
 		ngui_CrackSprite.spriteName = "cardCrack02_Sprite";
 		yield break;
@@ -253,7 +253,7 @@ public class NGUIMerge_Effect_CardEffectContainer : MonoBehaviour
 			TweenAlpha ngui_TweenAlpha = ngui_ResultSprite.GetComponent<TweenAlpha>();
 			ngui_TweenScale.PlayForward();
 			ngui_TweenAlpha.PlayForward();
-			AudioManager.Instance.V_PlayClip(15, 1f);
+			AudioManager.Instance.V_PlayClip(Lib.Aud.i_cardGet, Lib.Aud.f_cardGet);
 
 			yield return Coroutine.OneSecond;
 
@@ -268,7 +268,7 @@ public class NGUIMerge_Effect_CardEffectContainer : MonoBehaviour
 			TweenAlpha ngui_TweenAlpha = ngui_ResultSprite.GetComponent<TweenAlpha>();
 			ngui_TweenAlpha.duration = 0.5f;
 			ngui_TweenAlpha.PlayForward();
-			AudioManager.Instance.V_PlayClip(26, 1f);
+			AudioManager.Instance.V_PlayClip(Lib.Aud.i_mergeFail, Lib.Aud.f_mergeFail);
 		}
 		yield break;
 	}

@@ -25,7 +25,7 @@ public class NGUIMerge_Effect_ResultInfoContainer : MonoBehaviour
 		V_SetCard(cs_Card);
 		V_SetCardInfo(cs_Card);
 		ngui_PlayTween.Play(true);
-		AudioManager.Instance.V_PlayClip(23, 1f);
+		AudioManager.Instance.V_PlayClip(Lib.Aud.i_mergeCardDrop, Lib.Aud.f_mergeCardDrop);
 	}
 
 	void V_SetCard(Snake_Card cs_Card)
@@ -44,7 +44,7 @@ public class NGUIMerge_Effect_ResultInfoContainer : MonoBehaviour
 		NGUI_SkillContainer cs_Skill1Container = transform.FindChild("cardInfo_Widget/skill1_Button").GetComponent<NGUI_SkillContainer>();
 		NGUI_SkillContainer cs_Skill2Container = transform.FindChild("cardInfo_Widget/skill2_Button").GetComponent<NGUI_SkillContainer>();
 
-		cs_LevelLabel.V_SetText(("Lv." + cs_Card.i_cardInfoArray[1]  + " Card"));
+		cs_LevelLabel.V_SetText(("Lv." + cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl]  + " Card"));
 		cs_NameLabel.V_SetTextNo(cs_Card.i_cardInfoArray[0]);
 		
 		// Skill number 0 means an empty slot, which shows blank info.
@@ -60,7 +60,7 @@ public class NGUIMerge_Effect_ResultInfoContainer : MonoBehaviour
 			// float.Parse throws if DP is missing or not numeric.
 			str_decimalPoint = "f" + float.Parse(str_decimalPoint);
 			
-			cs_Skill1Container.V_SetSkillInfo(cs_Card.i_skillNoArray[0], cs_Card.i_cardInfoArray[1], f_skillValue, str_decimalPoint);
+			cs_Skill1Container.V_SetSkillInfo(cs_Card.i_skillNoArray[0], cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl], f_skillValue, str_decimalPoint);
 
 		}
 		else{
@@ -74,7 +74,7 @@ public class NGUIMerge_Effect_ResultInfoContainer : MonoBehaviour
 			string str_decimalPoint = Util.Other.S_FindText(DataManager.XNL_SkillNodeList, "SKILLNO", cs_Card.i_skillNoArray[1], "DP");
 			str_decimalPoint = "f" + float.Parse(str_decimalPoint);
 			
-			cs_Skill2Container.V_SetSkillInfo(cs_Card.i_skillNoArray[1], cs_Card.i_cardInfoArray[1], f_skillValue, str_decimalPoint);
+			cs_Skill2Container.V_SetSkillInfo(cs_Card.i_skillNoArray[1], cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl], f_skillValue, str_decimalPoint);
 			
 		}
 		else

@@ -22,7 +22,7 @@ public class NGUIMerge_MergeButton : MonoBehaviour
 			if(MergeManager.Instance.cs_SelectPanel.cs_Card1 != null 
 			   && MergeManager.Instance.cs_SelectPanel.cs_Card2 != null)
 			{
-				AudioManager.Instance.V_PlayClip(12, 0.5f);
+				AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
 			}
 			ngui_Sprite.spriteName = "composeOn_Button";
 			ngui_Label.transform.localPosition = v2_LabelPressedPos;

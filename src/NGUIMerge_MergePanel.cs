@@ -67,7 +67,7 @@ public class NGUIMerge_MergePanel : MonoBehaviour
 
 		if(MergeManager.Instance.cs_SelectPanel.cs_Card1 != null)
 		{
-			if((int)MergeManager.Instance.cs_SelectPanel.cs_Card1.i_cardInfoArray[1] == 4)
+			if((int)MergeManager.Instance.cs_SelectPanel.cs_Card1.i_cardInfoArray[(int)Lib.Card.Info.Lvl] == 4)
 			{
 				i_mergePercent += 50;
 			}
@@ -79,7 +79,7 @@ public class NGUIMerge_MergePanel : MonoBehaviour
 
 		if(MergeManager.Instance.cs_SelectPanel.cs_Card2 != null)
 		{
-			if((int)MergeManager.Instance.cs_SelectPanel.cs_Card2.i_cardInfoArray[1] == 4)
+			if((int)MergeManager.Instance.cs_SelectPanel.cs_Card2.i_cardInfoArray[(int)Lib.Card.Info.Lvl] == 4)
 			{
 				i_mergePercent += 50;
 			}

@@ -16,7 +16,7 @@ public class NGUIOption_BackButton : MonoBehaviour
     {
         if (b_isPressed)
         {
-            AudioManager.Instance.V_PlayClip(12,0.5f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_button,Lib.Aud.f_button);
             ngui_Sprite.spriteName = "orangeBackOn_Button";
         }
         else

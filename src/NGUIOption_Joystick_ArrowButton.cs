@@ -14,7 +14,7 @@ public class NGUIOption_Joystick_ArrowButton : MonoBehaviour
 
     void OnClick()
     {
-        AudioManager.Instance.V_PlayClip(12, 0.5f);
+        AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
 
         if (b_isLeft)
         {

@@ -35,7 +35,7 @@ public class NGUIOption_MusicButton : MonoBehaviour
 	/// </summary>
 	void OnClick()
 	{
-        AudioManager.Instance.V_PlayClip(12,0.5f);
+        AudioManager.Instance.V_PlayClip(Lib.Aud.i_button,Lib.Aud.f_button);
 
         OptionManager.B_Music = !OptionManager.B_Music;
 
@@ -43,7 +43,7 @@ public class NGUIOption_MusicButton : MonoBehaviour
 
 		// Turning music on always restarts the same track.
 		if (OptionManager.B_Music) {
-            AudioManager.Instance.V_PlayGameBGM("80_arcadeFunk");
+            AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_arcadeFunk);
         } else {
 			AudioManager.Instance.as_BGM.Stop ();
 		}

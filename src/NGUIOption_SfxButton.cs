@@ -30,7 +30,7 @@ public class NGUIOption_SfxButton : MonoBehaviour
 	void OnClick()
 	{
 		OptionManager.B_Sfx = !OptionManager.B_Sfx;
-		AudioManager.Instance.V_PlayClip (12, 0.5f);
+		AudioManager.Instance.V_PlayClip (Lib.Aud.i_button, Lib.Aud.f_button);
 		V_SetSwitch();
 	}
 

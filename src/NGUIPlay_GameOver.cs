@@ -55,11 +55,11 @@ public class NGUIPlay_GameOver : MonoBehaviour {
 	void	V_AddPlayCount(){
 		// Any level other than 0 or 1 counts as hard.
 		if(PlayManager.i_level == 0){
-			Util.Achievements.I_AddCnt("ClassEasyCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_classicEasyCnt);
 		}else if(PlayManager.i_level == 1){
-			Util.Achievements.I_AddCnt("ClassNormCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_classicNormalCnt);
 		}else{
-			Util.Achievements.I_AddCnt("ClassHardCnt");
+			Util.Achievements.I_AddCnt(Lib.Pref.s_classicHardCnt);
 		}
 	}
 
@@ -67,16 +67,16 @@ public class NGUIPlay_GameOver : MonoBehaviour {
 		// LastRateUs holds the play total at the last prompt; -1 means rating was opened and
 		// prompting stops.
 		if(i_score >= 1000){
-			if(ObscuredPrefs.GetInt("LastRateUs") != -1){
-				int i_gamePlayCnt		= ObscuredPrefs.GetInt("ClassEasyCnt") + ObscuredPrefs.GetInt("ClassNormCnt") + ObscuredPrefs.GetInt("ClassHardCnt");
-				int i_lastRateUsCnt		= ObscuredPrefs.GetInt("LastRateUs");
+			if(ObscuredPrefs.GetInt(Lib.Pref.s_lastRateUs) != -1){
+				int i_gamePlayCnt		= ObscuredPrefs.GetInt(Lib.Pref.s_classicEasyCnt) + ObscuredPrefs.GetInt(Lib.Pref.s_classicNormalCnt) + ObscuredPrefs.GetInt(Lib.Pref.s_classicHardCnt);
+				int i_lastRateUsCnt		= ObscuredPrefs.GetInt(Lib.Pref.s_lastRateUs);
 
 				// Prompt every 10 plays: with LastRateUs 20, the next prompt comes at total 30.
 				if(i_gamePlayCnt - i_lastRateUsCnt >= 10){
-					ObscuredPrefs.SetInt("LastRateUs", i_gamePlayCnt);
+					ObscuredPrefs.SetInt(Lib.Pref.s_lastRateUs, i_gamePlayCnt);
 
-					EventDelegate ed_Close = new EventDelegate(this, "V_RateUs");
-					Util.CreateNGUI.CS_InfoPopUp(GameObject.Find("popUp_Panel"), 50025, ed_Close);
+					EventDelegate ed_RateUs = new EventDelegate(this, "V_RateUs");
+					Util.CreateNGUI.CS_InfoPopUp(GameObject.Find("popUp_Panel"), 50025, ed_RateUs);
 				}
 			}
 		}
@@ -96,11 +96,11 @@ public class NGUIPlay_GameOver : MonoBehaviour {
 			break;
 
 		case 1:
-			PlayManager.Instance.V_LoadScene(4);
+			PlayManager.Instance.V_LoadScene(Lib.Scn.i_03Card);
 			break;
 
 		case 2:
-			PlayManager.Instance.V_LoadScene(2);
+			PlayManager.Instance.V_LoadScene(Lib.Scn.i_01Select);
 			break;
 
 		case 3:
@@ -158,7 +158,7 @@ public class NGUIPlay_GameOver : MonoBehaviour {
 	}
 
 	void	V_RateUs(){
-		ObscuredPrefs.SetInt("LastRateUs", -1);
+		ObscuredPrefs.SetInt(Lib.Pref.s_lastRateUs, -1);
 		Application.OpenURL("market://details?id=com.example.game");
 	}
 

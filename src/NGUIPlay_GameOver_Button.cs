@@ -23,7 +23,7 @@ public class NGUIPlay_GameOver_Button : MonoBehaviour {
 		//	MENU
 		if(i_buttonIndex < 3){
 			if(b_isPressed){
-				AudioManager.Instance.V_PlayClip(12, 0.5f);
+				AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
 				ngui_Sprite.spriteName		=	"menuOn_Button";
 				ngui_Label.transform.localPosition	= v2_LabelOnPos;
 			}else{
@@ -34,7 +34,7 @@ public class NGUIPlay_GameOver_Button : MonoBehaviour {
 		}else if(i_buttonIndex == 3){
 			if(b_isPressed){
 
-				AudioManager.Instance.V_PlayClip(12, 0.5f);
+				AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
 
 				ngui_Sprite.spriteName	=	"adsOn_Button";
 				ngui_Label.transform.localPosition	= v2_LabelOnPos;
@@ -46,7 +46,7 @@ public class NGUIPlay_GameOver_Button : MonoBehaviour {
 		}else if(i_buttonIndex == 4){
 			// Share only swaps the sprite; its label is not moved.
 			if(b_isPressed){
-				AudioManager.Instance.V_PlayClip(12, 0.5f);
+				AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
 
 				ngui_Sprite.spriteName	=	"shareOn_Button";
 			}else{

@@ -37,11 +37,11 @@ public class NGUIPlay_GameOver_Score : MonoBehaviour {
 		string	s_bestScore = string.Empty;
 		
 		if(PlayManager.i_level == (int)GameLevel.LEVEL_EASY){
-			s_bestScore		=	"ClassEasyBestScore";
+			s_bestScore		=	Lib.Pref.s_classicEasyBestScore;
 		}else if(PlayManager.i_level == (int)GameLevel.LEVEL_NORMAL){
-			s_bestScore		=	"ClassNormBestScore";
+			s_bestScore		=	Lib.Pref.s_classicNormalBestScore;
 		}else{
-			s_bestScore		=	"ClassHardBestScore";
+			s_bestScore		=	Lib.Pref.s_classicHardBestScore;
 		}
 
 		// The result is taken as the best after this score is counted, so ties also show the mark.

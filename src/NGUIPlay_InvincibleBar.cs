@@ -18,11 +18,11 @@ public class NGUIPlay_InvincibleBar : MonoBehaviour {
 	void Start () {
 		ngui_Widget.alpha			= 0f;
 
-		Vector2 v2_LeftTop	=	NGUITools.FindCameraForLayer(5).ViewportToWorldPoint(Vector2.zero);
-		v2_LeftTop			=	transform.parent.InverseTransformPoint(v2_LeftTop);
-		v2_LeftTop.x					=	0f;
-		v2_LeftTop.y					+=	100f;
-		transform.localPosition	=	v2_LeftTop;
+		Vector2 v2_BarPos	=	NGUITools.FindCameraForLayer(5).ViewportToWorldPoint(Vector2.zero);
+		v2_BarPos			=	transform.parent.InverseTransformPoint(v2_BarPos);
+		v2_BarPos.x					=	0f;
+		v2_BarPos.y					+=	100f;
+		transform.localPosition	=	v2_BarPos;
 	
 	}
 

@@ -72,7 +72,7 @@ public class NGUIPlay_Joystick : MonoBehaviour
 	{
 		go_JoystickPoint.transform.position = NGUITools.FindCameraForLayer(5).ScreenToWorldPoint(v2_TouchPos);
 		// Keeps the knob within 70 local units of the centre, whatever the touch position.
-		go_JoystickPoint.transform.localPosition = Vector2.ClampMagnitude(go_JoystickPoint.transform.localPosition,70.0f);
+		go_JoystickPoint.transform.localPosition = Vector2.ClampMagnitude(go_JoystickPoint.transform.localPosition,Lib.Bal.f_joystickMaxDistance);
 	}
 
 	public void V_RecoilJoystickPos(float f_recoilSpeed)
@@ -92,7 +92,7 @@ public class NGUIPlay_Joystick : MonoBehaviour
 		{
 			v2_TargetDir	= Vector2.ClampMagnitude(go_JoystickPoint.transform.localPosition,1);
 			// Speed scales with deflection: the full 70-unit throw gives 70 * 0.15 = 10.5.
-			f_speed			= f_Distance * 0.15f;
+			f_speed			= f_Distance * Lib.Bal.f_joystickSensitivity;
 			
 			cs_Head.V_DirectionNSpeed(v2_TargetDir,f_speed);
 		}
@@ -119,7 +119,7 @@ public class NGUIPlay_Joystick : MonoBehaviour
 		while (ngui_Widget.alpha > 0.0f)
 		{
 			ngui_Widget.alpha -= Time.fixedDeltaTime;
-			V_RecoilJoystickPos(0.5f);
+			V_RecoilJoystickPos(Lib.Bal.f_joystickRecoilSpeed);
 			yield return Coroutine.FixedUpdate;
 		}
 		

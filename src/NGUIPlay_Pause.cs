@@ -73,7 +73,7 @@ public class NGUIPlay_Pause : MonoBehaviour
 	private void V_ToTitle()
 	{
 		PlayManager.b_isPause = false;
-		PlayManager.Instance.V_LoadScene(1);
+		PlayManager.Instance.V_LoadScene(Lib.Scn.i_00Title);
 	}
 	#endregion
 	//--------------------------------------------------------------------

@@ -30,7 +30,7 @@ public class NGUIPlay_Pause_Button : MonoBehaviour
 	{
 		if (b_isPressed)
 		{
-			AudioManager.Instance.V_PlayClip(12,0.5f);
+			AudioManager.Instance.V_PlayClip(Lib.Aud.i_button,Lib.Aud.f_button);
 				
 			ngui_Sprite.spriteName	= "menuOn_Button";
 			ngui_Label.transform.localPosition = new Vector3(v2_LabelOnPos.x,v2_LabelOnPos.y,0.0f);

@@ -20,7 +20,7 @@ public class NGUIPopUp_Info_Button : MonoBehaviour {
 	public void OnPress(bool b_isPressed)
 	{
 		if (b_isPressed) {
-			AudioManager.Instance.V_PlayClip(12, 0.5f);
+			AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
 			ngui_Sprite.spriteName = "defaultOn_Button";
 			ngui_Label.transform.localPosition = v2_LabelOnPos;
 		} else {

@@ -31,7 +31,7 @@ public class NGUIPopUp_Reward_Button : MonoBehaviour
 		//-- Press 시
 		if(b_isPressed == true)
 		{
-			AudioManager.Instance.V_PlayClip(12, 0.5f);
+			AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
 			
 			this.ngui_Sprite.spriteName = "defaultOn_Button";
 			// The label drops by 8 units while pressed (y 5 to -3) so the text follows the pressed

@@ -375,7 +375,7 @@ public class NGUIPopUp_Tutorial : MonoBehaviour
 		
 		// The test is an exact equality on the int-cast percent, so if the percent jumps past 10
 		// without landing on it the wait never ends.
-		yield return new WaitUntil( () => (int)MergeManager.Instance.cs_MergePanel.i_mergePercent == 10.0f );
+		yield return new WaitUntil( () => (int)MergeManager.Instance.cs_MergePanel.i_mergePercent == 10 );
 		
 		cs_Description.StartCoroutine(cs_Description.IE_FadeEffect(false));
 		
@@ -385,7 +385,7 @@ public class NGUIPopUp_Tutorial : MonoBehaviour
 		cs_Description.V_SetPosition(new Vector2(95.0f, -90.0f));
 		cs_Description.V_SetCollider(false);
 		
-		yield return new WaitUntil( () => (int)MergeManager.Instance.cs_MergePanel.i_mergePercent == 20.0f );
+		yield return new WaitUntil( () => (int)MergeManager.Instance.cs_MergePanel.i_mergePercent == 20 );
 		
 		cs_Description.StartCoroutine(cs_Description.IE_FadeEffect(false));
 		

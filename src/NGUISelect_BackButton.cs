@@ -21,7 +21,7 @@ public class NGUISelect_BackButton : MonoBehaviour
     {
         if(b_isPressed == true)
         {
-            AudioManager.Instance.V_PlayClip(12);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_button);
             ngui_Sprite.spriteName = "blackBackOn_Button";
         }
         else

@@ -45,8 +45,7 @@ public class NGUISelect_CardPanel : MonoBehaviour
         
         for(int i=0; i<DataManager.CS_SavedCardList.Count; i+=1)
         {
-            NGUI_Card cs_NGUICard = Util.CreateNGUI.CS_SelectCard(ngui_Grid.gameObject, DataManager.CS_SavedCardList[i]);
-            cs_NGUICardArray[i] = cs_NGUICard;
+            cs_NGUICardArray[i] = Util.CreateNGUI.CS_SelectCard(ngui_Grid.gameObject, DataManager.CS_SavedCardList[i]);
         }
     }
     
@@ -63,7 +62,7 @@ public class NGUISelect_CardPanel : MonoBehaviour
                 // The key is level_skill_skill, with each skill written as its distance from
                 // 60011. It is compared as text, so keys of different lengths do not sort
                 // numerically.
-                cs_NGUICard.gameObject.name = cs_NGUICard.CS_Card.i_cardInfoArray[1] 
+                cs_NGUICard.gameObject.name = cs_NGUICard.CS_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] 
                                             + "_" + Mathf.Abs(60011 - cs_NGUICard.CS_Card.i_skillNoArray[0]) 
                                             + "_" + Mathf.Abs(60011 - cs_NGUICard.CS_Card.i_skillNoArray[1]);
             }
@@ -74,7 +73,7 @@ public class NGUISelect_CardPanel : MonoBehaviour
             {
                 // 4 - level reverses the level order, for levels up to 4. For example, level 1
                 // becomes 3.
-                cs_NGUICard.gameObject.name = Mathf.Abs(4 - cs_NGUICard.CS_Card.i_cardInfoArray[1]) 
+                cs_NGUICard.gameObject.name = Mathf.Abs(4 - cs_NGUICard.CS_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl]) 
                                             + "_" + cs_NGUICard.CS_Card.i_skillNoArray[0]
                                             + "_" + cs_NGUICard.CS_Card.i_skillNoArray[1];
             }
@@ -97,7 +96,7 @@ public class NGUISelect_CardPanel : MonoBehaviour
         {
             foreach(NGUI_Card cs_NGUICard in cs_NGUICardArray)
             {
-                if(cs_NGUICard.CS_Card.i_cardInfoArray[1] == i_wantedCardLevel)
+                if(cs_NGUICard.CS_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] == i_wantedCardLevel)
                 {
                     cs_NGUICard.gameObject.SetActive(true);
                 }

@@ -56,16 +56,16 @@ public class NGUISelect_DifficultyButton : MonoBehaviour
 #region Custom Method
     public void OnClick()
     {
-        if(i_level == 2 && SelectManager.Instance.f_normalScore < 3000) 
+        if(i_level == 2 && SelectManager.Instance.f_normalScore < Lib.Bal.i_hardLevelLimit) 
         {
             Util.CreateNGUI.CS_InfoPopUp(GameObject.Find("popUp_Panel"),50002,null);
         }
         else
         {
-            AudioManager.Instance.V_PlayClip(12);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_button);
 
             // The level is saved as well as set, so the choice persists across sessions.
-            ObscuredPrefs.SetInt("GameLevel", i_level);    
+            ObscuredPrefs.SetInt(Lib.Pref.s_gameLevel, i_level);    
             PlayManager.i_level = i_level;
             b_isClicked = true;
             ngui_Sprite.spriteName = "levelOn_Button";

@@ -38,7 +38,7 @@ public class NGUISelect_PlayButton : MonoBehaviour {
 		if(SelectManager.cs_Card != null && PlayManager.i_level != -1){
 			if(b_isPressed){
 
-				AudioManager.Instance.V_PlayClip(12, 0.5f);
+				AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
 
 				ngui_Sprite.spriteName	=	"playOn_Button";
 				ngui_Label.transform.localPosition	= v2_LabelOnPos;

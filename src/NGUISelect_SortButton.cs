@@ -28,7 +28,7 @@ public class NGUISelect_SortButton : MonoBehaviour {
 	void OnPress(bool b_isPressed){
 		if(b_isPressed){
 
-			AudioManager.Instance.V_PlayClip(12, 0.5f);
+			AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
 
 			ngui_Sprite.spriteName		=	"sortOn_Button";
 			ngui_Label.transform.localPosition	= 	v2_LabelOnPos;

@@ -23,7 +23,7 @@ public class NGUIStore_PopUp_ProductPackButton : MonoBehaviour
 	{
 		if (b_isPressed) {
             
-            AudioManager.Instance.V_PlayClip(12, 0.5f);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_button, Lib.Aud.f_button);
             
             ngui_Sprite.spriteName = "defaultOn_Button";
 			ngui_Label.transform.localPosition = v2_LabelOnPos;

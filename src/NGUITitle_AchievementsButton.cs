@@ -33,7 +33,7 @@ public class NGUITitle_AchievementsButton : MonoBehaviour
         foreach(Quest cs_Quest in DataManager.CS_SavedQuestList)
         {
             cs_Quest.V_CheckQuest();
-            if((int)cs_Quest.i_questInfoArray[6] == 1)
+            if((int)cs_Quest.i_questInfoArray[(int)Quest.Info.Status] == 1)
             { i_readyQuestCnt++; }
         }
         
@@ -55,7 +55,7 @@ public class NGUITitle_AchievementsButton : MonoBehaviour
     {
         if(b_isPressed == true)
         {
-            AudioManager.Instance.V_PlayClip(12);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_button);
             ngui_Sprite.spriteName = "achieveOn_Button";
             // The label moves down while pressed to match the pressed sprite, and moves back on
             // release.

@@ -41,7 +41,7 @@ public class NGUITitle_FreeButton : MonoBehaviour
     {
         // A missing key falls back to DateTime.MinValue, which makes the difference negative and
         // the button active.
-        DateTime dt_NextGiftTime = Convert.ToDateTime(ObscuredPrefs.GetString("GiftDateTime", DateTime.MinValue.ToString()));
+        DateTime dt_NextGiftTime = Convert.ToDateTime(ObscuredPrefs.GetString(Lib.Pref.s_nextGiftTime, DateTime.MinValue.ToString()));
         TimeSpan ts_Time = dt_NextGiftTime - DataManager.DT_CurrentTime;
         // Days are folded into hours so the label stays hh:mm:ss. For example, 1 day 2 h 3 min 4 s
         // shows as 26:03:04.
@@ -83,7 +83,7 @@ public class NGUITitle_FreeButton : MonoBehaviour
     {
         if(b_isPressed == true)
         {
-            AudioManager.Instance.V_PlayClip(12);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_button);
             ngui_Sprite.spriteName = "freeCoinOn_Button";
             cs_Label.transform.localPosition = v2_LabelOnPos;
         }
@@ -98,7 +98,7 @@ public class NGUITitle_FreeButton : MonoBehaviour
     {
         // The timestamp is saved before the coroutine restarts, so the new run reads the 8-hour
         // deadline and shows the button as inactive.
-        ObscuredPrefs.SetString("GiftDateTime",DataManager.DT_CurrentTime.AddHours(8).ToString());
+        ObscuredPrefs.SetString(Lib.Pref.s_nextGiftTime,DataManager.DT_CurrentTime.AddHours(Lib.Bal.i_freeCoinTime).ToString());
         StartCoroutine(IE_TimeCnt());
         
         TitleManager.Instance.V_AdvertisementButton();

@@ -25,7 +25,7 @@ public class NGUITitle_MergeButton : MonoBehaviour
     {
         if(b_isPressed == true)
         {
-            AudioManager.Instance.V_PlayClip(12);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_button);
             ngui_Sprite.spriteName = "menuOn_Button";
             ngui_Label.transform.localPosition = v2_LabelOnPos;
         }

@@ -21,7 +21,7 @@ public class NGUITitle_OptionButton : MonoBehaviour
     {
         if(b_isPressed == true)
         {
-            AudioManager.Instance.V_PlayClip(12);
+            AudioManager.Instance.V_PlayClip(Lib.Aud.i_button);
             ngui_Sprite.spriteName = "optionOn_Button";
         }
         else

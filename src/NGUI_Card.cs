@@ -59,7 +59,7 @@ public class NGUI_Card : MonoBehaviour
 			{
 				// Index 1 is the card level, used in the sprite name: a value of 2 gives
 				// "lvl2Card_Sprite". Index 2 is the image name and index 3 picks the tint colour.
-				this.ngui_CardSprite.spriteName = "lvl"+ this.cs_Card.i_cardInfoArray[1] +"Card_Sprite";	// 이름: lvl(1)Card_Sprite
+				this.ngui_CardSprite.spriteName = "lvl"+ this.cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] +"Card_Sprite";	// 이름: lvl(1)Card_Sprite
 				this.ngui_ImgSprite.spriteName = ""+ this.cs_Card.i_cardInfoArray[2];					// card_x 폴더에서 이미지 이름만 넣어주면 됨
 				this.ngui_ImgSprite.color = Util.Player.C_PlayerColor((int)this.cs_Card.i_cardInfoArray[3]);	// i_skinCost값에 따라 다른 색 
 				

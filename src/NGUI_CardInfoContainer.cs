@@ -40,7 +40,7 @@ public class NGUI_CardInfoContainer : MonoBehaviour
 		if(cs_Card != null)
 		{
 			// 배경 이미지
-			this.ngui_CardSprite.spriteName = "bigCard0"+ cs_Card.i_cardInfoArray[1] +"_Background";
+			this.ngui_CardSprite.spriteName = "bigCard0"+ cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl] +"_Background";
 			
 			// 카드 이미지
 			this.ngui_ImgSprite.spriteName = ""+ cs_Card.i_cardInfoArray[2];
@@ -62,7 +62,7 @@ public class NGUI_CardInfoContainer : MonoBehaviour
 				s_floatPoint = "f" +float.Parse(s_floatPoint);
 				
 				// 스킬 정보 셋팅
-				this.cs_Skill1Button.V_SetSkillInfo((int)cs_Card.i_skillNoArray[0], (int)cs_Card.i_cardInfoArray[1], f_value, s_floatPoint);
+				this.cs_Skill1Button.V_SetSkillInfo((int)cs_Card.i_skillNoArray[0], (int)cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl], f_value, s_floatPoint);
 			}
 			//-- 스킬 없음.
 			else
@@ -81,7 +81,7 @@ public class NGUI_CardInfoContainer : MonoBehaviour
 				s_floatPoint = "f" +float.Parse(s_floatPoint);
 				
 				// 스킬 정보 셋팅
-				this.cs_Skill2Button.V_SetSkillInfo((int)cs_Card.i_skillNoArray[1], (int)cs_Card.i_cardInfoArray[1], f_value, s_floatPoint);
+				this.cs_Skill2Button.V_SetSkillInfo((int)cs_Card.i_skillNoArray[1], (int)cs_Card.i_cardInfoArray[(int)Lib.Card.Info.Lvl], f_value, s_floatPoint);
 			}
 			//-- 스킬 없음.
 			else

@@ -62,7 +62,7 @@ public class Obj_Cleaner : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D c2d_Col)
     {
         // Assumes every object tagged Item has an Item_General component.
-        if (c2d_Col.transform.CompareTag("Item") == true)
+        if (c2d_Col.transform.CompareTag(Lib.Tag.s_item) == true)
             c2d_Col.GetComponent<Item_General>().f_enabledTime  =   0f;
 
     }

@@ -15,9 +15,9 @@ public class Obj_Rotate : MonoBehaviour
     void Start()
     {
         // 50% 확률로 정방향 / 역방향 회전
-        float   i_rand      =   Random.Range(0f, 100f);
+        float   f_rand      =   Random.Range(0f, 100f);
         // The comparison is a strict greater-than, so a roll of exactly 50 gives reverse rotation.
-        if (50f < i_rand)  this.i_dir     =   1;        // 정방향
+        if (50f < f_rand)  this.i_dir     =   1;        // 정방향
         else                this.i_dir     =   -1;       // 역방향
     }
 

@@ -60,7 +60,7 @@ public class OptionManager : MonoBehaviour
 		cs_SceneLoad = Util.CreateNGUI.CS_SceneLoad(GameObject.Find("sceneLoad_Panel"));
 
 		// Play BGM for this Scene
-		AudioManager.Instance.V_PlayGameBGM("80_arcadeFunk");
+		AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_arcadeFunk);
 	}
 
 	/// <summary>
@@ -90,7 +90,7 @@ public class OptionManager : MonoBehaviour
 	public void V_ReviewButton()
 	{
 		// Make dontbotherrateus FALSE, NO CHECK
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("LastRateUs", -1);
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Lib.Pref.s_lastRateUs, -1);
 
 		// PlayStore Link
 		Application.OpenURL("market://details?id=com.PrilaLix.TailBomb");
@@ -122,7 +122,7 @@ public class OptionManager : MonoBehaviour
 		S_Language = s_preLanguage;
 
 		// Go to Title Scene With Black
-		cs_SceneLoad.V_LoadWithBlack(1);
+		cs_SceneLoad.V_LoadWithBlack(Lib.Scn.i_00Title);
 	}
 
 	/// <summary>
@@ -132,12 +132,12 @@ public class OptionManager : MonoBehaviour
 	{
 		// Set before loading so re-entry through a property getter cannot load twice.
 		b_isLoaded 		= true;
-		b_music 		= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("Music", true);
-		b_sfx 			= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("SoundEffect", true);
-		i_joystick 		= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Joystick", (int)CONSTANTS.JOYSTICK.L_HAND);
+		b_music 		= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool(Lib.Pref.s_music, true);
+		b_sfx 			= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool(Lib.Pref.s_sfx, true);
+		i_joystick 		= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(Lib.Pref.s_joystic, (int)CONSTANTS.JOYSTICK.L_HAND);
 		// Each setting is read with a default, so missing prefs fall back to music on, SFX on and
 		// left-hand joystick.
-		s_language 		= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("Language");
+		s_language 		= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString(Lib.Pref.s_language);
 
 		// If no Language Data
 		if (s_language == string.Empty)
@@ -154,7 +154,7 @@ public class OptionManager : MonoBehaviour
 			}
 
 			// Set Language
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Language", s_language);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Lib.Pref.s_language, s_language);
 		}
 	}
 
@@ -182,7 +182,7 @@ public class OptionManager : MonoBehaviour
 			b_music = value;
 
 			// Save Setting
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("Music", b_music);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool(Lib.Pref.s_music, b_music);
 		}
 	}
 
@@ -206,7 +206,7 @@ public class OptionManager : MonoBehaviour
 			b_sfx = value;
 
 			// Save Setting
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("SoundEffect", b_sfx);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool(Lib.Pref.s_sfx, b_sfx);
 		}
 	}
 
@@ -230,7 +230,7 @@ public class OptionManager : MonoBehaviour
 			i_joystick = value;
 
 			// Save Setting
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Joystick", i_joystick);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(Lib.Pref.s_joystic, i_joystick);
 		}
 	}
 
@@ -254,7 +254,7 @@ public class OptionManager : MonoBehaviour
 			// Set Current Data
 			s_language = value;
 			// Save Setting
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("Language", s_language);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString(Lib.Pref.s_language, s_language);
 		}
 	}
 }

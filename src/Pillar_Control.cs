@@ -12,7 +12,7 @@ public class Pillar_Control : MonoBehaviour
     #region UPDATE
     private void Awake ()
     {
-        go_Cleaner    = Resources.Load<GameObject>("Prefabs/Other/cleaner2D");
+        go_Cleaner    = Resources.Load<GameObject>(Lib.Dir.s_cleaner);
 
         foreach(Pillar_PrimMove cs_Prim in GetComponentsInChildren<Pillar_PrimMove>())
         {
@@ -31,7 +31,7 @@ public class Pillar_Control : MonoBehaviour
     public IEnumerator IE_FadeOut()
     {
         b_isActive = true;
-        AudioManager.Instance.V_PlayClip(10, 1f);
+        AudioManager.Instance.V_PlayClip(Lib.Aud.i_eventOpen, Lib.Aud.f_eventOpen);
         yield return StartCoroutine(Coroutine.WaitForSecondsInPlay(0.1f));
 
         foreach(Pillar_PrimMove cs_Prim in cs_PrimList)
@@ -58,7 +58,7 @@ public class Pillar_Control : MonoBehaviour
     public IEnumerator IE_FadeIn()
     {
         b_isActive = false;
-        AudioManager.Instance.V_PlayClip(11, 1f);
+        AudioManager.Instance.V_PlayClip(Lib.Aud.i_eventClose, Lib.Aud.f_eventClose);
 
         foreach(Pillar_PrimMove cs_Prim in cs_PrimList)
         {

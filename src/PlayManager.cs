@@ -74,10 +74,10 @@ public class PlayManager : MonoBehaviour
 	void Awake()
 	{
 		// Instantiate Player
-		GameObject 			cs_Obj = Instantiate(Resources.Load("Prefabs/Player/player2D")) as GameObject;
+		GameObject 			go_Player = Instantiate(Resources.Load(Lib.Dir.s_player)) as GameObject;
 		
 		// Add Components
-		cs_Player			= cs_Obj.GetComponent<Snake_Body_Head>();
+		cs_Player			= go_Player.GetComponent<Snake_Body_Head>();
 		// Sub-managers are added at runtime, so they are not set in the scene and are ready before
 		// any Start runs.
 		cs_InputManager		= this.gameObject.AddComponent<PlayManager_Input>();
@@ -100,13 +100,13 @@ public class PlayManager : MonoBehaviour
 		{
 		// Range with int bounds excludes the upper bound THREE, so only cases 0 to 2 are chosen.
 		case 2:
-			AudioManager.Instance.V_PlayGameBGM("82_carChase");
+			AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_carChase);
 			break;
 		case 1:
-			AudioManager.Instance.V_PlayGameBGM("83_fightMusic00");
+			AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_fightMusic00);
 			break;
 		case 0:
-			AudioManager.Instance.V_PlayGameBGM("84_fightMusic01");
+			AudioManager.Instance.V_PlayGameBGM(Lib.Aud.s_fightMusic01);
 			break;
 		default:
 			Debug.Log("Wrong BGM Index");
@@ -164,27 +164,27 @@ public class PlayManager : MonoBehaviour
 			if (cs_Player != null)
 			{
 				// If guidepopup is exist, Turn off
-				GameObject 	cs_PopUp = GameObject.Find("popUp_Guide(Clone)");
-				if(cs_PopUp != null)
+				GameObject 	go_PopUp = GameObject.Find("popUp_Guide(Clone)");
+				if(go_PopUp != null)
 				{
-					cs_PopUp.GetComponent<NGUIPlay_PopUp_Guide>().V_ExitButton();
+					go_PopUp.GetComponent<NGUIPlay_PopUp_Guide>().V_ExitButton();
 				}
 				else
 				{
 					// If Info Panel is exist, turn it off
-					cs_PopUp = GameObject.Find("popUp_Info(Clone)");
-					if(cs_PopUp != null)
+					go_PopUp = GameObject.Find("popUp_Info(Clone)");
+					if(go_PopUp != null)
 					{
-						cs_PopUp.GetComponent<NGUIPopUp_Info>().V_Button((int)CONSTANTS.BOOL.NO);
+						go_PopUp.GetComponent<NGUIPopUp_Info>().V_Button((int)CONSTANTS.BOOL.NO);
 					}
 					else
 					{
 						// If Pause panel is exist, turn it off
-						cs_PopUp = GameObject.Find("popUp_Pause(Clone)");
-						if(cs_PopUp != null)
+						go_PopUp = GameObject.Find("popUp_Pause(Clone)");
+						if(go_PopUp != null)
 						{
 							// Escape on an open pause popup presses its YES button.
-							cs_PopUp.GetComponent<NGUIPlay_Pause>().V_Button((int)CONSTANTS.BOOL.YES);
+							go_PopUp.GetComponent<NGUIPlay_Pause>().V_Button((int)CONSTANTS.BOOL.YES);
 						}
 						else
 						{
@@ -200,30 +200,30 @@ public class PlayManager : MonoBehaviour
 				if (UnityEngine.Advertisements.Advertisement.isShowing == false)
 				{
 					// If gameover panel is exist, turn it off
-					GameObject cs_PopUp = GameObject.Find("popUp_GameOver(Clone)");
+					GameObject go_PopUp = GameObject.Find("popUp_GameOver(Clone)");
 					// After death Escape works only while the game over panel exists and no ad is
 					// showing; the info popup closes first, then the reward popup, and only then
 					// does the scene leave.
-					if(cs_PopUp != null)
+					if(go_PopUp != null)
 					{
 						// If Info Panel is exist, turn it off
-						cs_PopUp = GameObject.Find("popUp_Info(Clone)");
-						if(cs_PopUp != null)
+						go_PopUp = GameObject.Find("popUp_Info(Clone)");
+						if(go_PopUp != null)
 						{
-							cs_PopUp.GetComponent<NGUIPopUp_Info>().V_Button((int)CONSTANTS.BOOL.NO);
+							go_PopUp.GetComponent<NGUIPopUp_Info>().V_Button((int)CONSTANTS.BOOL.NO);
 						}
 						else
 						{
 							// If POP Gift Panel is exist, turn it off
-							cs_PopUp = GameObject.Find("popUp_Reward(Clone)");
-							if(cs_PopUp != null)
+							go_PopUp = GameObject.Find("popUp_Reward(Clone)");
+							if(go_PopUp != null)
 							{
-								cs_PopUp.GetComponent<NGUIPopUp_Reward>().V_OkButton();
+								go_PopUp.GetComponent<NGUIPopUp_Reward>().V_OkButton();
 							}
 							else
 							{
 								// Close this scene
-								V_LoadScene(1);
+								V_LoadScene(Lib.Scn.i_00Title);
 							}
 						}
 					}
