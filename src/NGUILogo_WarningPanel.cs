@@ -31,7 +31,7 @@ public class NGUILogo_WarningPanel : MonoBehaviour
         }
         
         // Runs only after the fade-in has finished. This order comes first because the logo panel
-        // reads TitleManager.b_firstPlay, which V_CheckFirstPlay likely sets.
+        // reads TitleManager.b_firstPlay, which V_CheckFirstPlay sets.
         LogoManager.Instance.V_InitializeAssets();
         LogoManager.Instance.V_CheckFirstPlay();
         LogoManager.Instance.V_InitializeSetUp();

@@ -35,7 +35,7 @@ public class NGUIMerge_Effect_OkButton : MonoBehaviour
 		// Expects NGUIMerge_Effect on the parent object.
 		transform.parent.GetComponent<NGUIMerge_Effect>().V_OKButton();
 
-		// During first play, closing the result also closes the tutorial popup.
+		// During first play, closing the result opens the follow-up guide, then the tutorial popup.
 		if(TitleManager.b_firstPlay)
 		{
 			MergeManager.Instance.V_TutorialPopUp(false);

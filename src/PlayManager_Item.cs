@@ -17,7 +17,7 @@ public class PlayManager_Item : MonoBehaviour
     int i_spawnAreaIndex;
     float[] f_spawnAreaArray = new float[3];
     /// <summary>
-    /// One row per time band (index 0 to 3); column 0 feeds the single-coin chance, column 1 the
+    /// One row per time band (index 0 to 3); column 0 feeds the three-coin chance, column 1 the
     /// nine-coin chance, each scaled by 0.05.
     /// </summary>
     float[][] f_coinInfoArray = new float[4][];
